@@ -96,19 +96,19 @@ namespace Tiger
             }
             switch (this.config.TemperatureUnits)
             {
-                case Config.TemperatureUnitsSetting.celcius:
+                case Config.TemperatureUnitsSetting.C:
                 // The name setting is shown as Celsius.
                 case Config.TemperatureUnitsSetting.name:
                     this.rbDegC.Checked = true;
                     this.rbDegF.Checked = false;
                     break;
 
-                case Config.TemperatureUnitsSetting.farenheit:
+                case Config.TemperatureUnitsSetting.F:
                     this.rbDegF.Checked = true;
                     this.rbDegC.Checked = false;
                     break;
             }
-            if (this.config.TigerSelectSTELSetting == Config.TigerSelectSTEL.TSSTEL_Enabled)
+            if (this.config.TigerSelectSTELSetting == Config.TigerSelectSTEL.On)
             {
                 this.cbTigerSelectSTEL.Checked = true;
             }
@@ -118,19 +118,19 @@ namespace Tiger
             }
             switch (this.config.Backlight)
             {
-                case Config.BacklightSetting.light_off:
+                case Config.BacklightSetting.Off:
                     this.rbBacklightOff.Checked = true;
                     break;
 
-                case Config.BacklightSetting.light_on:
+                case Config.BacklightSetting.On:
                     this.rbBacklightOn.Checked = true;
                     break;
 
-                case Config.BacklightSetting.auto_timed:
+                case Config.BacklightSetting.Timed:
                     this.rbBacklightTimed.Checked = true;
                     break;
 
-                case Config.BacklightSetting.ambient:
+                case Config.BacklightSetting.Ambient:
                     this.rbBacklightAmbient.Checked = true;
                     break;
 
@@ -150,28 +150,28 @@ namespace Tiger
             catch (Exception)
             {
             }
-            this.cbSoundOnKey.Checked = (this.config.SoundOnKey == Config.SoundOnKeySetting.enabled) ? true : false;
-            this.cbSoundOnAlarm.Checked = (this.config.SoundOnAlarm == Config.SoundOnAlarmSetting.enabled) ? true : false;
-            this.cbSoundOnThreshold.Checked = (this.config.SoundOnThreshold == Config.SoundOnThresholdSetting.enabled) ? true : false;
+            this.cbSoundOnKey.Checked = (this.config.SoundOnKey == Config.SoundOnKeySetting.On) ? true : false;
+            this.cbSoundOnAlarm.Checked = (this.config.SoundOnAlarm == Config.SoundOnAlarmSetting.On) ? true : false;
+            this.cbSoundOnThreshold.Checked = (this.config.SoundOnThreshold == Config.SoundOnThresholdSetting.On) ? true : false;
             // SoundVolume runs 0..255 and the track bar 0..100. Multiplying before dividing keeps
             // integer precision, e.g. 128 * 100 / 255 = 50.
             this.trackBarSoundVolume.Value = (this.config.SoundVolume * 100) / 0xff;
             this.gbUOM.Enabled = true;
             switch (this.config.Units)
             {
-                case Config.UnitsSetting.ppm:
+                case Config.UnitsSetting.PPM:
                     this.rbUnitsPPM.Checked = true;
                     break;
 
-                case Config.UnitsSetting.ppb:
+                case Config.UnitsSetting.PPB:
                     this.rbUnitsPPB.Checked = true;
                     break;
 
-                case Config.UnitsSetting.mg_per_cubic_meter:
+                case Config.UnitsSetting.MGPM3:
                     this.rbUnitsMGPM3.Checked = true;
                     break;
 
-                case Config.UnitsSetting.micro_g_per_cubic_meter:
+                case Config.UnitsSetting.UGPM3:
                     this.rbUnitsUGPM3.Checked = true;
                     break;
 
@@ -182,15 +182,15 @@ namespace Tiger
                     this.rbUnitsUGPM3.Checked = false;
                     break;
             }
-            this.cbLock.Checked = (this.config.Lock == Config.LockSetting.enabled) ? true : false;
-            this.cbSleepOnComms.Checked = (this.config.SleepOnComms == Config.LockSetting.enabled) ? true : false;
+            this.cbLock.Checked = (this.config.Lock == Config.LockSetting.On) ? true : false;
+            this.cbSleepOnComms.Checked = (this.config.SleepOnComms == Config.LockSetting.On) ? true : false;
             switch (this.config.TimeFormat)
             {
-                case Config.TimeFormatSetting.h24:
+                case Config.TimeFormatSetting.H24:
                     this.rbTimeFormat24h.Checked = true;
                     break;
 
-                case Config.TimeFormatSetting.h12:
+                case Config.TimeFormatSetting.H12:
                     this.rbTimeFormat12h.Checked = true;
                     break;
 
@@ -209,11 +209,11 @@ namespace Tiger
             this.udReadingIntervalSeconds.Value = this.config.ReadingIntervalValue % 60;
             switch (this.config.SleepBetweenReadings)
             {
-                case Config.SleepBetweenReadingsSetting.disabled:
+                case Config.SleepBetweenReadingsSetting.Off:
                     this.cbSleepBetweenReadings.Checked = false;
                     break;
 
-                case Config.SleepBetweenReadingsSetting.enabled:
+                case Config.SleepBetweenReadingsSetting.On:
                     this.cbSleepBetweenReadings.Checked = true;
                     break;
 
@@ -223,11 +223,11 @@ namespace Tiger
             }
             switch (this.config.AutoLogStart)
             {
-                case Config.AutoLogStartSetting.disabled:
+                case Config.AutoLogStartSetting.Off:
                     this.cbAutoStartLog.Checked = false;
                     break;
 
-                case Config.AutoLogStartSetting.enabled:
+                case Config.AutoLogStartSetting.On:
                     this.cbAutoStartLog.Checked = true;
                     break;
 
@@ -244,11 +244,11 @@ namespace Tiger
             this.PopulateSoftMenus();
             switch (this.config.ZeroOnPower)
             {
-                case Config.ZeroOnPowerSetting.disabled:
+                case Config.ZeroOnPowerSetting.Off:
                     this.cbZeroOnPower.Checked = false;
                     break;
 
-                case Config.ZeroOnPowerSetting.enabled:
+                case Config.ZeroOnPowerSetting.On:
                     this.cbZeroOnPower.Checked = true;
                     break;
 
@@ -262,7 +262,7 @@ namespace Tiger
                     this.rbZeroOff.Checked = true;
                     break;
 
-                case Config.ZeroSetting.On:
+                case Config.ZeroSetting.Tracking:
                     this.rbZeroTracking.Checked = true;
                     break;
             }
@@ -312,13 +312,13 @@ namespace Tiger
             }
             switch (this.config.LogMode)
             {
-                case Config.LogModeSetting.EventLog:
+                case Config.LogModeSetting.Event:
                     this.rbEventLog.Checked = true;
                     this.rbNormalLog.Checked = false;
                     this.rbDataLogPlus.Checked = false;
                     break;
 
-                case Config.LogModeSetting.NormalLog:
+                case Config.LogModeSetting.Normal:
                 // Long-term logging has no button of its own and is shown as normal logging.
                 case Config.LogModeSetting.LongtermLog:
                     this.rbEventLog.Checked = false;
@@ -330,7 +330,7 @@ namespace Tiger
                     // DataLogPlus without the licence is rewritten in the config itself to
                     // NormalLog. A later send therefore writes NormalLog, not the mode read from
                     // the device.
-                    if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.datalogplus))
+                    if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.DatabaseLogPlus))
                     {
                         this.rbEventLog.Checked = false;
                         this.rbNormalLog.Checked = false;
@@ -338,7 +338,7 @@ namespace Tiger
                     }
                     else
                     {
-                        this.config.LogMode = Config.LogModeSetting.NormalLog;
+                        this.config.LogMode = Config.LogModeSetting.Normal;
                         this.rbEventLog.Checked = false;
                         this.rbNormalLog.Checked = true;
                         this.rbDataLogPlus.Checked = false;
@@ -350,9 +350,9 @@ namespace Tiger
             {
                 switch (this.config.Units)
                 {
-                    case Config.UnitsSetting.ppm:
-                    case Config.UnitsSetting.mg_per_cubic_meter:
-                    case Config.UnitsSetting.micro_g_per_cubic_meter:
+                    case Config.UnitsSetting.PPM:
+                    case Config.UnitsSetting.MGPM3:
+                    case Config.UnitsSetting.UGPM3:
                     default:
                         // EventThreshold is stored in thousandths of ppm, mg/m3 or ug/m3, e.g.
                         // 2500 shows as 2.5. In ppb it is stored as is. NumericUpDown throws
@@ -361,7 +361,7 @@ namespace Tiger
                         this.udEventThreshold.Value = ((decimal) this.config.EventThreshold) / 1000M;
                         break;
 
-                    case Config.UnitsSetting.ppb:
+                    case Config.UnitsSetting.PPB:
                         this.udEventThreshold.Value = (decimal) this.config.EventThreshold;
                         break;
                 }
@@ -383,21 +383,21 @@ namespace Tiger
             }
             switch (this.config.CalibrationSPAN2Enabled)
             {
-                case Config.CalibrationSPAN2EnabledSetting.disabled:
+                case Config.CalibrationSPAN2EnabledSetting.Off:
                     this.cbCalibrationSPAN2Enabled.Checked = false;
                     break;
 
-                case Config.CalibrationSPAN2EnabledSetting.enabled:
+                case Config.CalibrationSPAN2EnabledSetting.On:
                     this.cbCalibrationSPAN2Enabled.Checked = true;
                     break;
             }
             switch (this.config.ZeroOnCarbonCanister)
             {
-                case Config.ZeroOnCarbonCanisterSetting.disabled:
+                case Config.ZeroOnCarbonCanisterSetting.Off:
                     this.cbZeroOnCanister.Checked = false;
                     break;
 
-                case Config.ZeroOnCarbonCanisterSetting.enabled:
+                case Config.ZeroOnCarbonCanisterSetting.On:
                     this.cbZeroOnCanister.Checked = true;
                     break;
             }
@@ -488,7 +488,7 @@ namespace Tiger
             this.rbSelAdv.Checked = false;
             this.rbSelAsk.Checked = true;
             this.rbSelBasic.Checked = false;
-            if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
+            if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
             {
                 if (this._Instrument.Firmware >= new Version(0, 8, 0))
                 {
@@ -632,9 +632,9 @@ namespace Tiger
             // With TigerSelect on firmware 0.8.0 or later, menu A holds only the TigerSelect key
             // and cannot be edited. Menu B then drops any TigerSelect entry so the key does not
             // appear twice.
-            if ((this._Instrument.Firmware >= new Version(0, 8, 0)) && this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
+            if ((this._Instrument.Firmware >= new Version(0, 8, 0)) && this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
             {
-                this.SoftMenuAdd(this.lvSoftMenuA, Config.SoftMenuItemSetting.tigerselect);
+                this.SoftMenuAdd(this.lvSoftMenuA, Config.SoftMenuItemSetting.TigerSelect);
                 this.lvSoftMenuA.Enabled = false;
             }
             else
@@ -650,7 +650,7 @@ namespace Tiger
             this.lvSoftMenuB.Items.Clear();
             for (int j = 0; j < this.config.MaxItemsPerSoftMenu; j++)
             {
-                if (((this._Instrument.Firmware < new Version(0, 8, 0)) || (this.config.SoftMenuB[j] != Config.SoftMenuItemSetting.tigerselect)))
+                if (((this._Instrument.Firmware < new Version(0, 8, 0)) || (this.config.SoftMenuB[j] != Config.SoftMenuItemSetting.TigerSelect)))
                 {
                     this.SoftMenuAdd(this.lvSoftMenuB, this.config.SoftMenuB[j]);
                 }
@@ -674,7 +674,7 @@ namespace Tiger
         {
             switch (this.config.Lamp)
             {
-                case Config.LampSetting._8p4:
+                case Config.LampSetting.L8p4or10p0:
                     if (this._Gastable.is8point4Table())
                     {
                         this.rbLamp8p4.Checked = true;
@@ -685,7 +685,7 @@ namespace Tiger
                     }
                     break;
 
-                case Config.LampSetting._9p8:
+                case Config.LampSetting.L9p8:
                     if (this._Gastable.is8point4Table())
                     {
                         this.rbLamp9p8.Checked = true;
@@ -696,11 +696,11 @@ namespace Tiger
                     }
                     break;
 
-                case Config.LampSetting._10p6:
+                case Config.LampSetting.L10p6:
                     this.rbLamp10p6.Checked = true;
                     break;
 
-                case Config.LampSetting._11p7:
+                case Config.LampSetting.L11p7:
                     this.rbLamp11p7.Checked = true;
                     break;
             }
@@ -911,91 +911,91 @@ namespace Tiger
         {
             switch (val)
             {
-                case Config.SoftMenuItemSetting.onoff:
-                    lv.Items.Add("On/Off", "OnOff.png").Tag = Config.SoftMenuItemSetting.onoff;
+                case Config.SoftMenuItemSetting.OnOff:
+                    lv.Items.Add("On/Off", "OnOff.png").Tag = Config.SoftMenuItemSetting.OnOff;
                     return;
 
-                case Config.SoftMenuItemSetting.info:
-                    lv.Items.Add(Language.Language.SK_Information, "Info.png").Tag = Config.SoftMenuItemSetting.info;
+                case Config.SoftMenuItemSetting.Information:
+                    lv.Items.Add(Language.Language.SK_Information, "Info.png").Tag = Config.SoftMenuItemSetting.Information;
                     return;
 
-                case Config.SoftMenuItemSetting.zone:
+                case Config.SoftMenuItemSetting.Zone:
                     // The zone key needs any of the logging, multiple logging or auto log start
                     // features.
                     if ((this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.multiplelogging)) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.autologstart))
                     {
-                        lv.Items.Add(Language.Language.SK_Zone, "Zones.png").Tag = Config.SoftMenuItemSetting.zone;
+                        lv.Items.Add(Language.Language.SK_Zone, "Zones.png").Tag = Config.SoftMenuItemSetting.Zone;
                     }
                     return;
 
-                case Config.SoftMenuItemSetting.safety:
+                case Config.SoftMenuItemSetting.HealthSafety:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.fastsafe))
                     {
-                        lv.Items.Add(Language.Language.SK_Health_Safety, "App.png").Tag = Config.SoftMenuItemSetting.safety;
+                        lv.Items.Add(Language.Language.SK_Health_Safety, "App.png").Tag = Config.SoftMenuItemSetting.HealthSafety;
                     }
                     return;
 
-                case Config.SoftMenuItemSetting.gas:
-                    lv.Items.Add(Language.Language.SK_Gas, "Gas.png").Tag = Config.SoftMenuItemSetting.gas;
+                case Config.SoftMenuItemSetting.Gas:
+                    lv.Items.Add(Language.Language.SK_Gas, "Gas.png").Tag = Config.SoftMenuItemSetting.Gas;
                     return;
 
-                case Config.SoftMenuItemSetting.sleep:
-                    lv.Items.Add(Language.Language.SK_Sleep, "Sleep.png").Tag = Config.SoftMenuItemSetting.sleep;
+                case Config.SoftMenuItemSetting.Sleep:
+                    lv.Items.Add(Language.Language.SK_Sleep, "Sleep.png").Tag = Config.SoftMenuItemSetting.Sleep;
                     return;
 
-                case Config.SoftMenuItemSetting.zero:
-                    lv.Items.Add(Language.Language.SK_Zero, "Zero.png").Tag = Config.SoftMenuItemSetting.zero;
+                case Config.SoftMenuItemSetting.Zero:
+                    lv.Items.Add(Language.Language.SK_Zero, "Zero.png").Tag = Config.SoftMenuItemSetting.Zero;
                     return;
 
-                case Config.SoftMenuItemSetting.datalog:
+                case Config.SoftMenuItemSetting.Datalog:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.autologstart))
                     {
-                        lv.Items.Add(Language.Language.SK_Datalog, "Datalog.png").Tag = Config.SoftMenuItemSetting.datalog;
+                        lv.Items.Add(Language.Language.SK_Datalog, "Datalog.png").Tag = Config.SoftMenuItemSetting.Datalog;
                     }
                     return;
 
-                case Config.SoftMenuItemSetting.options:
-                    lv.Items.Add(Language.Language.SK_Options, "Adjust.png").Tag = Config.SoftMenuItemSetting.options;
+                case Config.SoftMenuItemSetting.Options:
+                    lv.Items.Add(Language.Language.SK_Options, "Adjust.png").Tag = Config.SoftMenuItemSetting.Options;
                     return;
 
-                case Config.SoftMenuItemSetting.long_term:
+                case Config.SoftMenuItemSetting.Multilog:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.multiplelogging))
                     {
-                        lv.Items.Add(Language.Language.SK_Multilog, "Multilog.png").Tag = Config.SoftMenuItemSetting.long_term;
+                        lv.Items.Add(Language.Language.SK_Multilog, "Multilog.png").Tag = Config.SoftMenuItemSetting.Multilog;
                     }
                     return;
 
-                case Config.SoftMenuItemSetting.peak_hold:
-                    lv.Items.Add(Language.Language.SK_Peak_Hold, "PeakHold.png").Tag = Config.SoftMenuItemSetting.peak_hold;
+                case Config.SoftMenuItemSetting.PeakHold:
+                    lv.Items.Add(Language.Language.SK_Peak_Hold, "PeakHold.png").Tag = Config.SoftMenuItemSetting.PeakHold;
                     return;
 
-                case Config.SoftMenuItemSetting.average:
-                    lv.Items.Add(Language.Language.SK_Average, "Average.png").Tag = Config.SoftMenuItemSetting.average;
+                case Config.SoftMenuItemSetting.Average:
+                    lv.Items.Add(Language.Language.SK_Average, "Average.png").Tag = Config.SoftMenuItemSetting.Average;
                     return;
 
-                case Config.SoftMenuItemSetting.tigerselect:
-                    if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
+                case Config.SoftMenuItemSetting.TigerSelect:
+                    if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
                     {
-                        lv.Items.Add(Language.Language.SK_Tiger_Select, "Small_galrodor.png").Tag = Config.SoftMenuItemSetting.tigerselect;
+                        lv.Items.Add(Language.Language.SK_Tiger_Select, "Small_galrodor.png").Tag = Config.SoftMenuItemSetting.TigerSelect;
                     }
                     return;
 
-                case Config.SoftMenuItemSetting.stealth:
-                    lv.Items.Add(Language.Language.SK_Stealth_Mode, "stealth.png").Tag = Config.SoftMenuItemSetting.stealth;
+                case Config.SoftMenuItemSetting.StealthMode:
+                    lv.Items.Add(Language.Language.SK_Stealth_Mode, "stealth.png").Tag = Config.SoftMenuItemSetting.StealthMode;
                     return;
 
-                case Config.SoftMenuItemSetting.tac:
-                    if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
+                case Config.SoftMenuItemSetting.TacMode:
+                    if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
                     {
-                        lv.Items.Add(Language.Language.SK_TAC_Mode, "Small_TAC.png").Tag = Config.SoftMenuItemSetting.tac;
+                        lv.Items.Add(Language.Language.SK_TAC_Mode, "Small_TAC.png").Tag = Config.SoftMenuItemSetting.TacMode;
                     }
                     return;
 
-                case Config.SoftMenuItemSetting.calibrate:
+                case Config.SoftMenuItemSetting.Cal:
                     // The calibrate key needs firmware 0.8.3 or later as well as TigerSelect.
-                    if ((this._Instrument.Firmware >= new Version(0, 8, 3)) && this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
+                    if ((this._Instrument.Firmware >= new Version(0, 8, 3)) && this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
                     {
-                        lv.Items.Add(Language.Language.SK_Cal, "Small_CAL.png").Tag = Config.SoftMenuItemSetting.calibrate;
+                        lv.Items.Add(Language.Language.SK_Cal, "Small_CAL.png").Tag = Config.SoftMenuItemSetting.Cal;
                     }
                     return;
             }

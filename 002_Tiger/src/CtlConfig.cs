@@ -394,11 +394,11 @@ namespace Tiger
 
       if (cbTigerSelectSTEL.Checked == true)
       {
-        config.TigerSelectSTELSetting = Config.TigerSelectSTEL.Enabled;
+        config.TigerSelectSTELSetting = Config.TigerSelectSTEL.On;
       }
       else
       {
-        config.TigerSelectSTELSetting = Config.TigerSelectSTEL.Disabled;
+        config.TigerSelectSTELSetting = Config.TigerSelectSTEL.Off;
       }
       
       if (rbBacklightOff.Checked == true)
@@ -415,11 +415,11 @@ namespace Tiger
       }
       else if (rbBacklightAmbient.Checked == true)
       {
-        config.Backlight = Config.BacklightSetting.Auto;
+        config.Backlight = Config.BacklightSetting.Ambient;
       }
       else
       {
-        config.Backlight = Config.BacklightSetting.Disable;
+        config.Backlight = Config.BacklightSetting.Unknown;
       }
       
       try
@@ -437,28 +437,28 @@ namespace Tiger
       if (cbSoundOnKey.Checked == true)
       {
         //keypress tones
-        config.SoundOnKey = Config.SoundOnKeySetting.Enabled;
+        config.SoundOnKey = Config.SoundOnKeySetting.On;
       }
       else
       {
-        config.SoundOnKey = Config.SoundOnKeySetting.Disabled;
+        config.SoundOnKey = Config.SoundOnKeySetting.Off;
       }
 
       if (cbSoundOnAlarm.Checked == true)
       {
-        config.SoundOnAlarm = Config.SoundOnAlarmSetting.Enabled;
+        config.SoundOnAlarm = Config.SoundOnAlarmSetting.On;
       }
       else
       {
-        config.SoundOnAlarm = Config.SoundOnAlarmSetting.Disabled;
+        config.SoundOnAlarm = Config.SoundOnAlarmSetting.Off;
       }
       if (cbSoundOnThreshold.Checked == true)
       {
-        config.SoundOnThreshold = Config.SoundOnThresholdSetting.Enabled;
+        config.SoundOnThreshold = Config.SoundOnThresholdSetting.On;
       }
       else
       {
-        config.SoundOnThreshold = Config.SoundOnThresholdSetting.Disabled;
+        config.SoundOnThreshold = Config.SoundOnThresholdSetting.Off;
       }
       // Integer scaling by 255/100, so 50 becomes 127 and 1 becomes 2. Any non-zero result below 3
       // is raised to 3 just after, while 0 stays 0 and leaves the sound off.
@@ -491,37 +491,37 @@ namespace Tiger
       }
       else
       {
-        config.Units = Config.UnitsSetting.Disable;
+        config.Units = Config.UnitsSetting.Unknown;
       }
       if (cbLock.Checked == true)
       {
-        config.Lock = Config.LockSetting.Enabled;
+        config.Lock = Config.LockSetting.On;
       }
       else
       {
-        config.Lock = Config.LockSetting.Disabled;
+        config.Lock = Config.LockSetting.Off;
       }
 
       if (cbSleepOnComms.Checked )
       {
-        config.SleepOnComms = Config.LockSetting.Enabled ;
+        config.SleepOnComms = Config.LockSetting.On ;
       }
       else 
       {
-        config.SleepOnComms = Config.LockSetting.Disabled;
+        config.SleepOnComms = Config.LockSetting.Off;
       }
 
       if (rbTimeFormat24h.Checked == true)
       {
-        config.TimeFormat = Config.TimeFormatSetting.TwentyFourHour;
+        config.TimeFormat = Config.TimeFormatSetting.H24;
       }
       else if (rbTimeFormat12h.Checked == true)
       {
-        config.TimeFormat = Config.TimeFormatSetting.TwelveHour;
+        config.TimeFormat = Config.TimeFormatSetting.H12;
       }
       else
       {
-        config.TimeFormat = Config.TimeFormatSetting.Disable;
+        config.TimeFormat = Config.TimeFormatSetting.Unknown;
       }
 
       config.TimeValue = dtpTime.Value;
@@ -530,7 +530,7 @@ namespace Tiger
       // When both clock checkboxes are ticked, automatic sync wins over user sync.
       if (cbClockSync.Checked == true)
       {
-        config.ClockSync = Config.ClockSyncSetting.Enabled;
+        config.ClockSync = Config.ClockSyncSetting.On;
       }
       else if (cbClockSyncUser.Checked == true)
       {
@@ -538,7 +538,7 @@ namespace Tiger
       }
       else
       {
-        config.ClockSync = Config.ClockSyncSetting.Disabled;
+        config.ClockSync = Config.ClockSyncSetting.Off;
       }
 
       try
@@ -555,33 +555,33 @@ namespace Tiger
       // and sleep goes out disabled.
       if (cbSleepBetweenReadings.Checked == true && config.ReadingIntervalValue >= 120)
       {
-        config.SleepBetweenReadings = Config.SleepBetweenReadingsSetting.Enabled;
+        config.SleepBetweenReadings = Config.SleepBetweenReadingsSetting.On;
       }
       else
       {
-        config.SleepBetweenReadings = Config.SleepBetweenReadingsSetting.Disabled;
+        config.SleepBetweenReadings = Config.SleepBetweenReadingsSetting.Off;
       }
       if (cbAutoStartLog.Checked == true)
       {
         // Auto log start is copied as it stands, independent of the log mode chosen below.
-        config.AutoLogStart = Config.AutoLogStartSetting.Enabled;
+        config.AutoLogStart = Config.AutoLogStartSetting.On;
       }
       else
       {
-        config.AutoLogStart = Config.AutoLogStartSetting.Disabled;
+        config.AutoLogStart = Config.AutoLogStartSetting.Off;
       }
 
       if (rbDegC.Checked == true)
       {
-        config.TemperatureUnits = Config.TemperatureUnitsSetting.DegC;
+        config.TemperatureUnits = Config.TemperatureUnitsSetting.C;
       }
       else if (rbDegF.Checked == true)
       {
-        config.TemperatureUnits = Config.TemperatureUnitsSetting.DegF;
+        config.TemperatureUnits = Config.TemperatureUnitsSetting.F;
       }
       else
       {
-        config.TemperatureUnits = Config.TemperatureUnitsSetting.Disable;
+        config.TemperatureUnits = Config.TemperatureUnitsSetting.Unknown;
       }
       log.Debug("Ready to read zones");
       // Row i becomes ZoneName[i], so ZoneName must hold at least as many entries as the grid has
@@ -628,20 +628,20 @@ namespace Tiger
       }
       if (cbCalibrationSPAN2Enabled.Checked == true)
       {
-        config.CalibrationSPAN2Enabled = Config.CalibrationSPAN2EnabledSetting.Enabled;
+        config.CalibrationSPAN2Enabled = Config.CalibrationSPAN2EnabledSetting.On;
       }
       else
       {
-        config.CalibrationSPAN2Enabled = Config.CalibrationSPAN2EnabledSetting.Disabled;
+        config.CalibrationSPAN2Enabled = Config.CalibrationSPAN2EnabledSetting.Off;
       }
 
       if (cbZeroOnCanister.Checked == true)
       {
-        config.ZeroOnCarbonCanister = Config.ZeroOnCarbonCanisterSetting.Enabled;
+        config.ZeroOnCarbonCanister = Config.ZeroOnCarbonCanisterSetting.On;
       }
       else
       {
-        config.ZeroOnCarbonCanister = Config.ZeroOnCarbonCanisterSetting.Disabled;
+        config.ZeroOnCarbonCanister = Config.ZeroOnCarbonCanisterSetting.Off;
       }
 
       try
@@ -697,7 +697,7 @@ namespace Tiger
         }
         else
         {
-          config.SoftMenuA[i] = Config.SoftMenuItemSetting.Disable;
+          config.SoftMenuA[i] = Config.SoftMenuItemSetting.None;
         }
       }
       log.Debug("softmenus done");
@@ -709,16 +709,16 @@ namespace Tiger
         }
         else
         {
-          config.SoftMenuB[i] = Config.SoftMenuItemSetting.Disable;
+          config.SoftMenuB[i] = Config.SoftMenuItemSetting.None;
         }
       }
       if (cbZeroOnPower.Checked == true)
       {
-        config.ZeroOnPower = Config.ZeroOnPowerSetting.Enabled;
+        config.ZeroOnPower = Config.ZeroOnPowerSetting.On;
       }
       else
       {
-        config.ZeroOnPower = Config.ZeroOnPowerSetting.Disabled;
+        config.ZeroOnPower = Config.ZeroOnPowerSetting.Off;
       }
       if (rbZeroOff.Checked == true)
       {
@@ -728,11 +728,11 @@ namespace Tiger
       else if (rbZeroTracking.Checked == true)
       {
         // zero tracking on
-        config.Zero = Config.ZeroSetting.On;
+        config.Zero = Config.ZeroSetting.Tracking;
       }
       else
       {
-        config.Zero = Config.ZeroSetting.Disable;
+        config.Zero = Config.ZeroSetting.Unknown;
       }
       // Which of On and Off means the 8.4 lamp depends on the gas table. With an 8.4 table, 8.4
       // maps to Off and 9.8 to On; with any other table the two swap. The 8.4 button is hidden in
@@ -741,35 +741,35 @@ namespace Tiger
       {
         if (_Gastable.is8point4Table() == true)
         {
-          config.Lamp = Config.LampSetting.Off;
+          config.Lamp = Config.LampSetting.L8p4or10p0;
         }
         else
         {
-          config.Lamp = Config.LampSetting.On;
+          config.Lamp = Config.LampSetting.L9p8;
         }
       }
       else if (rbLamp9p8.Checked == true)
       {
         if (_Gastable.is8point4Table() == true)
         {
-          config.Lamp = Config.LampSetting.On;
+          config.Lamp = Config.LampSetting.L9p8;
         }
         else
         {
-          config.Lamp = Config.LampSetting.Off;
+          config.Lamp = Config.LampSetting.L8p4or10p0;
         }
       }
       else if (rbLamp10p6.Checked == true)
       {
-        config.Lamp = Config.LampSetting.Lamp10p6;
+        config.Lamp = Config.LampSetting.L10p6;
       }
       else if (rbLamp11p7.Checked == true)
       {
-        config.Lamp = Config.LampSetting.Lamp11p7;
+        config.Lamp = Config.LampSetting.L11p7;
       }
       else
       {
-        config.Lamp = Config.LampSetting.Disable;
+        config.Lamp = Config.LampSetting.Unknown;
       }
       if (rbLogFullAlarm.Checked == true)
       {
@@ -781,20 +781,20 @@ namespace Tiger
       }
       else
       {
-        config.Logfull = Config.LogfullSetting.Disable;
+        config.Logfull = Config.LogfullSetting.Unknown;
       }
 
       if (rbVibrateOff.Checked == true)
       {
-        config.Vibrate = Config.VibrateSetting.Disabled;
+        config.Vibrate = Config.VibrateSetting.Off;
       }
       else if (rbVibrateOn.Checked == true)
       {
-        config.Vibrate = Config.VibrateSetting.Enabled;
+        config.Vibrate = Config.VibrateSetting.On;
       }
       else
       {
-        config.Vibrate = Config.VibrateSetting.Disable;
+        config.Vibrate = Config.VibrateSetting.Unknown;
       }
       config.StartupText = tbStartupText.Text;
 
@@ -821,7 +821,7 @@ namespace Tiger
       else
       {
         // should never happen
-        config.TwaStel = Config.TWASTELSetting.Disable;
+        config.TwaStel = Config.TWASTELSetting.Unknown;
       }
 
       if (rbEventLog.Checked)
@@ -850,7 +850,7 @@ namespace Tiger
         case Config.UnitsSetting.PPB:
           config.EventThreshold = (int)udEventThreshold.Value;
           break;
-        case Config.UnitsSetting.Disable:
+        case Config.UnitsSetting.Unknown:
         case Config.UnitsSetting.PPM:
         case Config.UnitsSetting.MGPM3:
         case Config.UnitsSetting.UGPM3:

@@ -24,7 +24,7 @@ namespace Tiger
         public enum ClockSyncSetting { Off, On, User, Unknown }
         public enum SleepBetweenReadingsSetting { Off, On, Unknown }
         public enum AutoLogStartSetting { Off, On, Unknown }
-        public enum TemperatureUnitsSetting { C, F, Unknown }
+        public enum TemperatureUnitsSetting { C, F, Unknown, name }
         public enum RecordModeSetting { Single, Average, Maximum, Unknown }
         public enum CalibrationSPAN2EnabledSetting { Off, On }
         public enum ZeroOnCarbonCanisterSetting { Off, On, Unknown }
@@ -35,7 +35,7 @@ namespace Tiger
         public enum VibrateSetting { Off, On, Unknown }
         public enum TWASTELSetting { EH40, OSHA, NIOSH, VME, AGW, Unknown }
         public enum TigerSelectSTEL { Off, On }
-        public enum LogModeSetting { Normal, Event, DataLogPlus, Unknown }
+        public enum LogModeSetting { Normal, Event, DataLogPlus, Unknown, LongtermLog }
 
         /// <summary>
         /// In firmware index order (SoftMenuItemSettingToFirmwareIndex); None is the zero value,
