@@ -350,10 +350,8 @@ namespace Tiger
                 {
                     cb.SoftMenuA[i] = (byte) SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
-                else
-                cb.SoftMenuA[i] = (byte) SoftMenuItemSettingToFirmwareIndex(SoftMenuA[i]);
                 // Same version gate for TacMode, with a threshold of 0.3.95.
-                if (SoftMenuA[i] == SoftMenuItemSetting.TacMode  && FirmwareVersion < new Version(0, 3, 95))
+                else if (SoftMenuA[i] == SoftMenuItemSetting.TacMode  && FirmwareVersion < new Version(0, 3, 95))
                 {
                     cb.SoftMenuA[i] = (byte) SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
@@ -367,9 +365,7 @@ namespace Tiger
                 {
                     cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
-                else
-                    cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuB[i]);
-                if (SoftMenuB[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
+                else if (SoftMenuB[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
                 {
                     cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
@@ -789,19 +785,13 @@ namespace Tiger
                 {
                     cb.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
-                else
-                    cb.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuA[i]);
-
-                if (SoftMenuA[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
+                else if (SoftMenuA[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
                 {
                     cb.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
-                else
-                    cb.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuA[i]);
-
                 // The Cal item is gated on 0.8.3, the same version that raises the menu to 14
                 // items.
-                if (SoftMenuA[i] == SoftMenuItemSetting.Cal && FirmwareVersion < new Version(0, 8, 3))
+                else if (SoftMenuA[i] == SoftMenuItemSetting.Cal && FirmwareVersion < new Version(0, 8, 3))
                 {
                     cb.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
@@ -823,16 +813,11 @@ namespace Tiger
                 {
                     cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
-                else
-                    cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuB[i]);
-                if (SoftMenuB[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
+                else if (SoftMenuB[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
                 {
                     cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }
-                else
-                    cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuB[i]);
-
-                if (SoftMenuB[i] == SoftMenuItemSetting.Cal && FirmwareVersion < new Version(0, 8, 3))
+                else if (SoftMenuB[i] == SoftMenuItemSetting.Cal && FirmwareVersion < new Version(0, 8, 3))
                 {
                     cb.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 }

@@ -367,21 +367,11 @@ namespace Tiger
                 {
                     configstruct.SoftMenuA[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
-                else
-                {
-                    configstruct.SoftMenuA[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuA[loop1]);
-                }
-
-                if (SoftMenuA[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, DefaultCalibrationSPAN1)))
+                else if (SoftMenuA[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, DefaultCalibrationSPAN1)))
                 {
                     configstruct.SoftMenuA[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
-                else
-                {
-                    configstruct.SoftMenuA[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuA[loop1]);
-                }
-
-                if (SoftMenuA[loop1] == SoftMenuItemSetting.Cal && FirmwareVersion < (new Version(0, 8, 3)))
+                else if (SoftMenuA[loop1] == SoftMenuItemSetting.Cal && FirmwareVersion < (new Version(0, 8, 3)))
                 {
                     configstruct.SoftMenuA[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
@@ -403,21 +393,11 @@ namespace Tiger
                 {
                     configstruct.SoftMenuB[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
-                else
-                {
-                    configstruct.SoftMenuB[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuB[loop1]);
-                }
-
-                if (SoftMenuB[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, DefaultCalibrationSPAN1)))
+                else if (SoftMenuB[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, DefaultCalibrationSPAN1)))
                 {
                     configstruct.SoftMenuB[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
-                else
-                {
-                    configstruct.SoftMenuB[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuB[loop1]);
-                }
-
-                if (SoftMenuB[loop1] == SoftMenuItemSetting.Cal && FirmwareVersion < (new Version(0, 8, 3)))
+                else if (SoftMenuB[loop1] == SoftMenuItemSetting.Cal && FirmwareVersion < (new Version(0, 8, 3)))
                 {
                     configstruct.SoftMenuB[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }

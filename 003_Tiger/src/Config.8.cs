@@ -487,41 +487,6 @@ namespace Tiger
 
             _CalInterval = readConfig.CalInterval;
 
-            // The alarm thresholds come from AlarmData rather than the blob. That array must hold
-            // at least 8 bytes: a low Int32 at offset 0 and a high Int32 at offset 4, in machine
-            // byte order. When it is null, the alarm values and OverrideAlarm are left untouched.
-            if (AlarmData != null)
-            {
-                OverrideAlarm = true;
-
-                int low = BitConverter.ToInt32(AlarmData, 0);
-                int high = BitConverter.ToInt32(AlarmData, 4);
-
-                // PPM and mg/m3 values are stored in tenths, so a raw 55 becomes 5.5. PPB and
-                // ug/m3 are stored whole, so 55 stays 55. Unknown units fall into the tenths
-                // branch through the default case.
-                switch (this.Units)
-                {
-                    case UnitsSetting.PPM:
-                    default:
-                        UpperAlarm = (double)high / 10;
-                        LowerAlarm = (double)low / 10;
-                        break;
-                    case UnitsSetting.PPB:
-                        UpperAlarm = (double)high;
-                        LowerAlarm = (double)low;
-                        break;
-                    case UnitsSetting.MGPM3:
-                        UpperAlarm = (double)high / 10;
-                        LowerAlarm = (double)low / 10;
-                        break;
-                    case UnitsSetting.UGPM3:
-                        UpperAlarm = (double)high;
-                        LowerAlarm = (double)low;
-                        break;
-                }
-            }
-
             _CalReminderConfig = readConfig.CalReminderConfig;
             CalReminderTime = readConfig.CalReminderTime;
 
@@ -608,6 +573,41 @@ namespace Tiger
                 default:
                     Units = UnitsSetting.Unknown;
                     break;
+            }
+
+            // The alarm thresholds come from AlarmData rather than the blob. That array must hold
+            // at least 8 bytes: a low Int32 at offset 0 and a high Int32 at offset 4, in machine
+            // byte order. When it is null, the alarm values and OverrideAlarm are left untouched.
+            if (AlarmData != null)
+            {
+                OverrideAlarm = true;
+
+                int low = BitConverter.ToInt32(AlarmData, 0);
+                int high = BitConverter.ToInt32(AlarmData, 4);
+
+                // PPM and mg/m3 values are stored in tenths, so a raw 55 becomes 5.5. PPB and
+                // ug/m3 are stored whole, so 55 stays 55. Unknown units fall into the tenths
+                // branch through the default case.
+                switch (this.Units)
+                {
+                    case UnitsSetting.PPM:
+                    default:
+                        UpperAlarm = (double)high / 10;
+                        LowerAlarm = (double)low / 10;
+                        break;
+                    case UnitsSetting.PPB:
+                        UpperAlarm = (double)high;
+                        LowerAlarm = (double)low;
+                        break;
+                    case UnitsSetting.MGPM3:
+                        UpperAlarm = (double)high / 10;
+                        LowerAlarm = (double)low / 10;
+                        break;
+                    case UnitsSetting.UGPM3:
+                        UpperAlarm = (double)high;
+                        LowerAlarm = (double)low;
+                        break;
+                }
             }
 
             if ((readConfig.Lock & 0x0001) == 1)

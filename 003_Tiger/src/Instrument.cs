@@ -335,10 +335,9 @@ namespace Tiger
         }
         public int ConfigWrite()
         {
-            // GetBin runs before the null check below, so the null check guards nothing here.
-            // _Config is created at construction and never reassigned in this class.
+            // GetBin returns null when the configuration cannot be built; nothing is written then.
             ConfigData = _Config.GetBin();
-            if (this.Config == null) return -1;
+            if (ConfigData == null) return -1;
             // alarms.ini is written before the main configuration, and its result is ignored. The
             // configuration write goes ahead even if the alarm file fails.
             if (_Config.AlarmData != null)
