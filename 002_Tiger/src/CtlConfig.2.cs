@@ -714,6 +714,7 @@ namespace Tiger
             this.ctlHeader.Init(Language.Language.Configuration, this._SerialNo);
             this.sendStripMenuItem.Enabled = this._Online;
             this.buttonSend.Enabled = this._Online;
+            this.buttonsend2.Enabled = this._Online;
             this.config.SetBin(settings);
             this.ApplyConfigToGUI();
         }
@@ -727,6 +728,7 @@ namespace Tiger
             this.ctlHeader.Init(Language.Language.Configuration, this._SerialNo);
             this.sendStripMenuItem.Enabled = this._Online;
             this.buttonSend.Enabled = this._Online;
+            this.buttonsend2.Enabled = this._Online;
             this.config.SetBin(settings);
             this.ApplyConfigToGUI();
         }
@@ -976,7 +978,7 @@ namespace Tiger
                 case Config.SoftMenuItemSetting.TigerSelect:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
                     {
-                        lv.Items.Add(Language.Language.SK_Tiger_Select, "Small_galrodor.png").Tag = Config.SoftMenuItemSetting.TigerSelect;
+                        lv.Items.Add(Language.Language.SK_Tiger_Select, "Small_draeger.PNG").Tag = Config.SoftMenuItemSetting.TigerSelect;
                     }
                     return;
 

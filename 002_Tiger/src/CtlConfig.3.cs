@@ -505,6 +505,7 @@ namespace Tiger
             cbZeroOnPower.Enabled = enable;
             buttonGasBrowse.Enabled = enable;
             buttonSend.Enabled = enable;
+            buttonsend2.Enabled = enable;
             buttonSend.Visible = enable;
             // The zone grid stays enabled while its ReadOnly flag follows the enable argument.
             gvZones.Enabled = true;
