@@ -50,6 +50,11 @@ namespace Configuration
             return Path.Combine(Folders._InstrumentsRoot, Path.Combine(serialNo, "hand.csv"));
         }
 
+        public static string HandSLogFile(string serialNo)
+        {
+            return Path.Combine(Folders._InstrumentsRoot, Path.Combine(serialNo, "handlog.isd"));
+        }
+
         public static string FactoryCalFile(string serialNo)
         {
             return Path.Combine(Folders._InstrumentsRoot, Path.Combine(serialNo, "factory.isc"));

@@ -1,7 +1,5 @@
 namespace Tiger
 {
-    using ColumnLib;
-    using DriveLib;
     using System;
     using System.Data;
     using System.Drawing;

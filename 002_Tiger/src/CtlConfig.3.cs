@@ -1,5 +1,4 @@
 using Configuration;
-using DriveLib;
 using Language;
 using System;
 using System.Data;

@@ -3,10 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using log4net;
-using SourceGrid.Cells.Views;
-using SourceGrid.Cells.Editors;
 using SourceGrid.Cells;
-using LibTiger;
 
 
 namespace Tiger

@@ -1,13 +1,9 @@
 using System.Windows.Forms;
-using TigerInstrument;
 
 using Configuration;
 using log4net;
 using SourceGrid;
 using SourceGrid.Cells;
-using SourceGrid.Cells.Editors;
-using SourceGrid.Cells.Real;
-using SourceGrid.Cells.Views;
 using SourceGrid.Cells.Controllers;
 
 namespace Tiger

@@ -6,7 +6,6 @@ using SourceGrid;
 using Configuration;
 using System.IO;
 using SourceGrid.Cells.Controllers;
-using SourceGrid.Cells.Models;
 
 namespace Tiger
 {

@@ -91,7 +91,7 @@ namespace Tiger
         /// link. A negative Connect result is returned as is, without pinging. Any exception is
         /// logged and turned into -1.
         /// </summary>
-        public static Int32 Ping(bool cdc_tiger)
+        public static Int32 Ping(bool cdc_tiger = false)
         {
             int result = 1;
             try
@@ -117,7 +117,7 @@ namespace Tiger
         /// Start the process of opening an instrument connection.
         /// </summary>
         /// <param name="serialNo"></param>
-        public void OpenBegin(String serialNo, bool online, bool cdc_tiger)
+        public void OpenBegin(String serialNo, bool online, bool cdc_tiger = false)
         {
             if (_CommandThread == null)
             {
