@@ -2,7 +2,8 @@ namespace Tiger.Properties
 {
     /// <summary>
     /// User settings of the program. WindowLocation and WindowSize have no default value on
-    /// purpose: FormMain keeps its own placement while they are unset.
+    /// purpose: FormMain keeps its own placement while they are unset, when their getters throw
+    /// NullReferenceException (as .NET's unbox of the unset value does; Mono would give 0,0).
     /// </summary>
     internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
     {
@@ -16,14 +17,14 @@ namespace Tiger.Properties
         [global::System.Configuration.UserScopedSettingAttribute()]
         public global::System.Drawing.Point WindowLocation
         {
-            get { return ((global::System.Drawing.Point)(this["WindowLocation"])); }
+            get { object value = this["WindowLocation"]; return ((global::System.Drawing.Point)(PropertyValues["WindowLocation"].UsingDefaultValue ? null : value)); }
             set { this["WindowLocation"] = value; }
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         public global::System.Drawing.Size WindowSize
         {
-            get { return ((global::System.Drawing.Size)(this["WindowSize"])); }
+            get { object value = this["WindowSize"]; return ((global::System.Drawing.Size)(PropertyValues["WindowSize"].UsingDefaultValue ? null : value)); }
             set { this["WindowSize"] = value; }
         }
 
