@@ -42,7 +42,6 @@ namespace Tiger
                 _timer.Interval = PollInterval;
                 _timer.Tick += new EventHandler(Poll);
                 _timer.Start();
-                form.FormClosed += delegate { _timer.Stop(); };
             }
             else
             {
