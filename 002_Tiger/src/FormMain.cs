@@ -176,6 +176,7 @@ namespace Tiger
             instrumentControl.Dock = DockStyle.Fill;
             instrumentControl.Hide();
             instrumentControl.SnapshotEvent += new SnapShotEventHandler(instrumentControl_SnapshotEvent);
+            instrumentControl.connectEvent += new ConnectEventHandler(connectControl_connectEvent);
 
             // Summary
             summaryControl = new CtlSummary();
@@ -230,7 +231,7 @@ namespace Tiger
             featureControl.Parent = panelBody;
             featureControl.Hide();
             featureControl.Dock = System.Windows.Forms.DockStyle.Fill;
-            featureControl.FeatureEvent += new FeatureEventHandler(featureControl_FeatureEvent);
+            featureControl.FeatureEvent += new CtlFeature.FeatureEventHandler(featureControl_FeatureEvent);
 
             // Service
             _ServiceView = new UCService();
@@ -1232,8 +1233,9 @@ namespace Tiger
         }
 
         /// <summary>
-        /// Does nothing while the instrument is busy. Otherwise the branch of the previously open
-        /// instrument is emptied and that instrument closed before the new open starts.
+        /// While the instrument is busy it only unlocks the GUI and ends the sequence. Otherwise the
+        /// branch of the previously open instrument is emptied and that instrument closed before
+        /// the new open starts.
         /// </summary>
         private void OpenInstrument(string serialNo, bool online)
         {
@@ -1262,6 +1264,7 @@ namespace Tiger
                 Global.MyInstrument.OpenCompleted += new Tiger.CommandCompletedHandler(MyInstrument_OpenCompleted);
                 Global.MyInstrument.OpenBegin(serialNo, online);
             }
+            else { UnlockGUI(); _NextControllerState = ControllerState.None; }
         }
 
         void MyInstrument_OpenCompleted(object sender, CommandCompletedArgs args)
@@ -1335,7 +1338,7 @@ namespace Tiger
                 {
                     Directory.CreateDirectory(root);
                 }
-                Global.MyInstrument.SaveStatus(Folders.StatusFile(Global.MyInstrument.SerialNo));
+                if (Global.MyInstrument.online) Global.MyInstrument.SaveStatus(Folders.StatusFile(Global.MyInstrument.SerialNo));
 
                 connectControl.UpdateProgress(Language.Instrument, Global.MyInstrument.SerialNo);
                 connectControl.UpdateProgress(Language.Summary, Language.OK);

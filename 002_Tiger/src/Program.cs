@@ -1,0 +1,34 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using log4net.Config;
+using T1Lib;
+
+namespace Tiger
+{
+    static class Program
+    {
+        /// <summary>
+        /// The language chosen in Help (options.ini [Language] Override) takes effect here, at the
+        /// start after it was saved.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            BasicConfigurator.Configure();
+
+            string language = IniFile.IniReadString(Path.Combine(Environment.CurrentDirectory, "options.ini"), "Language", "Override", "Auto");
+            if (!language.Equals("Auto"))
+            {
+                Language.Culture = new CultureInfo(language);
+                Thread.CurrentThread.CurrentUICulture = Language.Culture;
+            }
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FormMain());
+        }
+    }
+}
