@@ -294,6 +294,8 @@ namespace Tiger
 
                     // The grid and the chart share one DataTable, so a row index means the same
                     // reading in both.
+                    // Under Mono, binding while AutoSizeColumnsMode is AllCells throws; bind with None, size after.
+                    this.dgvDatalog.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                     this.dgvDatalog.DataSource = this._Session.Data;
                     this.ctlChart1.DataSource = this._Session.Data;
 
@@ -307,16 +309,15 @@ namespace Tiger
                         // must be hidden again on every load.
                         if ("DateTime" == c.Name )
                         {
-                            c.Width = 0;
                             c.Visible = false;
                         }
                         if ("Reading" == c.Name)
                         {
-                            c.Width = 0;
                             c.Visible = false;
                         }
 
                     }
+                    this.dgvDatalog.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 
                 }
 

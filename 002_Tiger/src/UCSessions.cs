@@ -154,7 +154,8 @@ namespace Tiger
             
             listViewSessions.Items.Clear();
             _sessions.Clear();
-            _tn.Nodes.Clear();
+            if (_tn != null)
+                _tn.Nodes.Clear();
         }
 
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
