@@ -561,12 +561,12 @@ namespace Tiger
             this.SetLampConfig();
             foreach (DataRow row in table.Rows)
             {
-                this.cbCalibrationGasId.Items.Add(row[Language.Language.GT_COL_Gas_name].ToString());
+                this.cbCalibrationGasId.Items.Add(row[Language.GT_COL_Gas_name].ToString());
                 // Only gases with a positive float in the 8.4 lamp column go to the TigerSelect
                 // list. The type test skips DBNull or other cell types that would fail the cast.
-                if ((row[Language.Language.GT_COL_8_4_lamp] is float) && (((float) row[Language.Language.GT_COL_8_4_lamp]) > 0f))
+                if ((row[Language.GT_COL_8_4_lamp] is float) && (((float) row[Language.GT_COL_8_4_lamp]) > 0f))
                 {
-                    this.cbTigerSelectGas.Items.Add(row[Language.Language.GT_COL_Gas_name].ToString());
+                    this.cbTigerSelectGas.Items.Add(row[Language.GT_COL_Gas_name].ToString());
                 }
             }
             // The lists were cleared above, so an id missing from the new table leaves nothing
@@ -711,7 +711,7 @@ namespace Tiger
             // Sending is only possible while the instrument is online.
             this._Online = online;
             this._SerialNo = serialNo;
-            this.ctlHeader.Init(Language.Language.Configuration, this._SerialNo);
+            this.ctlHeader.Init(Language.Configuration, this._SerialNo);
             this.sendStripMenuItem.Enabled = this._Online;
             this.buttonSend.Enabled = this._Online;
             this.config.SetBin(settings);
@@ -724,7 +724,7 @@ namespace Tiger
         /// </summary>
         public void SetConfigBin(byte[] settings)
         {
-            this.ctlHeader.Init(Language.Language.Configuration, this._SerialNo);
+            this.ctlHeader.Init(Language.Configuration, this._SerialNo);
             this.sendStripMenuItem.Enabled = this._Online;
             this.buttonSend.Enabled = this._Online;
             this.config.SetBin(settings);
@@ -916,7 +916,7 @@ namespace Tiger
                     return;
 
                 case Config.SoftMenuItemSetting.info:
-                    lv.Items.Add(Language.Language.SK_Information, "Info.png").Tag = Config.SoftMenuItemSetting.info;
+                    lv.Items.Add(Language.SK_Information, "Info.png").Tag = Config.SoftMenuItemSetting.info;
                     return;
 
                 case Config.SoftMenuItemSetting.zone:
@@ -924,70 +924,70 @@ namespace Tiger
                     // features.
                     if ((this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.multiplelogging)) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.autologstart))
                     {
-                        lv.Items.Add(Language.Language.SK_Zone, "Zones.png").Tag = Config.SoftMenuItemSetting.zone;
+                        lv.Items.Add(Language.SK_Zone, "Zones.png").Tag = Config.SoftMenuItemSetting.zone;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.safety:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.fastsafe))
                     {
-                        lv.Items.Add(Language.Language.SK_Health_Safety, "App.png").Tag = Config.SoftMenuItemSetting.safety;
+                        lv.Items.Add(Language.SK_Health_Safety, "App.png").Tag = Config.SoftMenuItemSetting.safety;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.gas:
-                    lv.Items.Add(Language.Language.SK_Gas, "Gas.png").Tag = Config.SoftMenuItemSetting.gas;
+                    lv.Items.Add(Language.SK_Gas, "Gas.png").Tag = Config.SoftMenuItemSetting.gas;
                     return;
 
                 case Config.SoftMenuItemSetting.sleep:
-                    lv.Items.Add(Language.Language.SK_Sleep, "Sleep.png").Tag = Config.SoftMenuItemSetting.sleep;
+                    lv.Items.Add(Language.SK_Sleep, "Sleep.png").Tag = Config.SoftMenuItemSetting.sleep;
                     return;
 
                 case Config.SoftMenuItemSetting.zero:
-                    lv.Items.Add(Language.Language.SK_Zero, "Zero.png").Tag = Config.SoftMenuItemSetting.zero;
+                    lv.Items.Add(Language.SK_Zero, "Zero.png").Tag = Config.SoftMenuItemSetting.zero;
                     return;
 
                 case Config.SoftMenuItemSetting.datalog:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.autologstart))
                     {
-                        lv.Items.Add(Language.Language.SK_Datalog, "Datalog.png").Tag = Config.SoftMenuItemSetting.datalog;
+                        lv.Items.Add(Language.SK_Datalog, "Datalog.png").Tag = Config.SoftMenuItemSetting.datalog;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.options:
-                    lv.Items.Add(Language.Language.SK_Options, "Adjust.png").Tag = Config.SoftMenuItemSetting.options;
+                    lv.Items.Add(Language.SK_Options, "Adjust.png").Tag = Config.SoftMenuItemSetting.options;
                     return;
 
                 case Config.SoftMenuItemSetting.long_term:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.multiplelogging))
                     {
-                        lv.Items.Add(Language.Language.SK_Multilog, "Multilog.png").Tag = Config.SoftMenuItemSetting.long_term;
+                        lv.Items.Add(Language.SK_Multilog, "Multilog.png").Tag = Config.SoftMenuItemSetting.long_term;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.peak_hold:
-                    lv.Items.Add(Language.Language.SK_Peak_Hold, "PeakHold.png").Tag = Config.SoftMenuItemSetting.peak_hold;
+                    lv.Items.Add(Language.SK_Peak_Hold, "PeakHold.png").Tag = Config.SoftMenuItemSetting.peak_hold;
                     return;
 
                 case Config.SoftMenuItemSetting.average:
-                    lv.Items.Add(Language.Language.SK_Average, "Average.png").Tag = Config.SoftMenuItemSetting.average;
+                    lv.Items.Add(Language.SK_Average, "Average.png").Tag = Config.SoftMenuItemSetting.average;
                     return;
 
                 case Config.SoftMenuItemSetting.tigerselect:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
                     {
-                        lv.Items.Add(Language.Language.SK_Tiger_Select, "Small_galrodor.png").Tag = Config.SoftMenuItemSetting.tigerselect;
+                        lv.Items.Add(Language.SK_Tiger_Select, "Small_galrodor.png").Tag = Config.SoftMenuItemSetting.tigerselect;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.stealth:
-                    lv.Items.Add(Language.Language.SK_Stealth_Mode, "stealth.png").Tag = Config.SoftMenuItemSetting.stealth;
+                    lv.Items.Add(Language.SK_Stealth_Mode, "stealth.png").Tag = Config.SoftMenuItemSetting.stealth;
                     return;
 
                 case Config.SoftMenuItemSetting.tac:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
                     {
-                        lv.Items.Add(Language.Language.SK_TAC_Mode, "Small_TAC.png").Tag = Config.SoftMenuItemSetting.tac;
+                        lv.Items.Add(Language.SK_TAC_Mode, "Small_TAC.png").Tag = Config.SoftMenuItemSetting.tac;
                     }
                     return;
 
@@ -995,7 +995,7 @@ namespace Tiger
                     // The calibrate key needs firmware 0.8.3 or later as well as TigerSelect.
                     if ((this._Instrument.Firmware >= new Version(0, 8, 3)) && this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.tigerselect))
                     {
-                        lv.Items.Add(Language.Language.SK_Cal, "Small_CAL.png").Tag = Config.SoftMenuItemSetting.calibrate;
+                        lv.Items.Add(Language.SK_Cal, "Small_CAL.png").Tag = Config.SoftMenuItemSetting.calibrate;
                     }
                     return;
             }
@@ -1086,8 +1086,8 @@ namespace Tiger
             // The dialog starts in the instrument's own folder. Cancelling keeps the current
             // table.
             dialog1.InitialDirectory = Path.Combine(Configuration.Folders._InstrumentsRoot, this._Instrument.SerialNo);
-            dialog1.Filter = Language.Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.Language.All_Files + " (*.*)|*.*";
-            dialog1.Title = Language.Language.Open_File;
+            dialog1.Filter = Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.All_Files + " (*.*)|*.*";
+            dialog1.Title = Language.Open_File;
             dialog1.CheckFileExists = true;
             dialog1.Multiselect = false;
             if (dialog1.ShowDialog(Global.Main) == DialogResult.OK)

@@ -1,6 +1,5 @@
 using Configuration;
 using DriveLib;
-using Language;
 using System;
 using System.Data;
 using System.Windows.Forms;

@@ -39,8 +39,8 @@ namespace Tiger
         public CtlConnect()
         {
             InitializeComponent();
-            buttonRead.Text = Language.Language.Read;
-            labelInstructions.Text = Language.Language.Connect_Instructions;
+            buttonRead.Text = Language.Read;
+            labelInstructions.Text = Language.Connect_Instructions;
             Clear();
         }
 
@@ -115,7 +115,7 @@ namespace Tiger
             }
 
             grid1[_instrument_count, 0] = new Cell(p);
-            SourceGrid.Cells.Button b = new SourceGrid.Cells.Button(Language.Language.Delete);
+            SourceGrid.Cells.Button b = new SourceGrid.Cells.Button(Language.Delete);
             // The controller keeps p, which names both the folder to delete and the row to remove
             // later.
             InstrumentDeleteButton ctrller = new InstrumentDeleteButton(this.grid1, p);

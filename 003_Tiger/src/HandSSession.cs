@@ -6,7 +6,6 @@ using System.Data;
 using System.Globalization;
 
 using System.IO;
-using Language;
 
 using Configuration;
 
@@ -228,7 +227,7 @@ namespace Tiger
 
             // data is what has been received, so start the parsing process
 
-            Global.FormMain.StatusCallback(Language.Language.Processing_hands, 0);
+            Global.FormMain.StatusCallback(Language.Processing_hands, 0);
 
             // i is reset to 0 on each HANDLOG line, so header lines after it are numbered 1, 2 and
             // 3.
@@ -279,7 +278,7 @@ namespace Tiger
                             if (DateTime.TryParse(fields[4].Trim(), out time) == false)
                             {
                                 if (!silent)
-                                    CubMessageBox.Show(Language.Language.Session + " " + currentSession.sessionNo + " " + Language.Language.Invalid_start_time, Language.Language.WARNING);
+                                    CubMessageBox.Show(Language.Session + " " + currentSession.sessionNo + " " + Language.Invalid_start_time, Language.WARNING);
                                 // A bad start time falls back to 1 January 1980 so row times can
                                 // still be worked out.
                                 currentSession.startTime = new DateTime(1980, 1, 1);
@@ -370,7 +369,7 @@ namespace Tiger
                 if (!silent)
                     CubMessageBox.Show(ex.Message, Application.ProductName);
             }
-            Global.FormMain.StatusCallback(Language.Language.Processing_hands_done, 0);
+            Global.FormMain.StatusCallback(Language.Processing_hands_done, 0);
             return sessions;
         }
 
@@ -422,19 +421,19 @@ namespace Tiger
 
             try
             {
-                sw.WriteLine(Language.Language.CSV_Instrument_IRN + sseperator + instrument.SerialNo);
-                sw.WriteLine(Language.Language.Startup_Text + sseperator + instrument.Config.StartupText);
-                sw.WriteLine(Language.Language.Gas + sseperator + GetWriteableValue(gases.Trim(), sseperator));
-                sw.WriteLine(Language.Language.Units + sseperator + GasUOM);
-                sw.WriteLine(Language.Language.CSV_Session_Number + sseperator + sessionNo);
+                sw.WriteLine(Language.CSV_Instrument_IRN + sseperator + instrument.SerialNo);
+                sw.WriteLine(Language.Startup_Text + sseperator + instrument.Config.StartupText);
+                sw.WriteLine(Language.Gas + sseperator + GetWriteableValue(gases.Trim(), sseperator));
+                sw.WriteLine(Language.Units + sseperator + GasUOM);
+                sw.WriteLine(Language.CSV_Session_Number + sseperator + sessionNo);
                 DateTime now = DateTime.Now;
-                sw.WriteLine(Language.Language.CSV_Download_date + sseperator + now.ToLongDateString() + sseperator + now.ToLongTimeString());
-                sw.WriteLine(Language.Language.CSV_Zone + sseperator + zoneName);
+                sw.WriteLine(Language.CSV_Download_date + sseperator + now.ToLongDateString() + sseperator + now.ToLongTimeString());
+                sw.WriteLine(Language.CSV_Zone + sseperator + zoneName);
 
-                sw.WriteLine(Language.Language.STEL_Alarm + sseperator + STELAlarm.ToString() + sseperator + GasUOM);
-                sw.WriteLine(Language.Language.TWA_Alarm + sseperator + TWAAlarm.ToString() + sseperator + GasUOM);
+                sw.WriteLine(Language.STEL_Alarm + sseperator + STELAlarm.ToString() + sseperator + GasUOM);
+                sw.WriteLine(Language.TWA_Alarm + sseperator + TWAAlarm.ToString() + sseperator + GasUOM);
 
-                sw.WriteLine(Language.Language.LogStart + sseperator +
+                sw.WriteLine(Language.LogStart + sseperator +
                     GetWriteableValue(startTime.ToShortDateString() + " " + startTime.ToLongTimeString())
                     );
                 DateTime endTime;
@@ -447,9 +446,9 @@ namespace Tiger
                     endTime = startTime;
                 }
 
-                sw.WriteLine(Language.Language.LogEnd + sseperator + GetWriteableValue(endTime.ToShortDateString() + " " + endTime.ToLongTimeString(), sseperator));
-                sw.WriteLine(Language.Language.Final_STEL_value + sseperator + FinalSTEL + sseperator + GasUOM);
-                sw.WriteLine(Language.Language.FinalTWAValue + sseperator + FinalTWA + sseperator + GasUOM);
+                sw.WriteLine(Language.LogEnd + sseperator + GetWriteableValue(endTime.ToShortDateString() + " " + endTime.ToLongTimeString(), sseperator));
+                sw.WriteLine(Language.Final_STEL_value + sseperator + FinalSTEL + sseperator + GasUOM);
+                sw.WriteLine(Language.FinalTWAValue + sseperator + FinalTWA + sseperator + GasUOM);
 
                 List<string> Keys = new List<string>();
 
@@ -461,8 +460,8 @@ namespace Tiger
                     {
                         if (Data.Columns[i].ColumnName == "DateTime")
                         {
-                            Keys.Add(Language.Language.Date);
-                            Keys.Add(Language.Language.Time);
+                            Keys.Add(Language.Date);
+                            Keys.Add(Language.Time);
                         }
                         else
                             Keys.Add(GetWriteableValue(Data.Columns[i].ColumnName));
@@ -522,19 +521,19 @@ namespace Tiger
 
                     int row = 1;
 
-                    Excel.AddRow(row++, new string[] { Language.Language.CSV_Instrument_IRN, instrument.SerialNo });
-                    Excel.AddRow(row++, new string[] { Language.Language.Startup_Text, instrument.Config.StartupText });
-                    Excel.AddRow(row++, new string[] { Language.Language.Gas, GetWriteableValue(gases.Trim()) });
-                    Excel.AddRow(row++, new string[] { Language.Language.Units, GasUOM });
-                    Excel.AddRow(row++, new string[] { Language.Language.CSV_Session_Number, sessionNo });
+                    Excel.AddRow(row++, new string[] { Language.CSV_Instrument_IRN, instrument.SerialNo });
+                    Excel.AddRow(row++, new string[] { Language.Startup_Text, instrument.Config.StartupText });
+                    Excel.AddRow(row++, new string[] { Language.Gas, GetWriteableValue(gases.Trim()) });
+                    Excel.AddRow(row++, new string[] { Language.Units, GasUOM });
+                    Excel.AddRow(row++, new string[] { Language.CSV_Session_Number, sessionNo });
                     DateTime now = DateTime.Now;
-                    Excel.AddRow(row++, new string[] { Language.Language.CSV_Download_date, now.ToLongDateString(), now.ToLongTimeString() });
-                    Excel.AddRow(row++, new string[] { Language.Language.CSV_Zone, zoneName });
+                    Excel.AddRow(row++, new string[] { Language.CSV_Download_date, now.ToLongDateString(), now.ToLongTimeString() });
+                    Excel.AddRow(row++, new string[] { Language.CSV_Zone, zoneName });
 
-                    Excel.AddRow(row++, new string[] { Language.Language.STEL_Alarm, STELAlarm.ToString(), GasUOM });
-                    Excel.AddRow(row++, new string[] { Language.Language.TWA_Alarm, TWAAlarm.ToString(), GasUOM });
+                    Excel.AddRow(row++, new string[] { Language.STEL_Alarm, STELAlarm.ToString(), GasUOM });
+                    Excel.AddRow(row++, new string[] { Language.TWA_Alarm, TWAAlarm.ToString(), GasUOM });
 
-                    Excel.AddRow(row++, new string[] { Language.Language.LogStart, GetWriteableValue(startTime.ToShortDateString() + " " + startTime.ToLongTimeString()) });
+                    Excel.AddRow(row++, new string[] { Language.LogStart, GetWriteableValue(startTime.ToShortDateString() + " " + startTime.ToLongTimeString()) });
                     DateTime endTime;
                     if (Data.Rows.Count > 0)
                     {
@@ -545,9 +544,9 @@ namespace Tiger
                         endTime = startTime;
                     }
 
-                    Excel.AddRow(row++, new string[] { Language.Language.LogEnd, GetWriteableValue(endTime.ToShortDateString() + " " + endTime.ToLongTimeString()) });
-                    Excel.AddRow(row++, new string[] { Language.Language.Final_STEL_value, FinalSTEL, GasUOM });
-                    Excel.AddRow(row++, new string[] { Language.Language.FinalTWAValue, FinalTWA, GasUOM });
+                    Excel.AddRow(row++, new string[] { Language.LogEnd, GetWriteableValue(endTime.ToShortDateString() + " " + endTime.ToLongTimeString()) });
+                    Excel.AddRow(row++, new string[] { Language.Final_STEL_value, FinalSTEL, GasUOM });
+                    Excel.AddRow(row++, new string[] { Language.FinalTWAValue, FinalTWA, GasUOM });
 
                     List<string> Keys = new List<string>();
 
@@ -557,8 +556,8 @@ namespace Tiger
                         {
                             if (Data.Columns[i].ColumnName == "DateTime")
                             {
-                                Keys.Add(Language.Language.Date);
-                                Keys.Add(Language.Language.Time);
+                                Keys.Add(Language.Date);
+                                Keys.Add(Language.Time);
                             }
                             else
                                 Keys.Add(GetWriteableValue(Data.Columns[i].ColumnName));
