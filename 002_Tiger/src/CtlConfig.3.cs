@@ -1,5 +1,4 @@
 using Configuration;
-using DriveLib;
 using System;
 using System.Data;
 using System.Windows.Forms;
