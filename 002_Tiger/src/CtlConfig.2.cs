@@ -559,12 +559,12 @@ namespace Tiger
             this.SetLampConfig();
             foreach (DataRow row in table.Rows)
             {
-                this.cbCalibrationGasId.Items.Add(row[Language.Language.GT_COL_Gas_name].ToString());
+                this.cbCalibrationGasId.Items.Add(row[Language.GT_COL_Gas_name].ToString());
                 // Only gases with a positive float in the 8.4 lamp column go to the TigerSelect
                 // list. The type test skips DBNull or other cell types that would fail the cast.
-                if ((row[Language.Language.GT_COL_8_4_lamp] is float) && (((float) row[Language.Language.GT_COL_8_4_lamp]) > 0f))
+                if ((row[Language.GT_COL_8_4_lamp] is float) && (((float) row[Language.GT_COL_8_4_lamp]) > 0f))
                 {
-                    this.cbTigerSelectGas.Items.Add(row[Language.Language.GT_COL_Gas_name].ToString());
+                    this.cbTigerSelectGas.Items.Add(row[Language.GT_COL_Gas_name].ToString());
                 }
             }
             // The lists were cleared above, so an id missing from the new table leaves nothing
@@ -709,7 +709,7 @@ namespace Tiger
             // Sending is only possible while the instrument is online.
             this._Online = online;
             this._SerialNo = serialNo;
-            this.ctlHeader.Init(Language.Language.Configuration, this._SerialNo);
+            this.ctlHeader.Init(Language.Configuration, this._SerialNo);
             this.sendStripMenuItem.Enabled = this._Online;
             this.buttonSend.Enabled = this._Online;
             this.buttonsend2.Enabled = this._Online;
@@ -723,7 +723,7 @@ namespace Tiger
         /// </summary>
         public void SetConfigBin(byte[] settings)
         {
-            this.ctlHeader.Init(Language.Language.Configuration, this._SerialNo);
+            this.ctlHeader.Init(Language.Configuration, this._SerialNo);
             this.sendStripMenuItem.Enabled = this._Online;
             this.buttonSend.Enabled = this._Online;
             this.buttonsend2.Enabled = this._Online;
@@ -916,7 +916,7 @@ namespace Tiger
                     return;
 
                 case Config.SoftMenuItemSetting.Information:
-                    lv.Items.Add(Language.Language.SK_Information, "Info.png").Tag = Config.SoftMenuItemSetting.Information;
+                    lv.Items.Add(Language.SK_Information, "Info.png").Tag = Config.SoftMenuItemSetting.Information;
                     return;
 
                 case Config.SoftMenuItemSetting.Zone:
@@ -924,70 +924,70 @@ namespace Tiger
                     // features.
                     if ((this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.multiplelogging)) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.autologstart))
                     {
-                        lv.Items.Add(Language.Language.SK_Zone, "Zones.png").Tag = Config.SoftMenuItemSetting.Zone;
+                        lv.Items.Add(Language.SK_Zone, "Zones.png").Tag = Config.SoftMenuItemSetting.Zone;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.HealthSafety:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.fastsafe))
                     {
-                        lv.Items.Add(Language.Language.SK_Health_Safety, "App.png").Tag = Config.SoftMenuItemSetting.HealthSafety;
+                        lv.Items.Add(Language.SK_Health_Safety, "App.png").Tag = Config.SoftMenuItemSetting.HealthSafety;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.Gas:
-                    lv.Items.Add(Language.Language.SK_Gas, "Gas.png").Tag = Config.SoftMenuItemSetting.Gas;
+                    lv.Items.Add(Language.SK_Gas, "Gas.png").Tag = Config.SoftMenuItemSetting.Gas;
                     return;
 
                 case Config.SoftMenuItemSetting.Sleep:
-                    lv.Items.Add(Language.Language.SK_Sleep, "Sleep.png").Tag = Config.SoftMenuItemSetting.Sleep;
+                    lv.Items.Add(Language.SK_Sleep, "Sleep.png").Tag = Config.SoftMenuItemSetting.Sleep;
                     return;
 
                 case Config.SoftMenuItemSetting.Zero:
-                    lv.Items.Add(Language.Language.SK_Zero, "Zero.png").Tag = Config.SoftMenuItemSetting.Zero;
+                    lv.Items.Add(Language.SK_Zero, "Zero.png").Tag = Config.SoftMenuItemSetting.Zero;
                     return;
 
                 case Config.SoftMenuItemSetting.Datalog:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.autologstart))
                     {
-                        lv.Items.Add(Language.Language.SK_Datalog, "Datalog.png").Tag = Config.SoftMenuItemSetting.Datalog;
+                        lv.Items.Add(Language.SK_Datalog, "Datalog.png").Tag = Config.SoftMenuItemSetting.Datalog;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.Options:
-                    lv.Items.Add(Language.Language.SK_Options, "Adjust.png").Tag = Config.SoftMenuItemSetting.Options;
+                    lv.Items.Add(Language.SK_Options, "Adjust.png").Tag = Config.SoftMenuItemSetting.Options;
                     return;
 
                 case Config.SoftMenuItemSetting.Multilog:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.logging) || this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.multiplelogging))
                     {
-                        lv.Items.Add(Language.Language.SK_Multilog, "Multilog.png").Tag = Config.SoftMenuItemSetting.Multilog;
+                        lv.Items.Add(Language.SK_Multilog, "Multilog.png").Tag = Config.SoftMenuItemSetting.Multilog;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.PeakHold:
-                    lv.Items.Add(Language.Language.SK_Peak_Hold, "PeakHold.png").Tag = Config.SoftMenuItemSetting.PeakHold;
+                    lv.Items.Add(Language.SK_Peak_Hold, "PeakHold.png").Tag = Config.SoftMenuItemSetting.PeakHold;
                     return;
 
                 case Config.SoftMenuItemSetting.Average:
-                    lv.Items.Add(Language.Language.SK_Average, "Average.png").Tag = Config.SoftMenuItemSetting.Average;
+                    lv.Items.Add(Language.SK_Average, "Average.png").Tag = Config.SoftMenuItemSetting.Average;
                     return;
 
                 case Config.SoftMenuItemSetting.TigerSelect:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
                     {
-                        lv.Items.Add(Language.Language.SK_Tiger_Select, "Small_draeger.PNG").Tag = Config.SoftMenuItemSetting.TigerSelect;
+                        lv.Items.Add(Language.SK_Tiger_Select, "Small_draeger.PNG").Tag = Config.SoftMenuItemSetting.TigerSelect;
                     }
                     return;
 
                 case Config.SoftMenuItemSetting.StealthMode:
-                    lv.Items.Add(Language.Language.SK_Stealth_Mode, "stealth.png").Tag = Config.SoftMenuItemSetting.StealthMode;
+                    lv.Items.Add(Language.SK_Stealth_Mode, "stealth.png").Tag = Config.SoftMenuItemSetting.StealthMode;
                     return;
 
                 case Config.SoftMenuItemSetting.TacMode:
                     if (this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
                     {
-                        lv.Items.Add(Language.Language.SK_TAC_Mode, "Small_TAC.png").Tag = Config.SoftMenuItemSetting.TacMode;
+                        lv.Items.Add(Language.SK_TAC_Mode, "Small_TAC.png").Tag = Config.SoftMenuItemSetting.TacMode;
                     }
                     return;
 
@@ -995,7 +995,7 @@ namespace Tiger
                     // The calibrate key needs firmware 0.8.3 or later as well as TigerSelect.
                     if ((this._Instrument.Firmware >= new Version(0, 8, 3)) && this._Instrument.InstrumentLicence.FeatureEnabled(InstrumentLicence.FeatureId.SelectiveMode))
                     {
-                        lv.Items.Add(Language.Language.SK_Cal, "Small_CAL.png").Tag = Config.SoftMenuItemSetting.Cal;
+                        lv.Items.Add(Language.SK_Cal, "Small_CAL.png").Tag = Config.SoftMenuItemSetting.Cal;
                     }
                     return;
             }
@@ -1086,8 +1086,8 @@ namespace Tiger
             // The dialog starts in the instrument's own folder. Cancelling keeps the current
             // table.
             dialog1.InitialDirectory = Path.Combine(Configuration.Folders._InstrumentsRoot, this._Instrument.SerialNo);
-            dialog1.Filter = Language.Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.Language.All_Files + " (*.*)|*.*";
-            dialog1.Title = Language.Language.Open_File;
+            dialog1.Filter = Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.All_Files + " (*.*)|*.*";
+            dialog1.Title = Language.Open_File;
             dialog1.CheckFileExists = true;
             dialog1.Multiselect = false;
             if (dialog1.ShowDialog(Global.Main) == DialogResult.OK)

@@ -1,5 +1,4 @@
 using Configuration;
-using Language;
 using System;
 using System.Data;
 using System.Windows.Forms;
