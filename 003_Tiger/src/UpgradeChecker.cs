@@ -91,7 +91,8 @@ namespace Tiger
                     log.Info("New version " + version + " downloaded to " + local);
                     NewVersionDownloadedEventHandler downloaded = NewVersionDownloadedEvent;
                     if (downloaded != null)
-                        downloaded();
+                        foreach (NewVersionDownloadedEventHandler handler in downloaded.GetInvocationList())
+                            Raise(() => handler());
                     return;
                 }
             }
@@ -101,15 +102,22 @@ namespace Tiger
                 failure = "Upgrade check failed: " + ex.Message;
             }
 
+            NewVersionFailedEventHandler failed = NewVersionDownloadFailedEvent;
+            if (failed != null)
+                foreach (NewVersionFailedEventHandler handler in failed.GetInvocationList())
+                    Raise(() => handler(failure));
+        }
+
+        // One listener that fails (e.g. a closed window) does not keep the others from hearing.
+        private static void Raise(Action raise)
+        {
             try
             {
-                NewVersionFailedEventHandler failed = NewVersionDownloadFailedEvent;
-                if (failed != null)
-                    failed(failure);
+                raise();
             }
             catch (Exception ex)
             {
-                log.Error("Upgrade check failure not shown", ex);
+                log.Error("Upgrade check listener failed", ex);
             }
         }
 
