@@ -135,8 +135,8 @@ namespace Tiger
             }
 
             // Moves the selection to the chosen row and makes it the current cell, so the grid
-            // scrolls to it.
-            this.dgvDatalog.CurrentCell.Selected = false;
+            // scrolls to it. Under Mono, deselecting only the current cell leaves its row selected, so clear all.
+            this.dgvDatalog.ClearSelection();
             this.dgvDatalog.Rows[e.sessionRow].Cells[1].Selected = true;
             this.dgvDatalog.CurrentCell = this.dgvDatalog.SelectedCells[0];
         }
@@ -294,7 +294,9 @@ namespace Tiger
 
                     // The grid and the chart share one DataTable, so a row index means the same
                     // reading in both.
-                    // Under Mono, binding while AutoSizeColumnsMode is AllCells throws; bind with None, size after.
+                    // Under Mono, binding while AutoSizeColumnsMode is AllCells throws, and creating the grid's
+                    // handle binds again (new, visible columns): create the handle, bind with None, size after.
+                    IntPtr gridHandle = this.dgvDatalog.Handle;
                     this.dgvDatalog.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                     this.dgvDatalog.DataSource = this._Session.Data;
                     this.ctlChart1.DataSource = this._Session.Data;

@@ -111,7 +111,9 @@ namespace Tiger
                 Language.STEL_Alarm + ": " + s.STELAlarm + " " + s.GasUOM + "    " + Language.TWA_Alarm + ": " + s.TWAAlarm + " " + s.GasUOM + Environment.NewLine +
                 Language.Final_STEL_value + ": " + s.FinalSTEL + " " + s.GasUOM + "    " + Language.FinalTWAValue + ": " + s.FinalTWA + " " + s.GasUOM;
 
-            // Under Mono, binding while AutoSizeColumnsMode is AllCells throws; bind with None, size after.
+            // Under Mono, binding while AutoSizeColumnsMode is AllCells throws, and creating the grid's handle binds
+            // again (new, visible columns): create the handle, bind with None, size after.
+            IntPtr gridHandle = this.dgvHandS.Handle;
             this.dgvHandS.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             this.dgvHandS.DataSource = s.Data;
             foreach (DataGridViewColumn c in this.dgvHandS.Columns)
