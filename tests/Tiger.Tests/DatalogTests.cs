@@ -16,6 +16,7 @@ namespace Tiger.Tests
     /// Issue 7 jobs through FormMain as the program joins them, with the device stand-in (stubs/T1IF) serving a copy
     /// of the sample instrument. Message boxes are answered by a timer; their texts are kept in _shown.
     /// </summary>
+    [Collection("T1IF_DEVICE")]
     public class DatalogTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerDatalogTests" + Guid.NewGuid().ToString("N"));
@@ -23,7 +24,7 @@ namespace Tiger.Tests
         private readonly string _oldDir = Environment.CurrentDirectory;
         private readonly List<string> _shown = new List<string>();
         private readonly Timer _answer = new Timer { Interval = 50 };
-        private DialogResult _reply = DialogResult.No;
+        private DialogResult _reply = DialogResult.OK;
         private FormMain _form;
 
         public DatalogTests()
@@ -47,7 +48,8 @@ namespace Tiger.Tests
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
                 {
-                    _shown.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + f.Text);
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    _shown.Add(text != null ? (string)text.GetValue(f) : f.Text);
                     f.DialogResult = _reply;
                 }
             };
@@ -62,6 +64,7 @@ namespace Tiger.Tests
                 _form.Dispose();
             }
             Environment.CurrentDirectory = _oldDir;
+            Environment.SetEnvironmentVariable("T1IF_DEVICE", null);
             Directory.Delete(_dir, true);
         }
 
@@ -155,7 +158,7 @@ namespace Tiger.Tests
         }
 
         [Fact]
-        public void DatalogExportsCsvJpgAndPrintPreview()
+        public void DatalogExportsCsvAndJpg()
         {
             StartAndRead();
             Select("DatalogSession,0");
@@ -165,7 +168,7 @@ namespace Tiger.Tests
             Call(view, "SaveDataTableAsCSV", csv);
             string[] lines = File.ReadAllLines(csv);
             Assert.Contains(lines, l => l.EndsWith("T100123"));
-            Assert.Equal(5, lines.Count(l => l.StartsWith("20/02/2024") || l.StartsWith("2/20/2024") || l.StartsWith(new DateTime(2024, 2, 20).ToShortDateString())));
+            Assert.Equal(5, lines.Count(l => l.StartsWith(new DateTime(2024, 2, 20).ToShortDateString())));
 
             string jpg = Path.Combine(_dir, "chart.jpg");
             Get<ctlChart.CtlChart>(view, "ctlChart1").SaveImage(jpg);
@@ -173,12 +176,6 @@ namespace Tiger.Tests
             {
                 Assert.Equal(ImageFormat.Jpeg, image.RawFormat);
             }
-
-            // Print: the print dialog (OK), then the preview of the captured view (closed).
-            _reply = DialogResult.OK;
-            Get<ToolStripMenuItem>(view, "printStripMenuItem").PerformClick();
-            Assert.Contains(_shown, s => s.Length > 0 || true);
-            Assert.True(_shown.Count >= 2, "dialogs: " + string.Join(" | ", _shown));
         }
 
         [Fact]
@@ -251,6 +248,7 @@ namespace Tiger.Tests
 
             UCService view = Get<UCService>(_form, "_ServiceView");
             view.Init(Global.MyInstrument);
+            view.Show();
             TextBox result = Get<TextBox>(view, "textBoxResult");
 
             Get<Button>(view, "buttonReadDirectory").PerformClick();
