@@ -1,4 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Tiger;
 using Xunit;
 
@@ -91,6 +97,168 @@ namespace Tiger.Tests
             instrument.Config.ZoneName[0] = null;
 
             Assert.Equal(-1, instrument.ConfigWrite());
+        }
+    }
+
+    /// <summary>
+    /// The configuration view as FormMain joins it, over the device stand-in (stubs/T1IF) serving a copy of the
+    /// sample instrument. Message boxes are answered by a timer; their texts are kept in _shown.
+    /// </summary>
+    public class CtlConfigTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerConfigTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _device;
+        private readonly string _oldDir = Environment.CurrentDirectory;
+        private readonly bool _oldAdvanced = Tiger.Properties.Settings.Default.ShowAdvanced;
+        private readonly List<string> _shown = new List<string>();
+        private readonly Timer _answer = new Timer { Interval = 50 };
+        private DialogResult _reply = DialogResult.OK;
+        private FormMain _form;
+
+        public CtlConfigTests()
+        {
+            string sample = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(sample, "stubs/T1IF/sample")))
+            {
+                sample = Path.GetDirectoryName(sample.TrimEnd('/'));
+            }
+            _device = Path.Combine(_dir, "device");
+            Directory.CreateDirectory(_device);
+            foreach (string f in Directory.GetFiles(Path.Combine(sample, "stubs/T1IF/sample")))
+            {
+                File.Copy(f, Path.Combine(_device, Path.GetFileName(f)));
+            }
+            Directory.CreateDirectory(Path.Combine(_dir, "app"));
+            Environment.CurrentDirectory = Path.Combine(_dir, "app");
+            Environment.SetEnvironmentVariable("T1IF_DEVICE", _device);
+
+            _answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
+                {
+                    _shown.Add(f.Text + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    f.DialogResult = _reply;
+                }
+            };
+            _answer.Start();
+        }
+
+        public void Dispose()
+        {
+            _answer.Stop();
+            if (_form != null)
+            {
+                _form.Dispose();
+            }
+            Tiger.Properties.Settings.Default.ShowAdvanced = _oldAdvanced;
+            Tiger.Properties.Settings.Default.Save();
+            Environment.CurrentDirectory = _oldDir;
+            Directory.Delete(_dir, true);
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private void Pump(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 60000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
+        }
+
+        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
+
+        /// <summary>Starts the program, reads the instrument online and opens its Config node.</summary>
+        private CtlConfig ReadAndOpenConfig()
+        {
+            _form = new FormMain();
+            _form.Show();
+            Tree.SelectedNode = Tree.Nodes.Find("Connect", true).First();
+            _form.GetType().GetMethod("connectControl_connectEvent", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(_form, new object[] { null, new ConnectEventArgs("Read") });
+            Pump(() => Tree.Enabled && Tree.Nodes.Find("Config", true).Any());
+            Tree.SelectedNode = Tree.Nodes.Find("Config", true).First();
+            Application.DoEvents();
+            CtlConfig view = Get<CtlConfig>(_form, "configControl");
+            Assert.True(view.Visible);
+            return view;
+        }
+
+        private Config ReadDeviceConfig()
+        {
+            var config = new Config { FirmwareVersion = Global.MyInstrument.Config.FirmwareVersion };
+            config.SetBin(File.ReadAllBytes(Path.Combine(_device, "config.ini")));
+            return config;
+        }
+
+        [Fact]
+        public void ViewShowsTheInstrumentsSettings()
+        {
+            CtlConfig view = ReadAndOpenConfig();
+            Config device = ReadDeviceConfig();
+
+            Assert.Equal(device.StartupText, Get<TextBox>(view, "tbStartupText").Text);
+            Assert.Equal(device.ZoneName[0], Get<DataGridView>(view, "gvZones").Rows[0].Cells[1].Value);
+            Assert.Equal(device.Units == Config.UnitsSetting.PPM, Get<RadioButton>(view, "rbUnitsPPM").Checked);
+            Assert.Equal(device.Backlight == Config.BacklightSetting.Timed, Get<RadioButton>(view, "rbBacklightTimed").Checked);
+            var menus = new[] { "lvSoftMenuA", "lvSoftMenuB", "lvSoftMenyPark" }
+                .Select(name => Get<ListView>(view, name).Items.Cast<ListViewItem>().Select(i => (Config.SoftMenuItemSetting)i.Tag).ToList()).ToList();
+            Assert.NotEmpty(menus[0]);
+            Assert.Empty(menus[2].Intersect(menus[0].Concat(menus[1])));
+        }
+
+        [Fact]
+        public void EditedSettingsAreSentToTheInstrument()
+        {
+            CtlConfig view = ReadAndOpenConfig();
+            Get<TextBox>(view, "tbStartupText").Text = "GOOD DAY";
+            Get<DataGridView>(view, "gvZones").Rows[1].Cells[1].Value = "DOCK 2";
+            Get<RadioButton>(view, "rbBacklightOn").Checked = true;
+
+            Get<Button>(view, "buttonSend").PerformClick();
+            Pump(() => Tree.Enabled && ReadDeviceConfig().StartupText == "GOOD DAY");
+
+            Config device = ReadDeviceConfig();
+            Assert.Equal("DOCK 2", device.ZoneName[1]);
+            Assert.Equal(Config.BacklightSetting.On, device.Backlight);
+            Assert.DoesNotContain(_shown, s => s.Contains(Language.Failed_to_send_config_to_instrument));
+        }
+
+        [Fact]
+        public void AdvancedToggleIsRemembered()
+        {
+            Tiger.Properties.Settings.Default.ShowAdvanced = false;
+            CtlConfig view = ReadAndOpenConfig();
+            Assert.False(Get<GroupBox>(view, "gbSoftMenu").Visible);
+            Assert.True(Get<GroupBox>(view, "gbSendButtonBasic").Visible);
+
+            Get<Button>(view, "btnAdvToggle").PerformClick();
+            Tiger.Properties.Settings.Default.Reload();
+
+            Assert.True(Tiger.Properties.Settings.Default.ShowAdvanced);
+            view.Init(Global.MyInstrument);
+            Assert.True(Get<GroupBox>(view, "gbSoftMenu").Visible);
+            Assert.False(Get<GroupBox>(view, "gbSendButtonBasic").Visible);
+        }
+
+        [Fact]
+        public void InhibitSetupMakesTheViewReadOnly()
+        {
+            string status = Path.Combine(_device, "status.txt");
+            File.WriteAllText(status, File.ReadAllText(status).Replace("InhibitSetup=0", "InhibitSetup=1"));
+
+            CtlConfig view = ReadAndOpenConfig();
+
+            Assert.Contains(_shown, s => s.Contains(Language.Setup_Inhibited));
+            Assert.False(Get<TextBox>(view, "tbStartupText").Enabled);
+            Assert.False(Get<Button>(view, "buttonSend").Enabled);
+            Assert.False(Get<Button>(view, "buttonsend2").Enabled);
         }
     }
 }
