@@ -109,7 +109,9 @@ namespace Tiger.Tests
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerConfigTests" + Guid.NewGuid().ToString("N"));
         private readonly string _device;
         private readonly string _oldDir = Environment.CurrentDirectory;
-        private readonly bool _oldAdvanced = Tiger.Properties.Settings.Default.ShowAdvanced;
+        // Tiger.Properties.Settings is internal to the program: reached by reflection.
+        private static readonly object Settings = typeof(FormMain).Assembly.GetType("Tiger.Properties.Settings").GetProperty("Default").GetValue(null);
+        private readonly bool _oldAdvanced = ShowAdvanced;
         private readonly List<string> _shown = new List<string>();
         private readonly Timer _answer = new Timer { Interval = 50 };
         private DialogResult _reply = DialogResult.OK;
@@ -150,8 +152,8 @@ namespace Tiger.Tests
             {
                 _form.Dispose();
             }
-            Tiger.Properties.Settings.Default.ShowAdvanced = _oldAdvanced;
-            Tiger.Properties.Settings.Default.Save();
+            ShowAdvanced = _oldAdvanced;
+            Settings.GetType().GetMethod("Save").Invoke(Settings, null);
             Environment.CurrentDirectory = _oldDir;
             Directory.Delete(_dir, true);
         }
@@ -170,6 +172,12 @@ namespace Tiger.Tests
                 System.Threading.Thread.Sleep(10);
             }
             Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
+        }
+
+        private static bool ShowAdvanced
+        {
+            get { return (bool)Settings.GetType().GetProperty("ShowAdvanced").GetValue(Settings); }
+            set { Settings.GetType().GetProperty("ShowAdvanced").SetValue(Settings, value); }
         }
 
         private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
@@ -233,15 +241,15 @@ namespace Tiger.Tests
         [Fact]
         public void AdvancedToggleIsRemembered()
         {
-            Tiger.Properties.Settings.Default.ShowAdvanced = false;
+            ShowAdvanced = false;
             CtlConfig view = ReadAndOpenConfig();
             Assert.False(Get<GroupBox>(view, "gbSoftMenu").Visible);
             Assert.True(Get<GroupBox>(view, "gbSendButtonBasic").Visible);
 
             Get<Button>(view, "btnAdvToggle").PerformClick();
-            Tiger.Properties.Settings.Default.Reload();
+            Settings.GetType().GetMethod("Reload").Invoke(Settings, null);
 
-            Assert.True(Tiger.Properties.Settings.Default.ShowAdvanced);
+            Assert.True(ShowAdvanced);
             view.Init(Global.MyInstrument);
             Assert.True(Get<GroupBox>(view, "gbSoftMenu").Visible);
             Assert.False(Get<GroupBox>(view, "gbSendButtonBasic").Visible);
