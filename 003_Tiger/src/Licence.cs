@@ -17,9 +17,9 @@ namespace Tiger
     /// </code>
     /// The root is InstrumentLicence (holder = serial number) for features.isu. The signature is
     /// Global.Hash(text, Salt) of the text made by SignedLine: one line for the root (its name,
-    /// holder, name, created) and one per feature (id, name, expiry as written). A missing, unreadable, foreign
-    /// (other holder) or altered file enables nothing; a feature past its expiry date is listed
-    /// but not enabled.
+    /// holder, name, created) and one per feature (id, name, expiry as written). A missing,
+    /// unreadable, foreign (other holder) or altered file enables nothing; a feature past its
+    /// expiry date is listed but not enabled.
     /// </summary>
     public abstract class Licence
     {
