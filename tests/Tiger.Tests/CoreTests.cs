@@ -6,6 +6,11 @@ using Xunit;
 
 namespace Tiger.Tests
 {
+    /// <summary>These tests set the static Global.FormMain: run them alone.</summary>
+    [CollectionDefinition("CoreGlobal", DisableParallelization = true)]
+    public class CoreGlobalCollection { }
+
+    [Collection("CoreGlobal")]
     public class CoreTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerCoreTests" + Guid.NewGuid().ToString("N"));
