@@ -24,6 +24,12 @@ namespace Tiger
             Global._TEvent.Notify += new TEventHandler(TEvent_Notify);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            Global._TEvent.Notify -= TEvent_Notify;
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Notifications may be raised on any thread.
         /// </summary>
