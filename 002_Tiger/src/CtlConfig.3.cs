@@ -1,5 +1,4 @@
 using Configuration;
-using Language;
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -504,6 +503,7 @@ namespace Tiger
             cbZeroOnPower.Enabled = enable;
             buttonGasBrowse.Enabled = enable;
             buttonSend.Enabled = enable;
+            buttonsend2.Enabled = enable;
             buttonSend.Visible = enable;
             // The zone grid stays enabled while its ReadOnly flag follows the enable argument.
             gvZones.Enabled = true;
