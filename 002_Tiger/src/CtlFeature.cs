@@ -104,8 +104,8 @@ namespace Tiger
             LoadFeatures();
             OnFeatureEvent(new FeatureEventArgs("update"));
 
-            _Instrument.ConfigRead();
-            _Instrument.SaveConfig(Configuration.Folders.ConfigFile(_Instrument.SerialNo));
+            if (_Instrument.ConfigRead() >= 0)
+                _Instrument.SaveConfig(Configuration.Folders.ConfigFile(_Instrument.SerialNo));
             OnFeatureEvent(new FeatureEventArgs("configupdate"));
         }
 
@@ -146,8 +146,8 @@ namespace Tiger
             LoadFeatures();
             OnFeatureEvent(new FeatureEventArgs("update"));
 
-            _Instrument.ConfigRead();
-            _Instrument.SaveConfig(Configuration.Folders.ConfigFile(_Instrument.SerialNo));
+            if (_Instrument.ConfigRead() >= 0)
+                _Instrument.SaveConfig(Configuration.Folders.ConfigFile(_Instrument.SerialNo));
             OnFeatureEvent(new FeatureEventArgs("configupdate"));
         }
 

@@ -160,7 +160,7 @@ namespace Tiger
             {   // Only users with this feature (administrators) can change gas table
                 GasTableInfo newestGasTable = GasTableUtils.FindLatestEnglishTable();
                 // Check to see if an upgrade is possible
-                if (newestGasTable.TimeStamp > Global.MyInstrument.Gastable.TimeStamp)
+                if (newestGasTable != null && newestGasTable.TimeStamp > Global.MyInstrument.Gastable.TimeStamp)
                 {    // Load first, incase of instrument error, to avoid loosing changes
                      // The GUI stays locked until a completion handler unlocks it. On this path
                      // datalogs are deleted before the table is written, and firmware follows only

@@ -125,7 +125,7 @@ namespace Tiger
                 LoadStripMenuItem.Enabled = true;
                 openToolStripMenuItem.Enabled = true;
                 editToolStripMenuItem.Enabled = true;
-                sendStripMenuItem.Enabled = true;
+                sendStripMenuItem.Enabled = _Online;
             }
         }
 
@@ -157,7 +157,10 @@ namespace Tiger
             }
 
             lblGasVersion.Text = Language.Gas_Table_Version + ": " + _Gastable.TableVersion;
+            // Mono throws when binding with AllCells, so bind with None and set AllCells after.
+            dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             dgvGasTable.DataSource = dt;
+            dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 
             // Goes through LoadOrCreateReferenceTable(false), so a table opened from file keeps
             // the existing reference rather than replacing it.
@@ -174,7 +177,7 @@ namespace Tiger
             dgvGasTable.Columns["F2"].Visible = false;
             dgvGasTable.Columns["F3"].Visible = false;
 
-            dgvGasTable.Columns["GROU"].Visible = false;
+            dgvGasTable.Columns[Language.Favourite].Visible = false;
             dgvGasTable.Columns["ISL"].Visible = false;
             dgvGasTable.Columns["LEL"].Visible = false;
             dgvGasTable.Columns["GAIN"].Visible = false;
@@ -250,7 +253,7 @@ namespace Tiger
         public void LoadFromFile(string fname)
         {
             string fullpath = System.IO.Path.Combine(Environment.CurrentDirectory, fname);
-            string result = _Gastable.LoadISG(fullpath, Global.MyInstrument.Firmware);
+            DataTable result = _Gastable.LoadISG(fullpath, Global.MyInstrument.Firmware);
 
             if (result == null)
             {
@@ -475,7 +478,7 @@ namespace Tiger
                 _RefGastable = new Gastable();
                 // If the main reference file cannot be read, both files are deleted and rewritten
                 // together from the live table, then the main file is loaded again.
-                string result = this._RefGastable.LoadISG(refFile);
+                DataTable result = this._RefGastable.LoadISG(refFile);
                 if (result == null)
                 {
                     // Original gas table file failed to load - try to recreate it
