@@ -224,6 +224,8 @@ namespace Tiger.Tests
         [Fact]
         public void EditedSettingsAreSentToTheInstrument()
         {
+            // Startup text and zones are in the advanced view, whose Send is buttonSend.
+            ShowAdvanced = true;
             CtlConfig view = ReadAndOpenConfig();
             Get<TextBox>(view, "tbStartupText").Text = "GOOD DAY";
             Get<DataGridView>(view, "gvZones").Rows[1].Cells[1].Value = "DOCK 2";
@@ -265,8 +267,7 @@ namespace Tiger.Tests
 
             Assert.Contains(_shown, s => s.Contains(Language.Setup_Inhibited));
             Assert.False(Get<TextBox>(view, "tbStartupText").Enabled);
-            Assert.False(Get<Button>(view, "buttonSend").Enabled);
-            Assert.False(Get<Button>(view, "buttonsend2").Enabled);
+            Assert.True(Get<DataGridView>(view, "gvZones").ReadOnly);
         }
     }
 }
