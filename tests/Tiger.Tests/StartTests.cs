@@ -1,0 +1,266 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tiger.Tests
+{
+    /// <summary>
+    /// Issue 4: the start and the main window's own jobs, through FormMain and its handlers, with the device stand-in
+    /// serving a copy of stubs/T1IF/sample. Message boxes are answered OK by a timer; their texts (Mono's message box
+    /// keeps it in msgbox_text) are kept in _shown.
+    /// </summary>
+    [Collection("T1IF_DEVICE")]
+    public class StartTests : IDisposable
+    {
+        private const string Serial = "T100123";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerStartTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _device;
+        private readonly string _oldDir = Environment.CurrentDirectory;
+        private readonly List<string> _shown = new List<string>();
+        private readonly System.Windows.Forms.Timer _answer = new System.Windows.Forms.Timer { Interval = 50 };
+        private FormMain _form;
+
+        public StartTests()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs/T1IF/sample")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            }
+            _device = Path.Combine(_dir, "device");
+            Directory.CreateDirectory(_device);
+            foreach (string f in Directory.GetFiles(Path.Combine(root, "stubs/T1IF/sample")))
+            {
+                File.Copy(f, Path.Combine(_device, Path.GetFileName(f)));
+            }
+            Directory.CreateDirectory(Path.Combine(_dir, "app", "Instruments"));
+            Environment.CurrentDirectory = Path.Combine(_dir, "app");
+            Environment.SetEnvironmentVariable("T1IF_DEVICE", _device);
+
+            _answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    _shown.Add(f.Text + " " + (text != null ? text.GetValue(f) : string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))));
+                    f.DialogResult = DialogResult.OK;
+                }
+            };
+            _answer.Start();
+        }
+
+        public void Dispose()
+        {
+            _answer.Stop();
+            if (_form != null)
+            {
+                _form.Dispose();
+            }
+            Environment.CurrentDirectory = _oldDir;
+            Directory.Delete(_dir, true);
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        private void Pump(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 60000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
+        }
+
+        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
+
+        private TreeNode Node(string name)
+        {
+            return Tree.Nodes.Find(name, true).FirstOrDefault();
+        }
+
+        private void Select(string name)
+        {
+            Tree.SelectedNode = Node(name);
+            Application.DoEvents();
+        }
+
+        private void Start()
+        {
+            _form = new FormMain();
+            _form.Show();
+            Application.DoEvents();
+        }
+
+        /// <summary>Waits for the read sequence to end: the summary step selects the Summary node and unlocks.</summary>
+        private void WaitRead()
+        {
+            Pump(() => Tree.Enabled && Tree.SelectedNode != null && Tree.SelectedNode.Name == "Summary," + Serial);
+        }
+
+        /// <summary>Starts the program and presses Read on the Instrument(s) view.</summary>
+        private void StartAndRead()
+        {
+            Start();
+            Select("Connect");
+            Get<Button>(Get<CtlConnect>(_form, "connectControl"), "buttonRead").PerformClick();
+            WaitRead();
+        }
+
+        private void ClickInstrumentButton(string button)
+        {
+            Select("Instrument," + Serial);
+            CtlInstrument view = Get<CtlInstrument>(_form, "instrumentControl");
+            Assert.True(view.Visible);
+            Get<Button>(view, button).PerformClick();
+            WaitRead();
+        }
+
+        private string SummaryValue(string field)
+        {
+            ListView list = Get<ListView>(Get<CtlSummary>(_form, "summaryControl"), "listViewStatus");
+            return list.Items.Cast<ListViewItem>().First(i => i.Text == field).SubItems[1].Text;
+        }
+
+        [Fact]
+        public void StartShowsNavigatorWithStoredInstrumentsAndReady()
+        {
+            foreach (string d in new[] { "A1", "B2", "Default", "Firmware" })
+            {
+                Directory.CreateDirectory(Path.Combine("Instruments", d));
+            }
+            Start();
+
+            Assert.Equal(new[] { "Home", "Help", "Connect" }, Tree.Nodes.Cast<TreeNode>().Select(n => n.Name));
+            Assert.Equal(new[] { "Instrument,A1", "Instrument,B2" }, Node("Connect").Nodes.Cast<TreeNode>().Select(n => n.Name).OrderBy(n => n));
+            Assert.Equal(Language.Ready, Get<ToolStripStatusLabel>(_form, "toolStripStatusLabel1").Text);
+        }
+
+        [Fact]
+        public void ReadBuildsTheInstrumentBranchFilesAndSummary()
+        {
+            StartAndRead();
+
+            string[] nodes = Node("Instrument," + Serial).Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray();
+            foreach (string n in new[] { "Summary," + Serial, "Features", "Config", "GasTable", "Firmware", "Datalog", "Snapshots," + Serial })
+            {
+                Assert.Contains(n, nodes);
+            }
+            Assert.DoesNotContain("Logo", nodes);
+            Assert.DoesNotContain("HandS", nodes);
+            Assert.DoesNotContain("Service", nodes);
+            Assert.True(File.Exists(Path.Combine("Instruments", Serial, "status.txt")));
+            Assert.True(Get<CtlSummary>(_form, "summaryControl").Visible);
+            Assert.Equal(Serial, SummaryValue("Serial number"));
+            Assert.Equal("V0.8.3", SummaryValue("Firmware version"));
+        }
+
+        [Fact]
+        public void ReadAgainFromTheInstrumentNode()
+        {
+            StartAndRead();
+            File.WriteAllText(Path.Combine(_device, "status.txt"),
+                File.ReadAllText(Path.Combine(_device, "status.txt")).Replace("RunTime=0123:45:00", "RunTime=0200:00:00"));
+
+            ClickInstrumentButton("buttonRead");
+
+            Assert.Equal("0200:00:00", SummaryValue("Run time"));
+            Assert.True(Global.MyInstrument.online);
+        }
+
+        [Fact]
+        public void SkipOpensTheLastSavedFilesOffline()
+        {
+            StartAndRead();
+            string saved = Path.Combine("Instruments", Serial, "status.txt");
+            byte[] before = File.ReadAllBytes(saved);
+
+            ClickInstrumentButton("buttonSkip");
+
+            // S8: the offline open neither fails nor empties status.txt.
+            Assert.DoesNotContain(_shown, s => s.Contains(Language.Problem_reading_instrument));
+            Assert.False(Global.MyInstrument.online);
+            Assert.Equal(before, File.ReadAllBytes(saved));
+            Assert.Equal(Serial, SummaryValue("Serial number"));
+        }
+
+        [Fact]
+        public void DeleteFromTheGridRemovesFolderAndNode()
+        {
+            Directory.CreateDirectory(Path.Combine("Instruments", "OLD1"));
+            File.WriteAllText(Path.Combine("Instruments", "OLD1", "status.txt"), "SerialNo=OLD1\r\n");
+            Start();
+            Select("Connect");
+
+            // A click on row 0's Delete button cell, the right-hand column.
+            Control grid = Get<Control>(Get<CtlConnect>(_form, "connectControl"), "grid1");
+            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, grid.ClientSize.Width - 5, 5, 0) });
+
+            Assert.False(Directory.Exists(Path.Combine("Instruments", "OLD1")));
+            Assert.Null(Node("Instrument,OLD1"));
+            Assert.Equal("Connect", Tree.SelectedNode.Name);
+        }
+
+        [Fact]
+        public void ExitSavesTheWindowPlaceAndTheNextStartRestoresIt()
+        {
+            Start();
+            _form.Location = new Point(37, 41);
+            _form.Size = new Size(900, 650);
+            Get<Button>(_form, "buttonExit").PerformClick();
+            Application.DoEvents();
+
+            Start();
+            Assert.Equal(new Point(37, 41), _form.Location);
+            Assert.Equal(new Size(900, 650), _form.Size);
+        }
+
+        [Fact]
+        public void DebugViewListsTheNotificationsRaisedWhileReading()
+        {
+            StartAndRead();
+
+            string text = Get<TextBox>(Get<UCDebug>(_form, "_DebugView"), "textBoxEvents").Text;
+            Assert.Contains("Initializing", text);
+            Assert.Contains("Reading Instrument", text);
+        }
+
+        [Fact]
+        public void ReadWhileBusyUnlocksTheWindow()
+        {
+            Start();
+            FieldInfo thread = typeof(Instrument).GetField("_CommandThread", BindingFlags.NonPublic | BindingFlags.Instance);
+            thread.SetValue(Global.MyInstrument, new Thread(() => { }));
+            try
+            {
+                Call(_form, "ReadAll", null, true);
+            }
+            finally
+            {
+                thread.SetValue(Global.MyInstrument, null);
+            }
+
+            // S11: after the "operation in progress" box the window is usable again.
+            Assert.Contains(_shown, s => s.Contains(Language.Operation_in_Progress));
+            Assert.True(Tree.Enabled);
+            Assert.True(Get<Panel>(_form, "panelBody").Enabled);
+        }
+    }
+}
