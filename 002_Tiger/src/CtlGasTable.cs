@@ -157,7 +157,10 @@ namespace Tiger
             }
 
             lblGasVersion.Text = Language.Gas_Table_Version + ": " + _Gastable.TableVersion;
-            // Mono throws when binding with AllCells, so bind with None and set AllCells after.
+            // Mono throws when binding with AllCells, so bind with None and set AllCells after. It
+            // also rebuilds the columns (losing the settings below) when a grid bound before its
+            // handle existed is first shown, so the handle is made first.
+            IntPtr handle = dgvGasTable.Handle;
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             dgvGasTable.DataSource = dt;
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;

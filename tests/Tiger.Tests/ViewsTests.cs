@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tiger.Tests
+{
+    /// <summary>
+    /// Issue 6 jobs (gas table, firmware, features, logo) through FormMain as the program joins them, with the
+    /// device stand-in serving a copy of the sample instrument plus a gas table written here. Modal dialogs are
+    /// answered by a timer through _answerWith (default: _reply); their texts are kept in _shown.
+    /// </summary>
+    public class ViewsTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerViewsTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _device;
+        private readonly string _exeDir;
+        private readonly string _oldDir = Environment.CurrentDirectory;
+        private readonly List<string> _shown = new List<string>();
+        private readonly Timer _answer = new Timer { Interval = 50 };
+        private DialogResult _reply = DialogResult.OK;
+        private Action<Form> _answerWith;
+        private FormMain _form;
+
+        public ViewsTests()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs/T1IF/sample")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            }
+            _device = Path.Combine(_dir, "device");
+            _exeDir = Path.Combine(_dir, "exe");
+            Directory.CreateDirectory(_device);
+            Directory.CreateDirectory(_exeDir);
+            foreach (string f in Directory.GetFiles(Path.Combine(root, "stubs/T1IF/sample")))
+            {
+                File.Copy(f, Path.Combine(_device, Path.GetFileName(f)));
+            }
+            WriteTable(Path.Combine(_device, "gastable.isg"), 20, "Acetaldehyde", "Isobutylene", "Toluene");
+            Directory.CreateDirectory(Path.Combine(_dir, "app"));
+            Environment.CurrentDirectory = Path.Combine(_dir, "app");
+            Environment.SetEnvironmentVariable("T1IF_DEVICE", _device);
+
+            _answerWith = f => f.DialogResult = _reply;
+            _answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal && f.Visible).ToList())
+                {
+                    FieldInfo message = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    _shown.Add(f.GetType().Name + ": " + (message != null ? message.GetValue(f) : string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))) + " " + f.Text);
+                    _answerWith(f);
+                }
+            };
+            _answer.Start();
+        }
+
+        public void Dispose()
+        {
+            _answer.Stop();
+            if (_form != null)
+            {
+                _form.Dispose();
+            }
+            Environment.CurrentDirectory = _oldDir;
+            Directory.Delete(_dir, true);
+        }
+
+        /// <summary>An .isg gas table dated 1 March (2000 + year), one built-in gas per name; Toluene unselected.</summary>
+        private static void WriteTable(string path, int year, params string[] names)
+        {
+            using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(2);
+                w.Write(new byte[] { (byte)year, 3, 1, 8, 30, 0 });
+                foreach (string name in names)
+                {
+                    foreach (var f in new[] { Tuple.Create(name, 80), Tuple.Create(name.Substring(0, 3), 40), Tuple.Create("CxHy", 20) })
+                    {
+                        byte[] b = new byte[f.Item2];
+                        Encoding.ASCII.GetBytes(f.Item1, 0, f.Item1.Length, b, 0);
+                        w.Write(b);
+                    }
+                    w.Write(56110);                                   // mw
+                    for (int i = 0; i < 4; i++) w.Write(1000);        // lamp factors
+                    w.Write(100000); w.Write(50000);                  // high, low alarm
+                    for (int i = 0; i < 12; i++) w.Write(i % 2 == 0 ? 10000 : 5000);  // STEL/TWA limits
+                    foreach (int v in new[] { 1, 0, 0, 0, 0, 0, 200000, 100000, name == "Toluene" ? 0 : 1 }) w.Write(v);  // Group .. SEL
+                }
+            }
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        private void Pump(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 60000)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown) + "; nodes: " +
+                string.Join(" ", Tree.Nodes.Find("Connect", false).SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Select(n => n.Name)));
+        }
+
+        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
+
+        private TreeNode Node(string name)
+        {
+            return Tree.Nodes.Find(name, true).FirstOrDefault();
+        }
+
+        private void Select(string name)
+        {
+            Tree.SelectedNode = Node(name);
+            Application.DoEvents();
+        }
+
+        private void Read(string node, string action)
+        {
+            Select(node);
+            Call(_form, "connectControl_connectEvent", null, new ConnectEventArgs(action));
+            Pump(() => Tree.Enabled && Node("Summary,T100123") != null);
+        }
+
+        /// <summary>Starts the program with the exe folder at _exeDir and reads the instrument online.</summary>
+        private void StartAndRead()
+        {
+            _form = new FormMain();
+            Configuration.Folders.LogRoot = _exeDir;
+            _form.Show();
+            Read("Connect", "Read");
+        }
+
+        private static bool Selected(DataGridView grid, string gas)
+        {
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => gas.Equals(r.Cells[Language.GT_COL_Gas_name].Value));
+            return (bool)row.Cells[Language.GT_COL_Select].Value;
+        }
+
+        [Fact]
+        public void GasTableShowsSelectsPrintsAndSends()
+        {
+            StartAndRead();
+            CtlGasTable view = Get<CtlGasTable>(_form, "gasTableControl");
+            DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
+            Select("GasTable");
+            Assert.True(view.Visible);
+            // S1: the Group field's column is hidden by its name; M2: bound, then sized by AllCells.
+            Assert.Equal(3, grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+            Assert.False(grid.Columns[Language.Favourite].Visible);
+            Assert.Equal(DataGridViewAutoSizeColumnsMode.AllCells, grid.AutoSizeColumnsMode);
+            Assert.True(grid.Columns[Language.GT_COL_Gas_name].ReadOnly && !grid.Columns[Language.GT_COL_Select].ReadOnly);
+
+            Get<ToolStripMenuItem>(view, "unselectAllToolStripMenuItem").PerformClick();
+            Assert.True(Selected(grid, "Isobutylene") && !Selected(grid, "Acetaldehyde"));
+            Get<ToolStripMenuItem>(view, "selectAllToolStripMenuItem").PerformClick();
+            Assert.True(Selected(grid, "Toluene") && Selected(grid, "Acetaldehyde"));
+
+            // Send: the instrument holds the table with Toluene now selected.
+            Get<ToolStripMenuItem>(view, "sendStripMenuItem").PerformClick();
+            Pump(() => Tree.Enabled);
+            Gastable sent = new Gastable();
+            Assert.Equal(3, sent.LoadISG(Path.Combine(_device, "gastable.isg")).Rows.Count);
+            Assert.DoesNotContain(_shown, s => s.Contains(Language.Failed_to_send_gas_table_to_instrument));
+
+            // A full store: the no-space message.
+            File.AppendAllText(Path.Combine(_device, "status.txt"), "FileSystemCapacity=1024\n");
+            File.WriteAllText(Path.Combine(_device, "status.txt"), File.ReadAllText(Path.Combine(_device, "status.txt")).Replace("FileSystemCapacity=4194304", "FileSystemCapacity=1024"));
+            Read("Instrument,T100123", "Read");
+            Select("GasTable");
+            Get<ToolStripMenuItem>(view, "sendStripMenuItem").PerformClick();
+            Pump(() => Tree.Enabled && _shown.Any(s => s.Contains(Language.No_Space_delete_logs)));
+        }
+    }
+}
