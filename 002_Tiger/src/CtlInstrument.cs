@@ -25,7 +25,6 @@ namespace Tiger
             InitializeComponent();
             ctlHeader.Init(Language.Instrument, "");
             buttonRead.Text = Language.Read;
-            labelInstructions.Text = Language.Connect_Instructions;
             DeviceRemoved();
         }
 
@@ -94,6 +93,7 @@ namespace Tiger
             this.labelInstructions.AutoSize = true;
             this.labelInstructions.Location = new Point(26, 58);
             this.labelInstructions.Name = "labelInstructions";
+            this.labelInstructions.Text = "Press 'Read' to read the instrument again.";
             // 
             // labelSkipInstructions
             // 

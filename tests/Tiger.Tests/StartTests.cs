@@ -185,6 +185,18 @@ namespace Tiger.Tests
         }
 
         [Fact]
+        public void SnapshotFromTheInstrumentNodeAddsOne()
+        {
+            StartAndRead();
+            Thread.Sleep(1100);
+            Select("Instrument," + Serial);
+            Get<Button>(Get<CtlInstrument>(_form, "instrumentControl"), "buttonSnapshot").PerformClick();
+
+            Assert.Equal(2, Directory.GetDirectories(Path.Combine("Instruments", Serial, "Snapshots")).Length);
+            Assert.Equal(2, Node("Snapshots," + Serial).Nodes.Count);
+        }
+
+        [Fact]
         public void SkipOpensTheLastSavedFilesOffline()
         {
             StartAndRead();
