@@ -44,6 +44,7 @@ namespace Tiger
         {
             listViewSnapshots.View = View.List;
             listViewSnapshots.MultiSelect = false;
+            listViewSnapshots.HideSelection = false;
             listViewSnapshots.Dock = DockStyle.Fill;
             buttonDelete.Text = Language.Delete;
             buttonDelete.Dock = DockStyle.Bottom;
@@ -90,7 +91,10 @@ namespace Tiger
                 return;
             }
 
-            foreach (string dir in Directory.GetDirectories(snapshotsRoot))
+            // Sorted by name as Windows lists them; Mono returns them in no order.
+            string[] dirs = Directory.GetDirectories(snapshotsRoot);
+            Array.Sort(dirs, StringComparer.Ordinal);
+            foreach (string dir in dirs)
             {
                 string folder = Path.GetFileName(dir);
                 string key = serialNo + "," + folder;
@@ -160,7 +164,6 @@ namespace Tiger
             }
             sessionsControl.Init(_Instrument, _Instrument.DatalogData, false, sessions, "SnapshotDatalog," + serialNo + "," + folder);
             sessionsControl.SetSnapshot(true, folder);
-            datalogControl.SetDatalog(false, _Instrument.DatalogData, sessionsControl.Sessions);
             datalogControl.SetInstrumentSerial(serialNo);
             handsControl.Init(_Instrument);
             handsControl.SetData(false, _Instrument.HandSData, null, null);
@@ -189,10 +192,17 @@ namespace Tiger
             {
                 return;
             }
-            string[] parts = _Node.TreeView.SelectedNode.Name.Split(',');
+            TreeView tv = _Node.TreeView;
+            string name = tv.SelectedNode.Name;
+            string[] parts = name.Split(',');
             if (parts.Length >= 3 && parts[2] != _Folder)
             {
                 OpenSnapshot(parts[1], parts[2]);
+                // Opening rebuilds the session nodes: a selected session node is selected again.
+                if (tv.SelectedNode == null || tv.SelectedNode.TreeView != tv)
+                {
+                    tv.SelectedNode = FindNode(name);
+                }
             }
         }
 
@@ -245,6 +255,8 @@ namespace Tiger
         public void LoadSession(int index)
         {
             OpenSelected();
+            // The sessions view reloads the datalog after a session is deleted: show what it holds now.
+            datalogControl.SetDatalog(false, _Instrument.DatalogData, sessionsControl.Sessions);
             datalogControl.LoadSession(index);
         }
 
