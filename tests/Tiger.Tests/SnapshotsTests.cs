@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tiger.Tests
+{
+    /// <summary>
+    /// Issue 8: snapshots taken on read and from the instrument view, browsed, deleted and made the defaults, through
+    /// FormMain and the UCSnapshots view it creates, with the device stand-in serving a copy of stubs/T1IF/sample.
+    /// Message boxes are answered by a timer with _reply; their texts are kept in _shown.
+    /// </summary>
+    [Collection("T1IF_DEVICE")]
+    public class SnapshotsTests : IDisposable
+    {
+        private const string Serial = "T100123";
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerSnapshotsTests" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldDir = Environment.CurrentDirectory;
+        private readonly List<string> _shown = new List<string>();
+        private readonly System.Windows.Forms.Timer _answer = new System.Windows.Forms.Timer { Interval = 50 };
+        private DialogResult _reply = DialogResult.No;
+        private FormMain _form;
+
+        public SnapshotsTests()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "stubs/T1IF/sample")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            }
+            string device = Path.Combine(_dir, "device");
+            Directory.CreateDirectory(device);
+            foreach (string f in Directory.GetFiles(Path.Combine(root, "stubs/T1IF/sample")))
+            {
+                File.Copy(f, Path.Combine(device, Path.GetFileName(f)));
+            }
+            Directory.CreateDirectory(Path.Combine(_dir, "app", "Instruments"));
+            Environment.CurrentDirectory = Path.Combine(_dir, "app");
+            Environment.SetEnvironmentVariable("T1IF_DEVICE", device);
+
+            _answer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
+                {
+                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    _shown.Add(f.Text + " " + (text != null ? text.GetValue(f) : ""));
+                    f.DialogResult = _reply;
+                }
+            };
+            _answer.Start();
+        }
+
+        public void Dispose()
+        {
+            _answer.Stop();
+            if (_form != null)
+            {
+                _form.Dispose();
+            }
+            Environment.CurrentDirectory = _oldDir;
+            Directory.Delete(_dir, true);
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private void Pump(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 60000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
+        }
+
+        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
+
+        private TreeNode Node(string name)
+        {
+            return Tree.Nodes.Find(name, true).FirstOrDefault();
+        }
+
+        private void Select(string name)
+        {
+            Tree.SelectedNode = Node(name);
+            Application.DoEvents();
+        }
+
+        private UCSnapshots View { get { return Get<System.Collections.ArrayList>(_form, "_Snapshots").Cast<UCSnapshots>().Single(); } }
+
+        private string[] Folders()
+        {
+            return Directory.GetDirectories(Configuration.Folders.SnapshotsRoot(Serial)).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+        }
+
+        /// <summary>Presses Read on the Instrument(s) view and waits for the sequence to end on the summary.</summary>
+        private void Read()
+        {
+            if (_form == null)
+            {
+                _form = new FormMain();
+                _form.Show();
+            }
+            Select("Connect");
+            Get<Button>(Get<CtlConnect>(_form, "connectControl"), "buttonRead").PerformClick();
+            Pump(() => Tree.Enabled && Tree.SelectedNode != null && Tree.SelectedNode.Name == "Summary," + Serial);
+        }
+
+        [Fact]
+        public void SnapshotTakenOnReadAndFromInstrumentView()
+        {
+            Read();
+            Assert.Single(Folders());
+            Assert.Empty(_shown);
+
+            // Folders are named to the second: the next read asks, and Yes takes a second snapshot.
+            Thread.Sleep(1100);
+            _reply = DialogResult.Yes;
+            Read();
+            Assert.Contains(_shown, s => s.Contains(Language.Create_Snapshot_Question));
+            Assert.Equal(2, Folders().Length);
+
+            Thread.Sleep(1100);
+            Select("Instrument," + Serial);
+            Get<Button>(Get<CtlInstrument>(_form, "instrumentControl"), "buttonSnapshot").PerformClick();
+            Assert.Equal(3, Folders().Length);
+            Assert.Equal(Folders().Select(f => "Snapshot," + Serial + "," + f), Node("Snapshots," + Serial).Nodes.Cast<TreeNode>().Select(n => n.Name));
+        }
+
+        [Fact]
+        public void SnapshotPartsShowReadOnly()
+        {
+            Read();
+            string folder = Folders().Single();
+            string dir = Path.Combine(Configuration.Folders.SnapshotsRoot(Serial), folder);
+            string device = Environment.GetEnvironmentVariable("T1IF_DEVICE");
+            File.Copy(Path.Combine(device, "logo.bmp"), Path.Combine(dir, "logo.bmp"));
+            File.Copy(Path.Combine(device, "HAND.CSV"), Path.Combine(dir, "hand.csv"));
+            Select("Instrument," + Serial);
+            string key = Serial + "," + folder;
+
+            Select("Snapshots," + Serial);
+            UCSnapshots view = View;
+            Assert.True(view.Visible);
+            Assert.Equal(new[] { folder }, Get<ListView>(view, "listViewSnapshots").Items.Cast<ListViewItem>().Select(i => i.Text));
+            Select("Snapshot," + key);
+            Assert.True(Get<ListView>(view, "listViewSnapshots").Items[0].Selected);
+
+            Select("SnapshotSummary," + key);
+            Assert.True(Get<CtlSummary>(view, "summaryControl").Visible);
+            Select("SnapshotConfiguration," + key);
+            Assert.True(Get<CtlConfig>(view, "configControl").Visible);
+            Select("SnapshotGastable," + key);
+            CtlGasTable gas = Get<CtlGasTable>(view, "gasTableControl");
+            Assert.True(gas.Visible);
+            Assert.False(Get<ToolStripMenuItem>(gas, "sendStripMenuItem").Enabled);
+            Assert.True(Get<DataGridView>(gas, "dgvGasTable").Rows.Count > 0);
+            Select("SnapshotFeatures," + key);
+            Assert.True(Get<CtlFeature>(view, "featureControl").Visible);
+            Select("SnapshotLogo," + key);
+            Assert.True(Get<CtlLogo>(view, "logoControl").Visible);
+            Select("SnapshotHandS," + key);
+            CtlHandS hands = Get<CtlHandS>(view, "handsControl");
+            Assert.True(hands.Visible);
+            Assert.NotEmpty(Get<ListView>(hands, "listViewSessions").Items);
+            Select("SnapshotSessions," + key);
+            Assert.Equal(2, Get<ListView>(Get<UCSessions>(view, "sessionsControl"), "listViewSessions").Items.Count);
+            Select("SnapshotDatalog," + key + ",0");
+            CtlDatalog datalog = Get<CtlDatalog>(view, "datalogControl");
+            Assert.True(datalog.Visible);
+            Assert.Equal("1", Get<Label>(datalog, "labelSessionId").Text);
+        }
+
+        [Fact]
+        public void SessionKeysJoinTheirSnapshot()
+        {
+            // S10: the session nodes carry serial, folder and index; selecting one opens its own snapshot first.
+            Read();
+            string key = Serial + "," + Folders().Single();
+            Assert.Equal(new[] { "SnapshotDatalog," + key + ",0", "SnapshotDatalog," + key + ",1" },
+                         Node("SnapshotSessions," + key).Nodes.Cast<TreeNode>().Select(n => n.Name));
+
+            Select("SnapshotDatalog," + key + ",1");
+            Assert.Equal("SnapshotDatalog," + key + ",1", Tree.SelectedNode.Name);
+            CtlDatalog datalog = Get<CtlDatalog>(View, "datalogControl");
+            Assert.True(datalog.Visible);
+            Assert.Equal("2", Get<Label>(datalog, "labelSessionId").Text);
+            Assert.Equal("Zone B", Get<Label>(datalog, "labelZoneName").Text);
+        }
+
+        [Fact]
+        public void DeleteSnapshot()
+        {
+            Read();
+            string folder = Folders().Single();
+            Select("Snapshot," + Serial + "," + folder);
+            _reply = DialogResult.Yes;
+            Get<Button>(View, "buttonDelete").PerformClick();
+
+            Assert.Contains(_shown, s => s.Contains(Language.Confirm_delete_from_snapshot));
+            Assert.Empty(Folders());
+            Assert.Empty(Node("Snapshots," + Serial).Nodes);
+            Assert.Equal("Snapshots," + Serial, Tree.SelectedNode.Name);
+        }
+
+        [Fact]
+        public void DeleteSessionsInsideSnapshot()
+        {
+            Read();
+            string key = Serial + "," + Folders().Single();
+            string isd = Path.Combine(Configuration.Folders.SnapshotsRoot(Serial), Folders().Single(), "datalog.isd");
+            Select("SnapshotSessions," + key);
+            UCSessions sessions = Get<UCSessions>(View, "sessionsControl");
+            ToolStripMenuItem deleteSession = Get<ToolStripMenuItem>(sessions, "deleteSessionToolStripMenuItem");
+            Assert.Equal(2, deleteSession.DropDownItems.Count);
+
+            deleteSession.DropDownItems[0].PerformClick();
+            Assert.DoesNotContain(File.ReadAllLines(isd), l => l.StartsWith("Session,") && l.Split(',')[2] == "1");
+            Assert.Equal(new[] { "SnapshotDatalog," + key + ",0" }, Node("SnapshotSessions," + key).Nodes.Cast<TreeNode>().Select(n => n.Name));
+            // The remaining session is now the first: the datalog view shows it, not the deleted one.
+            Select("SnapshotDatalog," + key + ",0");
+            Assert.Equal("2", Get<Label>(Get<CtlDatalog>(View, "datalogControl"), "labelSessionId").Text);
+
+            Select("SnapshotSessions," + key);
+            _reply = DialogResult.Yes;
+            Get<ToolStripMenuItem>(sessions, "deleteToolStripMenuItem").PerformClick();
+            Assert.False(File.Exists(isd));
+            Assert.Empty(Node("SnapshotSessions," + key).Nodes);
+        }
+
+        [Fact]
+        public void SnapshotBecomesTheDefaults()
+        {
+            Read();
+            string folder = Folders().Single();
+            Select("Snapshot," + Serial + "," + folder);
+            _reply = DialogResult.Yes;
+            Get<Button>(View, "buttonDefault").PerformClick();
+
+            string def = Path.Combine(Configuration.Folders._InstrumentsRoot, "Default");
+            string dir = Path.Combine(Configuration.Folders.SnapshotsRoot(Serial), folder);
+            foreach (string f in new[] { "config.iss", "gastable.isg", "AddGas.asg", "status.txt" })
+            {
+                Assert.Equal(File.ReadAllBytes(Path.Combine(dir, f)), File.ReadAllBytes(Path.Combine(def, f)));
+            }
+        }
+    }
+}
