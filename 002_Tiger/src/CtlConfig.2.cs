@@ -724,9 +724,10 @@ namespace Tiger
         public void SetConfigBin(byte[] settings)
         {
             this.ctlHeader.Init(Language.Configuration, this._SerialNo);
-            this.sendStripMenuItem.Enabled = this._Online;
-            this.buttonSend.Enabled = this._Online;
-            this.buttonsend2.Enabled = this._Online;
+            // Sending stays locked while Init has setup inhibited.
+            this.sendStripMenuItem.Enabled = this._Online && !this._Instrument.Status.InhibitSetup;
+            this.buttonSend.Enabled = this._Online && !this._Instrument.Status.InhibitSetup;
+            this.buttonsend2.Enabled = this._Online && !this._Instrument.Status.InhibitSetup;
             this.config.SetBin(settings);
             this.ApplyConfigToGUI();
         }

@@ -268,6 +268,8 @@ namespace Tiger.Tests
             Assert.Contains(_shown, s => s.Contains(Language.Setup_Inhibited));
             Assert.False(Get<TextBox>(view, "tbStartupText").Enabled);
             Assert.True(Get<DataGridView>(view, "gvZones").ReadOnly);
+            Assert.False(Get<ToolStripMenuItem>(view, "sendStripMenuItem").Enabled);
+            Assert.False(Get<Button>(view, "buttonsend2").Enabled);
         }
     }
 }
