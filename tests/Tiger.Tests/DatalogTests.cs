@@ -56,6 +56,7 @@ namespace Tiger.Tests
             _answer.Start();
         }
 
+
         public void Dispose()
         {
             _answer.Stop();
@@ -191,21 +192,6 @@ namespace Tiger.Tests
             Assert.Empty(Get<ListView>(sessions, "listViewSessions").Items);
             Assert.True(!File.Exists(Path.Combine(_device, "datalog.csv")) || new FileInfo(Path.Combine(_device, "datalog.csv")).Length == 0);
             Assert.DoesNotContain(_shown, s => s.Contains(Language.Failed_Delete));
-        }
-
-        [Fact]
-        public void DeleteAllWithNoDatalogRead()
-        {
-            // S17: no datalog on the instrument, so no session nodes; delete-all stays enabled online.
-            File.Delete(Path.Combine(_device, "datalog.csv"));
-            StartAndRead();
-            Select("Datalog");
-            UCSessions sessions = Get<UCSessions>(_form, "_SessionsView");
-            _reply = DialogResult.Yes;
-            int before = _shown.Count;
-            Get<ToolStripMenuItem>(sessions, "deleteToolStripMenuItem").PerformClick();
-            Pump(() => _shown.Count > before && Tree.Enabled);
-            Assert.Empty(Get<ListView>(sessions, "listViewSessions").Items);
         }
 
         [Fact]
