@@ -105,8 +105,10 @@ namespace Tiger
             OnFeatureEvent(new FeatureEventArgs("update"));
 
             if (_Instrument.ConfigRead() >= 0)
+            {
                 _Instrument.SaveConfig(Configuration.Folders.ConfigFile(_Instrument.SerialNo));
-            OnFeatureEvent(new FeatureEventArgs("configupdate"));
+                OnFeatureEvent(new FeatureEventArgs("configupdate"));
+            }
         }
 
         /// <summary>
@@ -147,8 +149,10 @@ namespace Tiger
             OnFeatureEvent(new FeatureEventArgs("update"));
 
             if (_Instrument.ConfigRead() >= 0)
+            {
                 _Instrument.SaveConfig(Configuration.Folders.ConfigFile(_Instrument.SerialNo));
-            OnFeatureEvent(new FeatureEventArgs("configupdate"));
+                OnFeatureEvent(new FeatureEventArgs("configupdate"));
+            }
         }
 
         #endregion

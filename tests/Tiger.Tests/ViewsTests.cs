@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -187,6 +188,134 @@ namespace Tiger.Tests
             Select("GasTable");
             Get<ToolStripMenuItem>(view, "sendStripMenuItem").PerformClick();
             Pump(() => Tree.Enabled && _shown.Any(s => s.Contains(Language.No_Space_delete_logs)));
+        }
+    
+        [Fact]
+        public void GasTableSendIsOffAfterAnOfflineRead()
+        {
+            StartAndRead();
+            Read("Instrument,T100123", "Skip");
+            Select("GasTable");
+            Assert.False(Get<ToolStripMenuItem>(Get<CtlGasTable>(_form, "gasTableControl"), "sendStripMenuItem").Enabled);
+        }
+
+        [Fact]
+        public void NewerGasTableBesideTheProgramIsOfferedChosenAndWritten()
+        {
+            WriteTable(Path.Combine(_exeDir, "a.isg"), 24, "Acetaldehyde", "Isobutylene", "Benzene");
+            WriteTable(Path.Combine(_exeDir, "b.isg"), 24, "Acetaldehyde", "Isobutylene", "Xylene");
+            _answerWith = f =>
+            {
+                if (f is frmSelectGasTable)
+                {
+                    ListBox list = Get<ListBox>(f, "listTables");
+                    list.SelectedItem = list.Items.Cast<GasTableInfo>().Single(t => t.ToString() == "b.isg");
+                    f.DialogResult = DialogResult.OK;
+                }
+                else
+                {
+                    f.DialogResult = f is frmGasTablePrompt ? DialogResult.Yes : DialogResult.OK;
+                }
+            };
+            StartAndRead();
+
+            Assert.Contains(_shown, s => s.StartsWith("frmGasTablePrompt"));
+            Assert.Contains(_shown, s => s.StartsWith("frmSelectGasTable"));
+            DataTable written = new Gastable().LoadISG(Path.Combine(_device, "gastable.isg"));
+            Assert.Contains(written.Rows.Cast<DataRow>(), r => "Xylene".Equals(r[Language.GT_COL_Gas_name]));
+        }
+
+        [Fact]
+        public void FirmwareFromTheUpdateLocationIsListedWithNotesAndSent()
+        {
+            string server = Path.Combine(_dir, "server", "Firmware");
+            Directory.CreateDirectory(server);
+            File.WriteAllBytes(Path.Combine(server, "T1_0.8.5.isf"), new byte[] { 1, 2, 3, 4 });
+            File.WriteAllText(Path.Combine(server, "T1_0.8.5.txt"), "Faster pump start");
+            string firmware = Path.Combine(Environment.CurrentDirectory, "Instruments", "Firmware");
+            Directory.CreateDirectory(firmware);
+            File.WriteAllBytes(Path.Combine(firmware, "T1_0.8.2.isf"), new byte[] { 9 });
+            File.WriteAllText("options.ini", "[Update]\nLocation=" + Path.Combine(_dir, "server") + "\n");
+            string notes = null;
+            _answerWith = f =>
+            {
+                if (f is FormReleaseNotes)
+                    notes = Get<TextBox>(f, "textNotes").Text;
+                f.DialogResult = f.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK;
+            };
+
+            StartAndRead();
+            Pump(() => File.Exists(Path.Combine(firmware, "T1_0.8.5.isf")));
+            Select("Firmware");
+            CtlFirmware view = Get<CtlFirmware>(_form, "firmwareControl");
+            Assert.Contains("0.8.5", Get<TextBox>(view, "tbNewFirmware").Text);
+            Assert.Equal(new[] { "0.8.2", "0.8.5" }, Get<ToolStripMenuItem>(view, "firmwareStripMenu").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
+
+            Get<Button>(view, "btnReleaseNotes").PerformClick();
+            Assert.Equal("Faster pump start", notes);
+
+            Get<Button>(view, "buttonSend").PerformClick();
+            Pump(() => Tree.Enabled && File.Exists(Path.Combine(_device, "firmware.isf")));
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, File.ReadAllBytes(Path.Combine(_device, "firmware.isf")));
+            Assert.DoesNotContain(_shown, s => s.Contains(Language.Failed_to_send_firmware_to_instrument));
+
+            // Setup inhibited: nothing can be sent.
+            File.AppendAllText(Path.Combine(_device, "status.txt"), "InhibitSetup=1\n");
+            Read("Instrument,T100123", "Read");
+            Select("Firmware");
+            Assert.False(Get<Button>(view, "buttonSend").Enabled);
+        }
+
+        [Fact]
+        public void FeatureLicenceIsSentAndAFailedConfigReadKeepsTheSavedConfig()
+        {
+            StartAndRead();
+            Select("Features");
+            CtlFeature view = Get<CtlFeature>(_form, "featureControl");
+            Assert.False(Get<Button>(view, "buttonManage").Visible);
+
+            // S16: with no configuration on the instrument the saved copy is kept.
+            string saved = Configuration.Folders.ConfigFile("T100123");
+            byte[] before = { 1, 2, 3 };
+            File.WriteAllBytes(saved, before);
+            File.Delete(Path.Combine(_device, "config.ini"));
+            _answerWith = f =>
+            {
+                if (f is FormFeatureUpdate && Get<TextBox>(f, "textLicence").Text.Length == 0)
+                {
+                    // Clicked after this tick, so the timer can answer the message box Send shows.
+                    Get<TextBox>(f, "textLicence").Text = "<licence serial=\"T100123\"/>";
+                    f.BeginInvoke((Action)(() => Get<Button>(f, "buttonSend").PerformClick()));
+                }
+                else if (f is FormFeatureUpdate)
+                {
+                    // Send closes it.
+                }
+                else
+                {
+                    f.DialogResult = DialogResult.OK;
+                }
+            };
+            Get<Button>(view, "buttonUpdate").PerformClick();
+
+            Assert.Equal("<licence serial=\"T100123\"/>", File.ReadAllText(Path.Combine(_device, "feature.isu")));
+            Assert.Contains(_shown, s => s.Contains(Language.Feature_Licence_Sent_OK));
+            Assert.Equal(before, File.ReadAllBytes(saved));
+        }
+
+        [Fact]
+        public void LogoIsBehindTheLicenceAndShownWithoutHoldingTheFile()
+        {
+            StartAndRead();
+            Assert.Null(Node("Logo"));
+
+            CtlLogo view = Get<CtlLogo>(_form, "logoControl");
+            string file = Configuration.Folders.LogoFile("T100123");
+            new Bitmap(3, 2).Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
+            view.LoadFromFile(true, file);
+            new Bitmap(5, 4).Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
+            view.LoadFromFile(true, file);
+            Assert.Equal(new Size(5, 4), Get<PictureBox>(view, "pictureLogo").Image.Size);
         }
     }
 }
