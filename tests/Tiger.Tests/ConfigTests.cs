@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Tiger;
 using Xunit;
@@ -102,76 +99,19 @@ namespace Tiger.Tests
 
     /// <summary>
     /// The configuration view as FormMain joins it, over the device stand-in (stubs/T1IF) serving a copy of the
-    /// sample instrument. Message boxes are answered by a timer; their texts are kept in _shown.
+    /// sample instrument (ProgramTest). Message boxes are answered OK; their texts are kept in _shown.
     /// </summary>
-    public class CtlConfigTests : IDisposable
+    [Collection("T1IF_DEVICE")]
+    public class CtlConfigTests : ProgramTest
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerConfigTests" + Guid.NewGuid().ToString("N"));
-        private readonly string _device;
-        private readonly string _oldDir = Environment.CurrentDirectory;
         // Tiger.Properties.Settings is internal to the program: reached by reflection.
         private static readonly object Settings = typeof(FormMain).Assembly.GetType("Tiger.Properties.Settings").GetProperty("Default").GetValue(null);
         private readonly bool _oldAdvanced = ShowAdvanced;
-        private readonly List<string> _shown = new List<string>();
-        private readonly Timer _answer = new Timer { Interval = 50 };
-        private DialogResult _reply = DialogResult.OK;
-        private FormMain _form;
 
-        public CtlConfigTests()
+        protected override void Cleanup()
         {
-            string sample = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(sample, "stubs/T1IF/sample")))
-            {
-                sample = Path.GetDirectoryName(sample.TrimEnd('/'));
-            }
-            _device = Path.Combine(_dir, "device");
-            Directory.CreateDirectory(_device);
-            foreach (string f in Directory.GetFiles(Path.Combine(sample, "stubs/T1IF/sample")))
-            {
-                File.Copy(f, Path.Combine(_device, Path.GetFileName(f)));
-            }
-            Directory.CreateDirectory(Path.Combine(_dir, "app"));
-            Environment.CurrentDirectory = Path.Combine(_dir, "app");
-            Environment.SetEnvironmentVariable("T1IF_DEVICE", _device);
-
-            _answer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
-                {
-                    _shown.Add(f.Text + " " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
-                    f.DialogResult = _reply;
-                }
-            };
-            _answer.Start();
-        }
-
-        public void Dispose()
-        {
-            _answer.Stop();
-            if (_form != null)
-            {
-                _form.Dispose();
-            }
             ShowAdvanced = _oldAdvanced;
             Settings.GetType().GetMethod("Save").Invoke(Settings, null);
-            Environment.CurrentDirectory = _oldDir;
-            Directory.Delete(_dir, true);
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private void Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 60000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
         }
 
         private static bool ShowAdvanced
@@ -180,16 +120,12 @@ namespace Tiger.Tests
             set { Settings.GetType().GetProperty("ShowAdvanced").SetValue(Settings, value); }
         }
 
-        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
-
         /// <summary>Starts the program, reads the instrument online and opens its Config node.</summary>
         private CtlConfig ReadAndOpenConfig()
         {
-            _form = new FormMain();
-            _form.Show();
+            Start();
             Tree.SelectedNode = Tree.Nodes.Find("Connect", true).First();
-            _form.GetType().GetMethod("connectControl_connectEvent", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(_form, new object[] { null, new ConnectEventArgs("Read") });
+            Call(_form, "connectControl_connectEvent", null, new ConnectEventArgs("Read"));
             Pump(() => Tree.Enabled && Tree.Nodes.Find("Config", true).Any());
             Tree.SelectedNode = Tree.Nodes.Find("Config", true).First();
             Application.DoEvents();

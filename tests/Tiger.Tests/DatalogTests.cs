@@ -1,12 +1,9 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,100 +11,21 @@ namespace Tiger.Tests
 {
     /// <summary>
     /// Issue 7 jobs through FormMain as the program joins them, with the device stand-in (stubs/T1IF) serving a copy
-    /// of the sample instrument. Message boxes are answered by a timer; their texts are kept in _shown.
+    /// of the sample instrument (ProgramTest). Message boxes are answered OK unless a test sets _reply; their texts are
+    /// kept in _shown.
     /// </summary>
     [Collection("T1IF_DEVICE")]
-    public class DatalogTests : IDisposable
+    public class DatalogTests : ProgramTest
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerDatalogTests" + Guid.NewGuid().ToString("N"));
-        private readonly string _device;
-        private readonly string _oldDir = Environment.CurrentDirectory;
-        private readonly List<string> _shown = new List<string>();
-        private readonly Timer _answer = new Timer { Interval = 50 };
-        private DialogResult _reply = DialogResult.OK;
-        private FormMain _form;
-
-        public DatalogTests()
+        protected override void Cleanup()
         {
-            string sample = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(sample, "stubs/T1IF/sample")))
-            {
-                sample = Path.GetDirectoryName(sample.TrimEnd('/'));
-            }
-            _device = Path.Combine(_dir, "device");
-            Directory.CreateDirectory(_device);
-            foreach (string f in Directory.GetFiles(Path.Combine(sample, "stubs/T1IF/sample")))
-            {
-                File.Copy(f, Path.Combine(_device, Path.GetFileName(f)));
-            }
-            Directory.CreateDirectory(Path.Combine(_dir, "app"));
-            Environment.CurrentDirectory = Path.Combine(_dir, "app");
-            Environment.SetEnvironmentVariable("T1IF_DEVICE", _device);
-
-            _answer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
-                {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    _shown.Add(text != null ? (string)text.GetValue(f) : f.Text);
-                    f.DialogResult = _reply;
-                }
-            };
-            _answer.Start();
-        }
-
-
-        public void Dispose()
-        {
-            _answer.Stop();
-            if (_form != null)
-            {
-                _form.Dispose();
-            }
-            Environment.CurrentDirectory = _oldDir;
             Environment.SetEnvironmentVariable("T1IF_DEVICE", null);
-            Directory.Delete(_dir, true);
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        private void Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 60000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
-        }
-
-        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
-
-        private TreeNode Node(string name)
-        {
-            return Tree.Nodes.Find(name, true).FirstOrDefault();
-        }
-
-        private void Select(string name)
-        {
-            Tree.SelectedNode = Node(name);
-            Application.DoEvents();
         }
 
         /// <summary>Starts the program and reads the instrument online (Read on the Instrument(s) node).</summary>
         private void StartAndRead()
         {
-            _form = new FormMain();
-            _form.Show();
+            Start();
             Select("Connect");
             Call(_form, "connectControl_connectEvent", null, new ConnectEventArgs("Read"));
             Pump(() => Node("Summary,T100123") != null || Tree.Enabled && Node("Datalog") != null && Node("Instrument,T100123").Nodes.Count > 3);

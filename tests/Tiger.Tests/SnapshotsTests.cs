@@ -1,9 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -12,87 +9,16 @@ namespace Tiger.Tests
 {
     /// <summary>
     /// Issue 8: snapshots taken on read and from the instrument view, browsed, deleted and made the defaults, through
-    /// FormMain and the UCSnapshots view it creates, with the device stand-in serving a copy of stubs/T1IF/sample.
-    /// Message boxes are answered by a timer with _reply; their texts are kept in _shown.
+    /// FormMain and the UCSnapshots view it creates, with the device stand-in serving a copy of stubs/T1IF/sample
+    /// (ProgramTest). Message boxes are answered with _reply, No unless a test sets it; their texts are kept in _shown.
     /// </summary>
     [Collection("T1IF_DEVICE")]
-    public class SnapshotsTests : IDisposable
+    public class SnapshotsTests : ProgramTest
     {
-        private const string Serial = "T100123";
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerSnapshotsTests" + Guid.NewGuid().ToString("N"));
-        private readonly string _oldDir = Environment.CurrentDirectory;
-        private readonly List<string> _shown = new List<string>();
-        private readonly System.Windows.Forms.Timer _answer = new System.Windows.Forms.Timer { Interval = 50 };
-        private DialogResult _reply = DialogResult.No;
-        private FormMain _form;
-
         public SnapshotsTests()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs/T1IF/sample")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            }
-            string device = Path.Combine(_dir, "device");
-            Directory.CreateDirectory(device);
-            foreach (string f in Directory.GetFiles(Path.Combine(root, "stubs/T1IF/sample")))
-            {
-                File.Copy(f, Path.Combine(device, Path.GetFileName(f)));
-            }
-            Directory.CreateDirectory(Path.Combine(_dir, "app", "Instruments"));
-            Environment.CurrentDirectory = Path.Combine(_dir, "app");
-            Environment.SetEnvironmentVariable("T1IF_DEVICE", device);
-
-            _answer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
-                {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    _shown.Add(f.Text + " " + (text != null ? text.GetValue(f) : ""));
-                    f.DialogResult = _reply;
-                }
-            };
-            _answer.Start();
-        }
-
-        public void Dispose()
-        {
-            _answer.Stop();
-            if (_form != null)
-            {
-                _form.Dispose();
-            }
-            Environment.CurrentDirectory = _oldDir;
-            Directory.Delete(_dir, true);
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private void Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 60000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
-        }
-
-        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
-
-        private TreeNode Node(string name)
-        {
-            return Tree.Nodes.Find(name, true).FirstOrDefault();
-        }
-
-        private void Select(string name)
-        {
-            Tree.SelectedNode = Node(name);
-            Application.DoEvents();
+            Directory.CreateDirectory("Instruments");
+            _reply = DialogResult.No;
         }
 
         private UCSnapshots View { get { return Get<System.Collections.ArrayList>(_form, "_Snapshots").Cast<UCSnapshots>().Single(); } }
@@ -100,19 +26,6 @@ namespace Tiger.Tests
         private string[] Folders()
         {
             return Directory.GetDirectories(Configuration.Folders.SnapshotsRoot(Serial)).Select(Path.GetFileName).OrderBy(f => f).ToArray();
-        }
-
-        /// <summary>Presses Read on the Instrument(s) view and waits for the sequence to end on the summary.</summary>
-        private void Read()
-        {
-            if (_form == null)
-            {
-                _form = new FormMain();
-                _form.Show();
-            }
-            Select("Connect");
-            Get<Button>(Get<CtlConnect>(_form, "connectControl"), "buttonRead").PerformClick();
-            Pump(() => Tree.Enabled && Tree.SelectedNode != null && Tree.SelectedNode.Name == "Summary," + Serial);
         }
 
         [Fact]

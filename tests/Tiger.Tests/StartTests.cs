@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -13,114 +11,14 @@ namespace Tiger.Tests
 {
     /// <summary>
     /// Issue 4: the start and the main window's own jobs, through FormMain and its handlers, with the device stand-in
-    /// serving a copy of stubs/T1IF/sample. Message boxes are answered OK by a timer; their texts (Mono's message box
-    /// keeps it in msgbox_text) are kept in _shown.
+    /// serving a copy of stubs/T1IF/sample (ProgramTest). Message boxes are answered OK; their texts are kept in _shown.
     /// </summary>
     [Collection("T1IF_DEVICE")]
-    public class StartTests : IDisposable
+    public class StartTests : ProgramTest
     {
-        private const string Serial = "T100123";
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerStartTests" + Guid.NewGuid().ToString("N"));
-        private readonly string _device;
-        private readonly string _oldDir = Environment.CurrentDirectory;
-        private readonly List<string> _shown = new List<string>();
-        private readonly System.Windows.Forms.Timer _answer = new System.Windows.Forms.Timer { Interval = 50 };
-        private FormMain _form;
-
         public StartTests()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs/T1IF/sample")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            }
-            _device = Path.Combine(_dir, "device");
-            Directory.CreateDirectory(_device);
-            foreach (string f in Directory.GetFiles(Path.Combine(root, "stubs/T1IF/sample")))
-            {
-                File.Copy(f, Path.Combine(_device, Path.GetFileName(f)));
-            }
-            Directory.CreateDirectory(Path.Combine(_dir, "app", "Instruments"));
-            Environment.CurrentDirectory = Path.Combine(_dir, "app");
-            Environment.SetEnvironmentVariable("T1IF_DEVICE", _device);
-
-            _answer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal).ToList())
-                {
-                    FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    _shown.Add(f.Text + " " + (text != null ? text.GetValue(f) : string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))));
-                    f.DialogResult = DialogResult.OK;
-                }
-            };
-            _answer.Start();
-        }
-
-        public void Dispose()
-        {
-            _answer.Stop();
-            if (_form != null)
-            {
-                _form.Dispose();
-            }
-            Environment.CurrentDirectory = _oldDir;
-            Directory.Delete(_dir, true);
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        private void Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 60000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown));
-        }
-
-        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
-
-        private TreeNode Node(string name)
-        {
-            return Tree.Nodes.Find(name, true).FirstOrDefault();
-        }
-
-        private void Select(string name)
-        {
-            Tree.SelectedNode = Node(name);
-            Application.DoEvents();
-        }
-
-        private void Start()
-        {
-            _form = new FormMain();
-            _form.Show();
-            Application.DoEvents();
-        }
-
-        /// <summary>Waits for the read sequence to end: the summary step selects the Summary node and unlocks.</summary>
-        private void WaitRead()
-        {
-            Pump(() => Tree.Enabled && Tree.SelectedNode != null && Tree.SelectedNode.Name == "Summary," + Serial);
-        }
-
-        /// <summary>Starts the program and presses Read on the Instrument(s) view.</summary>
-        private void StartAndRead()
-        {
-            Start();
-            Select("Connect");
-            Get<Button>(Get<CtlConnect>(_form, "connectControl"), "buttonRead").PerformClick();
-            WaitRead();
+            Directory.CreateDirectory("Instruments");
         }
 
         private void ClickInstrumentButton(string button)
@@ -155,7 +53,7 @@ namespace Tiger.Tests
         [Fact]
         public void ReadBuildsTheInstrumentBranchFilesAndSummary()
         {
-            StartAndRead();
+            Read();
 
             string[] nodes = Node("Instrument," + Serial).Nodes.Cast<TreeNode>().Select(n => n.Name).ToArray();
             foreach (string n in new[] { "Summary," + Serial, "Features", "Config", "GasTable", "Firmware", "Datalog", "Snapshots," + Serial })
@@ -174,7 +72,7 @@ namespace Tiger.Tests
         [Fact]
         public void ReadAgainFromTheInstrumentNode()
         {
-            StartAndRead();
+            Read();
             File.WriteAllText(Path.Combine(_device, "status.txt"),
                 File.ReadAllText(Path.Combine(_device, "status.txt")).Replace("RunTime=0123:45:00", "RunTime=0200:00:00"));
 
@@ -187,7 +85,7 @@ namespace Tiger.Tests
         [Fact]
         public void SnapshotFromTheInstrumentNodeAddsOne()
         {
-            StartAndRead();
+            Read();
             Thread.Sleep(1100);
             Select("Instrument," + Serial);
             Get<Button>(Get<CtlInstrument>(_form, "instrumentControl"), "buttonSnapshot").PerformClick();
@@ -199,7 +97,7 @@ namespace Tiger.Tests
         [Fact]
         public void SkipOpensTheLastSavedFilesOffline()
         {
-            StartAndRead();
+            Read();
             string saved = Path.Combine("Instruments", Serial, "status.txt");
             byte[] before = File.ReadAllBytes(saved);
 
@@ -247,7 +145,7 @@ namespace Tiger.Tests
         [Fact]
         public void DebugViewListsTheNotificationsRaisedWhileReading()
         {
-            StartAndRead();
+            Read();
 
             string text = Get<TextBox>(Get<UCDebug>(_form, "_DebugView"), "textBoxEvents").Text;
             Assert.Contains("Initializing", text);

@@ -1,12 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
-using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -15,63 +11,19 @@ namespace Tiger.Tests
 {
     /// <summary>
     /// Issue 6 jobs (gas table, firmware, features, logo) through FormMain as the program joins them, with the
-    /// device stand-in serving a copy of the sample instrument plus a gas table written here. Modal dialogs are
-    /// answered by a timer through _answerWith (default: _reply); their texts are kept in _shown.
+    /// device stand-in serving a copy of the sample instrument plus a gas table written here (ProgramTest). Modal
+    /// dialogs are answered through _answerWith (default: _reply, OK); their texts are kept in _shown.
     /// </summary>
-    public class ViewsTests : IDisposable
+    [Collection("T1IF_DEVICE")]
+    public class ViewsTests : ProgramTest
     {
-        private readonly string _dir = Path.Combine(Path.GetTempPath(), "TigerViewsTests" + Guid.NewGuid().ToString("N"));
-        private readonly string _device;
         private readonly string _exeDir;
-        private readonly string _oldDir = Environment.CurrentDirectory;
-        private readonly List<string> _shown = new List<string>();
-        private readonly Timer _answer = new Timer { Interval = 50 };
-        private DialogResult _reply = DialogResult.OK;
-        private Action<Form> _answerWith;
-        private FormMain _form;
 
         public ViewsTests()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs/T1IF/sample")))
-            {
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            }
-            _device = Path.Combine(_dir, "device");
             _exeDir = Path.Combine(_dir, "exe");
-            Directory.CreateDirectory(_device);
             Directory.CreateDirectory(_exeDir);
-            foreach (string f in Directory.GetFiles(Path.Combine(root, "stubs/T1IF/sample")))
-            {
-                File.Copy(f, Path.Combine(_device, Path.GetFileName(f)));
-            }
             WriteTable(Path.Combine(_device, "gastable.isg"), 20, "Acetaldehyde", "Isobutylene", "Toluene");
-            Directory.CreateDirectory(Path.Combine(_dir, "app"));
-            Environment.CurrentDirectory = Path.Combine(_dir, "app");
-            Environment.SetEnvironmentVariable("T1IF_DEVICE", _device);
-
-            _answerWith = f => f.DialogResult = _reply;
-            _answer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != _form && f.Modal && f.Visible).ToList())
-                {
-                    FieldInfo message = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    _shown.Add(f.GetType().Name + ": " + (message != null ? message.GetValue(f) : string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text))) + " " + f.Text);
-                    _answerWith(f);
-                }
-            };
-            _answer.Start();
-        }
-
-        public void Dispose()
-        {
-            _answer.Stop();
-            if (_form != null)
-            {
-                _form.Dispose();
-            }
-            Environment.CurrentDirectory = _oldDir;
-            Directory.Delete(_dir, true);
         }
 
         /// <summary>An .isg gas table dated 1 March (2000 + year), one built-in gas per name; Toluene unselected.</summary>
@@ -96,41 +48,6 @@ namespace Tiger.Tests
                     foreach (int v in new[] { 1, 0, 0, 0, 0, 0, 200000, 100000, name == "Toluene" ? 0 : 1 }) w.Write(v);  // Group .. SEL
                 }
             }
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static object Call(object o, string name, params object[] args)
-        {
-            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-        }
-
-        private void Pump(Func<bool> done)
-        {
-            Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 60000)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            Assert.True(done(), "timed out; dialogs: " + string.Join(" | ", _shown) + "; nodes: " +
-                string.Join(" ", Tree.Nodes.Find("Connect", false).SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => new[] { n }.Concat(n.Nodes.Cast<TreeNode>())).Select(n => n.Name)));
-        }
-
-        private TreeView Tree { get { return Get<TreeView>(_form, "treeViewNavigator"); } }
-
-        private TreeNode Node(string name)
-        {
-            return Tree.Nodes.Find(name, true).FirstOrDefault();
-        }
-
-        private void Select(string name)
-        {
-            Tree.SelectedNode = Node(name);
-            Application.DoEvents();
         }
 
         private void Read(string node, string action)
