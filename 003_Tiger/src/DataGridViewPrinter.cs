@@ -155,9 +155,15 @@ namespace T1Lib
             _ColumnSets = new List<List<DataGridViewColumn>>();
             List<DataGridViewColumn> set = new List<DataGridViewColumn>();
             float width = 0;
-            for (DataGridViewColumn column = _Grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
-                 column != null;
-                 column = _Grid.Columns.GetNextColumn(column, DataGridViewElementStates.Visible, DataGridViewElementStates.None))
+            // Mono's GetFirstColumn/GetNextColumn find no column, so the visible ones are sorted here.
+            List<DataGridViewColumn> visible = new List<DataGridViewColumn>();
+            foreach (DataGridViewColumn column in _Grid.Columns)
+            {
+                if (column.Visible)
+                    visible.Add(column);
+            }
+            visible.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
+            foreach (DataGridViewColumn column in visible)
             {
                 float w = ColumnWidth(column, pageWidth);
                 if (set.Count > 0 && width + w > pageWidth)

@@ -77,7 +77,7 @@ namespace Tiger.Tests
         }
 
         [Fact]
-        public void DatalogExportsCsvAndJpg()
+        public void DatalogExportsCsvJpgAndPrints()
         {
             StartAndRead();
             Select("DatalogSession,0");
@@ -95,6 +95,10 @@ namespace Tiger.Tests
             {
                 Assert.Equal(ImageFormat.Jpeg, image.RawFormat);
             }
+
+            _reply = DialogResult.OK;
+            Get<ToolStripMenuItem>(view, "printStripMenuItem").PerformClick();
+            Assert.Contains(_shown, s => s.StartsWith("PrintPreviewDialog"));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -105,6 +106,20 @@ namespace Tiger.Tests
             Select("GasTable");
             Get<ToolStripMenuItem>(view, "sendStripMenuItem").PerformClick();
             Pump(() => Tree.Enabled && _shown.Any(s => s.Contains(Language.No_Space_delete_logs)));
+
+            // Print: the print dialog, then the preview; a long table is laid out page by page.
+            Get<ToolStripMenuItem>(view, "printStripMenuItem").PerformClick();
+            Assert.Contains(_shown, s => s.StartsWith("PrintPreviewDialog"));
+            DataTable table = (DataTable)grid.DataSource;
+            for (int i = 0; i < 100; i++)
+            {
+                table.ImportRow(table.Rows[0]);
+            }
+            PrintDocument document = Get<PrintDocument>(view, "MyPrintDocument");
+            PreviewPrintController pages = new PreviewPrintController();
+            document.PrintController = pages;
+            document.Print();
+            Assert.True(pages.GetPreviewPageInfo().Length > 1);
         }
     
         [Fact]
