@@ -1,8 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using T1Lib;
 using Xunit;
@@ -10,126 +10,104 @@ using Xunit;
 namespace Tiger.Tests
 {
     /// <summary>
-    /// Issue 9: the Help page (CtlHelp) as FormMain shows it, one test per job.
-    /// Each test runs in its own working folder (options.ini, no licence.isu).
+    /// Issue 9: the Help page (CtlHelp) as FormMain shows it, one test per job (ProgramTest: temp app folder with its
+    /// options.ini, no licence.isu, dialogs answered by the timer).
     /// </summary>
-    public class HelpTests : IDisposable
+    [Collection("T1IF_DEVICE")]
+    public class HelpTests : ProgramTest
     {
-        private readonly string _dir;
-        private readonly string _oldDir;
-        private FormMain _form;
+        private string _copyTarget;
 
-        public HelpTests()
+        private static string Ini { get { return Path.Combine(Environment.CurrentDirectory, "options.ini"); } }
+
+        protected override void Cleanup()
         {
-            _oldDir = Environment.CurrentDirectory;
-            _dir = Path.Combine(Path.GetTempPath(), "HelpTests_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(_dir);
-            Environment.CurrentDirectory = _dir;
+            if (_copyTarget != null && Directory.Exists(_copyTarget))
+                Directory.Delete(_copyTarget, true);
         }
 
-        public void Dispose()
+        // Starts the program with the Help node selected in its navigator.
+        private CtlHelp StartHelp()
         {
             if (_form != null)
                 _form.Dispose();
-            Environment.CurrentDirectory = _oldDir;
-            try { Directory.Delete(_dir, true); } catch (IOException) { }
+            Start();
+            Select("Help");
+            return Get<CtlHelp>(_form, "helpControl");
         }
 
-        private string Ini { get { return Path.Combine(_dir, "options.ini"); } }
-
-        // A new main window with the Help node selected in its navigator.
-        private CtlHelp OpenHelp()
+        private static IEnumerable<Control> All(Control c)
         {
-            if (_form != null)
-                _form.Dispose();
-            _form = new FormMain();
-            _form.Show();
-            TreeView nav = (TreeView)_form.Controls.Find("treeViewNavigator", true)[0];
-            nav.SelectedNode = nav.Nodes["Help"];
-            Application.DoEvents();
-            return Field<CtlHelp>(_form, "helpControl");
-        }
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static bool Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return done();
+            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
         }
 
         // An executable script that appends its own name to opened.txt.
         private string Script(string name)
         {
             string path = Path.Combine(_dir, name);
-            File.WriteAllText(path, "#!/bin/sh\necho \"$(basename \"$0\")\" >> \"" + Path.Combine(_dir, "opened.txt") + "\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x \"" + path + "\"").WaitForExit();
+            File.WriteAllText(path, "#!/bin/sh\nbasename \"$0\" >> \"" + Path.Combine(_dir, "opened.txt") + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + path).WaitForExit();
             return path;
         }
 
         [Fact]
-        public void Help_ShowsProgramVersionAndInvalidLicence()
+        public void HelpShowsProgramVersionAndInvalidLicence()
         {
-            CtlHelp help = OpenHelp();
+            CtlHelp help = StartHelp();
 
-            Assert.Equal(Language.Invalid_licence_file, Field<Label>(help, "labelRegisteredTo").Text);
-            Assert.EndsWith(Application.ProductVersion, Field<Label>(help, "labelApplicationVersion").Text);
-            Assert.Empty(Field<ListView>(help, "listViewFeatures").Items);
+            Assert.Equal(Language.Invalid_licence_file, Get<Label>(help, "labelRegisteredTo").Text);
+            Assert.Equal(Language.Version + " 1.0.0.0", Get<Label>(help, "labelApplicationVersion").Text);
+            Assert.Equal(Language.Copyright, Get<Label>(help, "labelCopyright").Text);
+            Assert.Empty(Get<ListView>(help, "listViewFeatures").Items);
         }
 
         [Fact]
-        public void ManualWebSupportAndAdobe_OpenWhatOptionsIniNames()
+        public void ManualWebSupportAndAdobeOpenWhatOptionsIniNames()
         {
             IniFile.IniWriteString(Ini, "Help", "Manual", Script("manual.sh"));
             IniFile.IniWriteString(Ini, "Help", "Service Centre", Script("service.sh"));
             IniFile.IniWriteString(Ini, "Help", "Adobe", Script("adobe.sh"));
-            CtlHelp help = OpenHelp();
+            CtlHelp help = StartHelp();
 
-            Field<Button>(help, "buttonManual").PerformClick();
-            Field<Button>(help, "buttonWebSupport").PerformClick();
-            Field<Button>(help, "buttonAdobe").PerformClick();
+            Get<Button>(help, "buttonManual").PerformClick();
+            Get<Button>(help, "buttonWebSupport").PerformClick();
+            Get<Button>(help, "buttonAdobe").PerformClick();
 
             string opened = Path.Combine(_dir, "opened.txt");
-            Assert.True(Pump(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 3));
+            Pump(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 3);
             Assert.Equal(new[] { "adobe.sh", "manual.sh", "service.sh" }, File.ReadAllLines(opened).OrderBy(s => s));
         }
 
         [Fact]
-        public void Support_OpensForOptionsIniAddressAndCloseReturns()
+        public void SupportOpensForTheOptionsIniAddressSendsAndCloseReturns()
         {
             IniFile.IniWriteString(Ini, "Help", "SupportEmail", "support@example.test");
-            CtlHelp help = OpenHelp();
-            TechSupport.ctlSupport support = Field<TechSupport.ctlSupport>(help, "ctlSupport1");
+            CtlHelp help = StartHelp();
+            TechSupport.ctlSupport support = Get<TechSupport.ctlSupport>(help, "ctlSupport1");
 
-            Field<Button>(help, "btnSupport").PerformClick();
-            Assert.True(Field<Panel>(help, "panel2").Visible);
+            Get<Button>(help, "btnSupport").PerformClick();
+            Assert.True(Get<Panel>(help, "panel2").Visible);
+            Assert.False(Get<Panel>(help, "panel1").Visible);
             Assert.Equal("support@example.test", support.SendTo);
 
-            // Send hands the request to the mail program (and returns to Help) or, with none here,
+            // Send hands the request to the mail program and returns to Help, or, with none on this machine,
             // says where to send it.
-            Field<Button>(support, "btnSend").PerformClick();
-            Assert.True(Field<Panel>(help, "panel1").Visible || Field<Label>(support, "labelResult").Text.Contains("support@example.test"));
+            Get<Button>(support, "btnSend").PerformClick();
+            Assert.True(Get<Panel>(help, "panel1").Visible || Get<Label>(support, "labelResult").Text.Contains("support@example.test"));
 
-            if (Field<Panel>(help, "panel2").Visible)
-                Field<Button>(support, "btnClose").PerformClick();
-            Assert.True(Field<Panel>(help, "panel1").Visible);
-            Assert.False(Field<Panel>(help, "panel2").Visible);
+            if (Get<Panel>(help, "panel2").Visible)
+                Get<Button>(support, "btnClose").PerformClick();
+            Assert.True(Get<Panel>(help, "panel1").Visible);
+            Assert.False(Get<Panel>(help, "panel2").Visible);
         }
 
         [Fact]
-        public void Upgrade_UnreachableSaysSoThenNewerVersionIsOffered()
+        public void UpgradeUnreachableSaysSoThenANewerVersionIsOfferedWithNotes()
         {
             IniFile.IniWriteString(Ini, "Update", "Location", Path.Combine(_dir, "missing"));
-            CtlHelp help = OpenHelp();
-            Assert.True(Pump(() => Field<Label>(help, "lblWebResult").Text.Trim().Length > 0));
-            Assert.False(Field<Button>(help, "btnUpgrade").Enabled);
+            CtlHelp help = StartHelp();
+            Pump(() => Get<Label>(help, "lblWebResult").Text.Contains("cannot be reached"));
+            Assert.False(Get<Button>(help, "btnUpgrade").Enabled);
 
             string program = Path.Combine(_dir, "server", "Program");
             Directory.CreateDirectory(program);
@@ -137,21 +115,59 @@ namespace Tiger.Tests
             File.WriteAllText(Path.Combine(program, "releasenotes.txt"), "Notes 99");
             File.WriteAllText(Path.Combine(program, "setup.sh"), "#!/bin/sh\n");
             IniFile.IniWriteString(Ini, "Update", "Location", Path.Combine(_dir, "server"));
-            help = OpenHelp();
+            string notes = null;
+            _answerWith = f =>
+            {
+                if (f is FormReleaseNotes)
+                    notes = Get<TextBox>(f, "textNotes").Text;
+                f.DialogResult = DialogResult.OK;
+            };
+            help = StartHelp();
 
-            Assert.True(Pump(() => Field<Button>(help, "btnUpgrade").Enabled));
-            Assert.Contains("99.0.0.0", Field<TextBox>(help, "tbUpgradeDetail").Text);
-            Assert.True(Field<Button>(help, "btnReleaseNotes").Enabled);
-            Assert.Equal("Notes 99", UpgradeChecker.GetChecker().NewVersion.ReleaseNotes);
+            Pump(() => Get<Button>(help, "btnUpgrade").Enabled);
+            Assert.Contains("99.0.0.0", Get<TextBox>(help, "tbUpgradeDetail").Text);
+            Get<Button>(help, "btnReleaseNotes").PerformClick();
+            Assert.Equal("Notes 99", notes);
         }
 
         [Fact]
-        public void LanguageOverride_StaysHiddenAndUnwrittenWithoutLicence()
+        public void LanguageOverrideStaysShutWithoutTheLicence()
         {
-            CtlHelp help = OpenHelp();
+            CtlHelp help = StartHelp();
 
-            Assert.False(Field<GroupBox>(help, "groupBox1").Visible);
+            Assert.False(Get<GroupBox>(help, "groupBox1").Visible);
             Assert.Equal("unset", IniFile.IniReadString(Ini, "Language", "Override", "unset"));
+        }
+
+        [Fact]
+        public void WriteToMemoryStickCopiesTheProgramFolderToTheChosenFolder()
+        {
+            // Mono's folder dialog reaches folders under the home folder.
+            _copyTarget = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "TigerHelpTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_copyTarget);
+            string result = null;
+            _answerWith = f =>
+            {
+                Control tree = All(f).FirstOrDefault(c => c.GetType().Name == "FolderBrowserTreeView");
+                if (tree != null)
+                {
+                    tree.GetType().GetProperty("SelectedPath", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tree, _copyTarget);
+                    All(f).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                }
+                else if (f is frmCopyInstallDisk && Get<Button>(f, "btnOK").Enabled)
+                {
+                    result = Get<Label>(f, "labelResult").Text;
+                    f.DialogResult = DialogResult.OK;
+                }
+            };
+            CtlHelp help = StartHelp();
+
+            Get<Button>(help, "btnWriteTigerPC").PerformClick();
+
+            string exeFolder = Path.GetDirectoryName(Application.ExecutablePath);
+            Assert.Contains("copied to " + _copyTarget, result);
+            Assert.Equal(Directory.GetFiles(exeFolder).Select(Path.GetFileName).OrderBy(s => s),
+                         Directory.GetFiles(_copyTarget).Select(Path.GetFileName).OrderBy(s => s));
         }
     }
 }
