@@ -80,7 +80,7 @@ namespace Tiger.Tests
             CtlHelp help = OpenHelp();
 
             Assert.Equal(Language.Invalid_licence_file, Field<Label>(help, "labelRegisteredTo").Text);
-            Assert.EndsWith(Application.ProductVersion, Field<Label>(help, "labelApplicationVersion").Text);
+            Assert.EndsWith(typeof(FormMain).Assembly.GetName().Version.ToString(), Field<Label>(help, "labelApplicationVersion").Text);
             Assert.Empty(Field<ListView>(help, "listViewFeatures").Items);
         }
 
