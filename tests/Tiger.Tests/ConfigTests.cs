@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -174,6 +175,31 @@ namespace Tiger.Tests
             Assert.Equal("DOCK 2", device.ZoneName[1]);
             Assert.Equal(Config.BacklightSetting.On, device.Backlight);
             Assert.DoesNotContain(_shown, s => s.Contains(Language.Failed_to_send_config_to_instrument));
+        }
+
+        [Fact]
+        public void CalibrationGasComesFromTheGasTableAndBrowseLoadsAnother()
+        {
+            ShowAdvanced = true;
+            CtlConfig view = ReadAndOpenConfig();
+            ComboBox gases = Get<ComboBox>(view, "cbCalibrationGasId");
+            Assert.Equal(Global.MyInstrument.Gastable.DataTable.Rows.Cast<DataRow>().Select(r => r[Language.GT_COL_Gas_name].ToString()),
+                         gases.Items.Cast<string>());
+
+            // A gas with a response factor for the lamp opens the spans; out of range, the send asks first.
+            gases.SelectedItem = "Toluene";
+            Assert.Equal("Toluene", Get<Label>(view, "labelCalibrationGasId").Text);
+            NumericUpDown span1 = Get<NumericUpDown>(view, "udCalibrationSPAN1");
+            Assert.True(span1.Enabled);
+            span1.Value = span1.Maximum;
+            byte[] before = File.ReadAllBytes(Path.Combine(_device, "config.ini"));
+            _reply = DialogResult.Cancel;
+            Get<Button>(view, "buttonSend").PerformClick();
+            Assert.Contains(_shown, s => s.Contains("too high"));
+            Assert.Equal(before, File.ReadAllBytes(Path.Combine(_device, "config.ini")));
+
+            view.LoadGastable(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GasTable_8.4_2011-06-01.isg"));
+            Assert.Equal(9, gases.Items.Count);
         }
 
         [Fact]
