@@ -135,7 +135,8 @@ namespace Tiger
             }
 
             // Moves the selection to the chosen row and makes it the current cell, so the grid
-            // scrolls to it. Under Mono, deselecting only the current cell leaves its row selected, so clear all.
+            // scrolls to it. Under Mono, deselecting only the current cell leaves its row selected,
+            // so the whole selection is cleared.
             this.dgvDatalog.ClearSelection();
             this.dgvDatalog.Rows[e.sessionRow].Cells[1].Selected = true;
             this.dgvDatalog.CurrentCell = this.dgvDatalog.SelectedCells[0];
@@ -294,8 +295,9 @@ namespace Tiger
 
                     // The grid and the chart share one DataTable, so a row index means the same
                     // reading in both.
-                    // Under Mono, binding while AutoSizeColumnsMode is AllCells throws, and creating the grid's
-                    // handle binds again (new, visible columns): create the handle, bind with None, size after.
+                    // Under Mono, binding while AutoSizeColumnsMode is AllCells throws, and creating
+                    // the grid's handle binds again (new, visible columns): so the handle is made
+                    // first, the grid bound with None and sized after.
                     IntPtr gridHandle = this.dgvDatalog.Handle;
                     this.dgvDatalog.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
                     this.dgvDatalog.DataSource = this._Session.Data;

@@ -1264,7 +1264,11 @@ namespace Tiger
                 Global.MyInstrument.OpenCompleted += new Tiger.CommandCompletedHandler(MyInstrument_OpenCompleted);
                 Global.MyInstrument.OpenBegin(serialNo, online);
             }
-            else { UnlockGUI(); _NextControllerState = ControllerState.None; }
+            else
+            {
+                UnlockGUI();
+                _NextControllerState = ControllerState.None;
+            }
         }
 
         void MyInstrument_OpenCompleted(object sender, CommandCompletedArgs args)
@@ -1338,7 +1342,11 @@ namespace Tiger
                 {
                     Directory.CreateDirectory(root);
                 }
-                if (Global.MyInstrument.online) Global.MyInstrument.SaveStatus(Folders.StatusFile(Global.MyInstrument.SerialNo));
+                // Offline, status.txt is where the status came from: it is not written back.
+                if (Global.MyInstrument.online)
+                {
+                    Global.MyInstrument.SaveStatus(Folders.StatusFile(Global.MyInstrument.SerialNo));
+                }
 
                 connectControl.UpdateProgress(Language.Instrument, Global.MyInstrument.SerialNo);
                 connectControl.UpdateProgress(Language.Summary, Language.OK);
