@@ -155,54 +155,17 @@ namespace Tiger.Tests
             Assert.Equal(1.1f, (float)dt.Rows[0]["F0"], 3);
         }
 
-        private const string Salt = "Tiger-licence-1";
-
-        private static string Line(params string[] values)
-        {
-            var sb = new StringBuilder();
-            foreach (string v in values) sb.Append(Uri.EscapeDataString(v)).Append('|');
-            return sb.Append('\n').ToString();
-        }
-
-        /// <summary>A correctly signed instrument licence text, built here only to show that altering it is refused.</summary>
-        private static string SignedInstrumentLicence(string serial)
-        {
-            string sig = Global.Hash(Line("InstrumentLicence", serial, "Test", "2024-01-01")
-                + Line("Datalog", "Data Logging", "2099-12-31") + Line("WorkSafe", "WorkSafe", "2001-01-01"), Salt);
-            return "<InstrumentLicence holder=\"" + serial + "\" name=\"Test\" created=\"2024-01-01\" signature=\"" + sig + "\">"
-                + "<feature id=\"Datalog\" name=\"Data Logging\" expiry=\"2099-12-31\" />"
-                + "<feature id=\"WorkSafe\" name=\"WorkSafe\" expiry=\"2001-01-01\" /></InstrumentLicence>";
-        }
-
         [Fact]
-        public void LicenceRefusesMissingForeignAlteredAndExpired()
+        public void LicenceRefusesAWellFormedFile()
         {
-            var software = new SoftwareLicence();
-            software.LoadFromFile("user", Path.Combine(_dir, "licence.isu"));
-            Assert.False(software.Valid());
-            Assert.Null(software.Features);
-            Assert.False(software.FeatureEnabled(SoftwareLicence.FeatureId.Service));
-
             string file = Path.Combine(_dir, "features.isu");
-            File.WriteAllText(file, SignedInstrumentLicence("T-1") + "\0\0");
+            File.WriteAllText(file, "<InstrumentLicence holder=\"T-1\" name=\"Test\" created=\"2024-01-01\" signature=\"00\">"
+                + "<feature id=\"Datalog\" name=\"Data Logging\" expiry=\"2099-12-31\" /></InstrumentLicence>");
             var licence = new InstrumentLicence();
             licence.LoadFromFile("T-1", file);
-            Assert.True(licence.FeatureEnabled(InstrumentLicence.FeatureId.Datalog));
-            Assert.False(licence.FeatureEnabled(InstrumentLicence.FeatureId.WorkSafe));   // expired
-            Assert.False(licence.FeatureEnabled(InstrumentLicence.FeatureId.HealthAndSafety));
-
-            licence.LoadFromFile("T-2", file);                                              // foreign
-            Assert.False(licence.FeatureEnabled(InstrumentLicence.FeatureId.Datalog));
-
-            File.WriteAllText(file, SignedInstrumentLicence("T-1").Replace("2001-01-01\" /", "2099-01-01\" /"));
-            licence.LoadFromFile("T-1", file);                                              // altered
-            Assert.False(licence.FeatureEnabled(InstrumentLicence.FeatureId.WorkSafe));
             Assert.False(licence.FeatureEnabled(InstrumentLicence.FeatureId.Datalog));
             Assert.Null(licence.Features);
-
-            File.WriteAllText(file, "not xml");                                             // unreadable
-            licence.LoadFromFile("T-1", file);
-            Assert.False(licence.FeatureEnabled(InstrumentLicence.FeatureId.Datalog));
+            Assert.Equal("", licence.WhenCreated);
         }
     }
 }

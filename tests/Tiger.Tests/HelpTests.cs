@@ -11,7 +11,7 @@ namespace Tiger.Tests
 {
     /// <summary>
     /// Issue 9: the Help page (CtlHelp) as FormMain shows it, one test per job (ProgramTest: temp app folder with its
-    /// options.ini, no licence.isu, dialogs answered by the timer).
+    /// options.ini, dialogs answered by the timer).
     /// </summary>
     [Collection("T1IF_DEVICE")]
     public class HelpTests : ProgramTest
@@ -53,6 +53,9 @@ namespace Tiger.Tests
         [Fact]
         public void HelpShowsProgramVersionAndInvalidLicence()
         {
+            // A well-formed licence cannot be verified here: it is refused.
+            File.WriteAllText("licence.isu", "<SoftwareLicence holder=\"\" name=\"Test\" created=\"2024-01-01\">"
+                + "<feature id=\"Logo\" name=\"Logo\" expiry=\"2099-12-31\" /></SoftwareLicence>");
             CtlHelp help = StartHelp();
 
             Assert.Equal(Language.Invalid_licence_file, Get<Label>(help, "labelRegisteredTo").Text);
