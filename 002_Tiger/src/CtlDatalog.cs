@@ -330,17 +330,12 @@ namespace Tiger
 
         private void dgvDatalog_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            // Only column 1 is coloured. The reading is column 3, or column 4 when the table has
-            // more than four columns. The cast requires that column to hold a double.
+            // Only column 1 is coloured. The reading is taken from the Reading column, which holds
+            // a double whatever other columns (Peak, ADC, mV) the session has.
             if (e.ColumnIndex == 1)
             {
                 int index = e.RowIndex;
-                int readingCol = 3;
-
-                if (this._Session.Data.Columns.Count > 4)
-                {
-                    readingCol = 4;
-                }
+                string readingCol = "Reading";
 
 
                 if (index < this._Session.Data.Rows.Count)
@@ -421,7 +416,7 @@ namespace Tiger
             int imgWidth = img.Width;
             int imgHeight = img.Height;
 
-            if ((imgWidth / e.MarginBounds.Width) > (imgHeight / e.MarginBounds.Height))
+            if (((double)imgWidth / e.MarginBounds.Width) > ((double)imgHeight / e.MarginBounds.Height))
             {
                 imgHeight = img.Height * e.MarginBounds.Width / img.Width;
             }
@@ -430,7 +425,7 @@ namespace Tiger
                 imgHeight = e.MarginBounds.Height;
             }
 
-            Rectangle rect = new Rectangle(X, Y, e.MarginBounds.Width, e.MarginBounds.Height);
+            Rectangle rect = new Rectangle(X, Y, e.MarginBounds.Width, imgHeight);
             e.Graphics.DrawImage(img, rect);
         }
 
@@ -482,8 +477,9 @@ namespace Tiger
 
             if (printDialog.ShowDialog(Global.Main) == DialogResult.OK)
             {
-                // Repaints after the print dialog closes, so the screen capture does not include
-                // leftovers of the dialog.
+                // Lets the pending paint messages run and repaints after the print dialog closes, so
+                // the screen capture does not include leftovers of the dialog.
+                Application.DoEvents();
                 this.Refresh();
                 this.printDocument1.PrinterSettings = printDialog.PrinterSettings;
                 this.SaveAndPreview();

@@ -158,6 +158,11 @@ namespace Tiger
             // of the status. In the offline case, we retain the serial number that is passed in.
 
             StatusData = null;
+            // The logo and health-and-safety data of the instrument opened before are dropped: only
+            // the licensed steps read them again, and a snapshot saves whatever is held here.
+            LogoData = null;
+            HandSData = null;
+            HandSLogData = null;
             try
             {
                 if (online)

@@ -77,7 +77,7 @@ namespace Tiger.Tests
         }
 
         [Fact]
-        public void DatalogExportsCsvJpgAndPrints()
+        public void DatalogExportsCsvAndJpg()
         {
             StartAndRead();
             Select("DatalogSession,0");
@@ -95,10 +95,100 @@ namespace Tiger.Tests
             {
                 Assert.Equal(ImageFormat.Jpeg, image.RawFormat);
             }
+        }
 
-            _reply = DialogResult.OK;
+        [Fact]
+        public void DatalogPrintHoldsTheViewNotTheDialogInItsProportions()
+        {
+            StartAndRead();
+            Select("DatalogSession,0");
+            CtlDatalog view = Get<CtlDatalog>(_form, "datalogControl");
+            Point origin = view.PointToScreen(new Point(0, Get<CtlHeader>(view, "ctlHeader").Height));
+            Bitmap dialog = null, printed = null;
+            Bitmap page = new Bitmap(850, 1100);
+            Rectangle margins = new Rectangle(100, 100, 650, 900);
+            _answerWith = f =>
+            {
+                if (f is PrintPreviewDialog)
+                {
+                    printed = new Bitmap(Image.FromStream(Get<Stream>(view, "streamToPrint")));
+                    using (Graphics g = Graphics.FromImage(page))
+                    {
+                        g.Clear(Color.Magenta);
+                        Call(view, "printDocument1_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, margins, new Rectangle(0, 0, 850, 1100), null));
+                    }
+                }
+                else
+                {
+                    // The print dialog, as the user sees it over the view when pressing OK.
+                    f.Location = origin;
+                    f.Refresh();
+                    dialog = new Bitmap(f.Width, f.Height);
+                    using (Graphics g = Graphics.FromImage(dialog))
+                    {
+                        g.CopyFromScreen(origin, Point.Empty, dialog.Size);
+                    }
+                }
+                f.DialogResult = DialogResult.OK;
+            };
             Get<ToolStripMenuItem>(view, "printStripMenuItem").PerformClick();
             Assert.Contains(_shown, s => s.StartsWith("PrintPreviewDialog"));
+
+            long diff = 0;
+            int w = Math.Min(dialog.Width, printed.Width), h = Math.Min(dialog.Height, printed.Height);
+            for (int x = 0; x < w; x += 4)
+                for (int y = 0; y < h; y += 4)
+                {
+                    Color a = dialog.GetPixel(x, y), b = printed.GetPixel(x, y);
+                    diff += Math.Abs(a.R - b.R) + Math.Abs(a.G - b.G) + Math.Abs(a.B - b.B);
+                }
+            Assert.True(diff * 16 / (w * h) > 30, "the printed picture holds the print dialog");
+
+            // Drawn across the margins' width and as high as that keeps the picture's proportions.
+            int height = printed.Height * margins.Width / printed.Width;
+            Assert.NotEqual(Color.Magenta.ToArgb(), page.GetPixel(margins.Right - 3, margins.Y + height - 3).ToArgb());
+            Assert.Equal(Color.Magenta.ToArgb(), page.GetPixel(margins.X + 3, margins.Y + height + 3).ToArgb());
+        }
+
+        [Fact]
+        public void SessionWithAdcReadingsIsShownAndColouredByItsReadings()
+        {
+            File.WriteAllText(Path.Combine(_device, "datalog.csv"), "Session,4,1,Zone A,2024-02-20 09:00:00,10,Good,ppm,50.0,25.0,0\n"
+                + "Columns,Isobutylene\nUnits,ppm\nMode,Average\n0,5.0,ADC=1234\n10,60.0,ADC=1240\n20,30.0,ADC=1238\n");
+            StartAndRead();
+            Select("DatalogSession,0");
+            CtlDatalog view = Get<CtlDatalog>(_form, "datalogControl");
+            Assert.True(view.Visible);
+            DataGridView grid = Get<DataGridView>(view, "dgvDatalog");
+            Assert.Equal(3, grid.Rows.Count);
+
+            Color[] colours = Enumerable.Range(0, 3).Select(row =>
+            {
+                var format = new DataGridViewCellFormattingEventArgs(1, row, "", typeof(string), grid.DefaultCellStyle.Clone());
+                Call(view, "dgvDatalog_CellFormatting", grid, format);
+                return format.CellStyle.ForeColor;
+            }).ToArray();
+            Assert.Equal(Color.Red, colours[1]);          // over the upper alarm (50)
+            Assert.Equal(Color.Orange, colours[2]);       // over the lower alarm (25)
+            Assert.NotEqual(Color.Red, colours[0]);
+        }
+
+        [Fact]
+        public void AnotherInstrumentsSnapshotHoldsNoHealthAndSafetyOfTheOneReadBefore()
+        {
+            StartAndRead();
+            Call(_form, "ReadHandS");
+            Pump(() => Get<ListView>(Get<CtlHandS>(_form, "handsControl"), "listViewSessions").Items.Count > 0);
+            Assert.NotNull(Global.MyInstrument.HandSData);
+
+            string status = Path.Combine(_device, "status.txt");
+            File.WriteAllText(status, File.ReadAllText(status).Replace(Serial, "T100456"));
+            Select("Connect");
+            Call(_form, "connectControl_connectEvent", null, new ConnectEventArgs("Read"));
+            Pump(() => Node("Summary,T100456") != null && Tree.Enabled);
+            string snapshot = Directory.GetDirectories(Configuration.Folders.SnapshotsRoot("T100456")).Single();
+            Assert.False(File.Exists(Path.Combine(snapshot, "hand.csv")));
+            Assert.False(File.Exists(Path.Combine(snapshot, "handlog.isd")));
         }
 
         [Fact]
