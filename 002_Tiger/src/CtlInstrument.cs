@@ -44,12 +44,23 @@ namespace Tiger
             }
         }
 
+        private string _SerialNo;
+
         /// <summary>
-        /// A snapshot is offered only for an instrument read online.
+        /// The instrument of the node shown.
+        /// </summary>
+        public void SetInstrumentSerial(string serialNo)
+        {
+            _SerialNo = serialNo;
+            DeviceArrived(Global.MyInstrument);
+        }
+
+        /// <summary>
+        /// A snapshot is offered only on the node of the instrument that is open online.
         /// </summary>
         public void DeviceArrived(Instrument instrument)
         {
-            buttonSnapshot.Enabled = instrument.online;
+            buttonSnapshot.Enabled = instrument.online && instrument.SerialNo == _SerialNo;
         }
 
         public void DeviceRemoved()

@@ -1053,6 +1053,7 @@ namespace Tiger
                         // Selecting an instrument reloads its Snapshots branch each time, so the
                         // list follows the folders on disk.
                         LoadSnapshots(tv.SelectedNode, parts[1]);
+                        instrumentControl.SetInstrumentSerial(parts[1]);
                         ChangeView("ConnectOrOffline");
                         break;
 
@@ -1378,6 +1379,8 @@ namespace Tiger
             {
                 log.Error("Exception open instrument", ex);
                 UnlockGUI();
+                // Take Snapshot follows the instrument left open: none after a refused open.
+                instrumentControl.DeviceArrived(Global.MyInstrument);
                 connectControl.UpdateProgress(Language.Summary, Language.Error);
                 CubMessageBox.Show( this, Language.Problem_reading_instrument + " - " + ex.Message, System.Windows.Forms.Application.ProductName, MessageBoxButtons.OK, true );
             }

@@ -108,7 +108,7 @@ namespace Tiger
                 TreeNode sessions = AddPart(tn, dir, "datalog.isd", "SnapshotSessions," + key, Language.Datalog);
                 if (sessions != null)
                 {
-                    foreach (Session s in Session.GetSessions(File.ReadAllText(Path.Combine(dir, "datalog.isd"), Encoding.ASCII), false))
+                    foreach (Session s in Session.GetSessions(File.ReadAllText(Path.Combine(dir, "datalog.isd"), Encoding.ASCII), true))
                     {
                         sessions.Nodes.Add("SnapshotDatalog," + key + "," + s.index, Language.Session + " " + s.sessionNo);
                     }
@@ -154,6 +154,11 @@ namespace Tiger
             featureControl.LoadFeatures();
             featureControl.SetSnapShot();
             configControl.Init(_Instrument);
+            string gastable = Path.Combine(dir, "gastable.isg");
+            if (File.Exists(gastable))
+            {
+                configControl.LoadGastable(gastable);
+            }
             configControl.SetSnapShot();
             gasTableControl.Init(Tiger.Properties.Settings.Default.GasTableView, _Instrument);
             gasTableControl.SetSnapShot();

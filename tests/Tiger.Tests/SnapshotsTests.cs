@@ -71,7 +71,10 @@ namespace Tiger.Tests
             Select("SnapshotSummary," + key);
             Assert.True(Get<CtlSummary>(view, "summaryControl").Visible);
             Select("SnapshotConfiguration," + key);
-            Assert.True(Get<CtlConfig>(view, "configControl").Visible);
+            CtlConfig config = Get<CtlConfig>(view, "configControl");
+            Assert.True(config.Visible);
+            Assert.Equal(Global.MyInstrument.Gastable.DataTable.Rows.Cast<System.Data.DataRow>().Select(r => r[Language.GT_COL_Gas_name].ToString()),
+                         Get<ComboBox>(config, "cbCalibrationGasId").Items.Cast<string>());
             Select("SnapshotGastable," + key);
             CtlGasTable gas = Get<CtlGasTable>(view, "gasTableControl");
             Assert.True(gas.Visible);
@@ -91,6 +94,37 @@ namespace Tiger.Tests
             CtlDatalog datalog = Get<CtlDatalog>(view, "datalogControl");
             Assert.True(datalog.Visible);
             Assert.Equal("1", Get<Label>(datalog, "labelSessionId").Text);
+        }
+
+        [Fact]
+        public void ASessionsInvalidStartTimeIsToldOncePerRead()
+        {
+            string datalog = Path.Combine(_device, "datalog.csv");
+            File.WriteAllText(datalog, File.ReadAllText(datalog).Replace("2024-02-21 14:30:00", "no time"));
+            _reply = DialogResult.OK;
+            Read();
+            Assert.Single(_shown, s => s.Contains(Language.Invalid_start_time));
+        }
+
+        [Fact]
+        public void TakeSnapshotOnlyOnTheNodeOfTheInstrumentOpenOnline()
+        {
+            Directory.CreateDirectory(Path.Combine("Instruments", "T100456"));
+            Read();
+            CtlInstrument view = Get<CtlInstrument>(_form, "instrumentControl");
+            Button snapshot = Get<Button>(view, "buttonSnapshot");
+            Select("Instrument,T100456");
+            Assert.False(snapshot.Enabled);
+            Select("Instrument," + Serial);
+            Assert.True(snapshot.Enabled);
+
+            // Another instrument attached: the read again from this node is refused, and no snapshot is offered.
+            string status = Path.Combine(_device, "status.txt");
+            File.WriteAllText(status, File.ReadAllText(status).Replace(Serial, "T100456"));
+            _reply = DialogResult.OK;
+            Get<Button>(view, "buttonRead").PerformClick();
+            Pump(() => _shown.Any(s => s.Contains(Language.Problem_reading_instrument)) && Tree.Enabled);
+            Assert.False(snapshot.Enabled);
         }
 
         [Fact]
