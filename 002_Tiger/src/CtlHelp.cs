@@ -183,7 +183,7 @@ namespace Tiger {
 			if(helpProcess == null) {
 				// Open the manual
 				helpProcess = new Process();
-				helpProcess.StartInfo.FileName = helpFilePath;
+				helpProcess.StartInfo = Shell.StartInfo(helpFilePath);
 				helpProcess.Exited += new EventHandler(helpProcess_Exited);
 				// Exited is raised only when EnableRaisingEvents is true. Without it, helpProcess
 				// would never be reset and the manual could not be reopened after being closed.
@@ -211,7 +211,7 @@ namespace Tiger {
 			// A new process is started on every click, so repeated clicks can open several
 			// windows.
 			webSupportProcess = new Process();
-			webSupportProcess.StartInfo.FileName = helpFilePath;
+			webSupportProcess.StartInfo = Shell.StartInfo(helpFilePath);
 			webSupportProcess.Start();
 		} // LoadWebSupportWebSite
 
@@ -223,7 +223,7 @@ namespace Tiger {
 														"http://www.adobe.com/products/reader/");
 
 			adobeProcess = new Process();
-			adobeProcess.StartInfo.FileName = helpFilePath;
+			adobeProcess.StartInfo = Shell.StartInfo(helpFilePath);
 			adobeProcess.Start();
 		} // LoadAdobeWebSite
 

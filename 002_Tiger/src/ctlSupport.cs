@@ -6,6 +6,7 @@ namespace TechSupport {
 	using System.Windows.Forms;
 
 	using log4net;
+	using T1Lib;
 
 	/// <summary>
 	/// Technical support request form. Send hands the request to the user's mail program as a
@@ -61,7 +62,7 @@ namespace TechSupport {
 				+ "?subject=" + Uri.EscapeDataString("Technical support request from " + tbName.Text)
 				+ "&body=" + Uri.EscapeDataString(body);
 			try {
-				Process.Start(link);
+				Process.Start(Shell.StartInfo(link));
 			}
 			catch (Exception ex) {
 				log.Error("No mail program for " + SendTo, ex);

@@ -22,6 +22,7 @@ namespace Tiger.Tests
 
         protected override void Cleanup()
         {
+            Environment.SetEnvironmentVariable("BROWSER", null);
             if (_copyTarget != null && Directory.Exists(_copyTarget))
                 Directory.Delete(_copyTarget, true);
         }
@@ -41,13 +42,15 @@ namespace Tiger.Tests
             return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
         }
 
-        // An executable script that appends its own name to opened.txt.
-        private string Script(string name)
+        // xdg-open hands what it opens to $BROWSER when the desktop has no program for it: a script that appends its
+        // argument to opened.txt.
+        private string Opened()
         {
-            string path = Path.Combine(_dir, name);
-            File.WriteAllText(path, "#!/bin/sh\nbasename \"$0\" >> \"" + Path.Combine(_dir, "opened.txt") + "\"\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + path).WaitForExit();
-            return path;
+            string script = Path.Combine(_dir, "browser.sh");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> \"" + Path.Combine(_dir, "opened.txt") + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+            Environment.SetEnvironmentVariable("BROWSER", script);
+            return Path.Combine(_dir, "opened.txt");
         }
 
         [Fact]
@@ -67,24 +70,27 @@ namespace Tiger.Tests
         [Fact]
         public void ManualWebSupportAndAdobeOpenWhatOptionsIniNames()
         {
-            IniFile.IniWriteString(Ini, "Help", "Manual", Script("manual.sh"));
-            IniFile.IniWriteString(Ini, "Help", "Service Centre", Script("service.sh"));
-            IniFile.IniWriteString(Ini, "Help", "Adobe", Script("adobe.sh"));
+            string manual = Path.Combine(_dir, "Tiger Manual.pdf");
+            File.WriteAllText(manual, "%PDF-1.4\n");
+            IniFile.IniWriteString(Ini, "Help", "Manual", manual);
+            IniFile.IniWriteString(Ini, "Help", "Service Centre", "http://service.example.test/centres");
+            IniFile.IniWriteString(Ini, "Help", "Adobe", "http://reader.example.test/");
+            string opened = Opened();
             CtlHelp help = StartHelp();
 
             Get<Button>(help, "buttonManual").PerformClick();
             Get<Button>(help, "buttonWebSupport").PerformClick();
             Get<Button>(help, "buttonAdobe").PerformClick();
 
-            string opened = Path.Combine(_dir, "opened.txt");
             Pump(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 3);
-            Assert.Equal(new[] { "adobe.sh", "manual.sh", "service.sh" }, File.ReadAllLines(opened).OrderBy(s => s));
+            Assert.Equal(new[] { manual, "http://reader.example.test/", "http://service.example.test/centres" }, File.ReadAllLines(opened).OrderBy(s => s, StringComparer.Ordinal));
         }
 
         [Fact]
         public void SupportOpensForTheOptionsIniAddressSendsAndCloseReturns()
         {
             IniFile.IniWriteString(Ini, "Help", "SupportEmail", "support@example.test");
+            string opened = Opened();
             CtlHelp help = StartHelp();
             TechSupport.ctlSupport support = Get<TechSupport.ctlSupport>(help, "ctlSupport1");
 
@@ -93,13 +99,15 @@ namespace Tiger.Tests
             Assert.False(Get<Panel>(help, "panel1").Visible);
             Assert.Equal("support@example.test", support.SendTo);
 
-            // Send hands the request to the mail program and returns to Help, or, with none on this machine,
-            // says where to send it.
+            // Send hands the request to the mail program as a mailto: link and returns to Help.
             Get<Button>(support, "btnSend").PerformClick();
-            Assert.True(Get<Panel>(help, "panel1").Visible || Get<Label>(support, "labelResult").Text.Contains("support@example.test"));
+            Pump(() => File.Exists(opened));
+            Assert.StartsWith("mailto:support@example.test?subject=", File.ReadAllText(opened));
+            Assert.True(Get<Panel>(help, "panel1").Visible);
+            Assert.False(Get<Panel>(help, "panel2").Visible);
 
-            if (Get<Panel>(help, "panel2").Visible)
-                Get<Button>(support, "btnClose").PerformClick();
+            Get<Button>(help, "btnSupport").PerformClick();
+            Get<Button>(support, "btnClose").PerformClick();
             Assert.True(Get<Panel>(help, "panel1").Visible);
             Assert.False(Get<Panel>(help, "panel2").Visible);
         }
