@@ -64,6 +64,7 @@ namespace Tiger
         
 
             dgvGasTable.CellValidated += new DataGridViewCellEventHandler(DgvGasTable_CellValidated);
+            dgvGasTable.SelectionChanged += new EventHandler(DgvGasTable_SelectionChanged);
             dgvGasTable.DefaultValuesNeeded += new DataGridViewRowEventHandler(DgvGasTable_DefaultValuesNeeded);
         }
 
@@ -74,6 +75,20 @@ namespace Tiger
 
         private void DgvGasTable_CellValidated(object sender, DataGridViewCellEventArgs e)
         {
+            Validate();
+        }
+
+        /// <summary>
+        /// Validates after finishing the grid's edit and committing the current row, which Mono's
+        /// Validate does not do, so a change still pending in that row is in the table.
+        /// </summary>
+        private void FinishEdit()
+        {
+            dgvGasTable.EndEdit();
+            if (dgvGasTable.DataSource != null)
+            {
+                BindingContext[dgvGasTable.DataSource].EndCurrentEdit();
+            }
             Validate();
         }
         
@@ -561,7 +576,24 @@ namespace Tiger
             dgvGasTable.Columns[Language.GT_COL_Select].ReadOnly = false;
 
             dgvGasTable.AllowUserToAddRows = !readOnly;
-            dgvGasTable.AllowUserToDeleteRows = !readOnly;
+            DgvGasTable_SelectionChanged(dgvGasTable, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Mono's Delete key removes the selected rows without raising UserDeletingRow, so rows may
+        /// be deleted only while the table is editable (AllowUserToAddRows) and every selected row
+        /// passes that rule.
+        /// </summary>
+        private void DgvGasTable_SelectionChanged(object sender, EventArgs e)
+        {
+            bool deletable = dgvGasTable.AllowUserToAddRows;
+            foreach (DataGridViewRow row in dgvGasTable.SelectedRows)
+            {
+                DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(row);
+                dgvGasTable_UserDeletingRow(dgvGasTable, args);
+                deletable &= !args.Cancel;
+            }
+            dgvGasTable.AllowUserToDeleteRows = deletable;
         }
 
         #region StripMenu
@@ -573,23 +605,23 @@ namespace Tiger
 
         private void saveAsStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Validate finishes a cell still being edited, so CellEndEdit clamping has run before
+            // FinishEdit finishes a cell still being edited, so CellEndEdit clamping has run before
             // the table is saved.
-            Validate();
+            FinishEdit();
             SaveAsGasTable();
 
         }
 
         private void exportStripMenuItem_Click(object sender, EventArgs e)
         {
-            Validate();
+            FinishEdit();
             SaveAsCSV();
 
         }
 
         private void printStripMenuItem_Click(object sender, EventArgs e)
         {
-            Validate();
+            FinishEdit();
             PrintPreviewGridView();
         }
 
@@ -610,7 +642,7 @@ namespace Tiger
         {
             // Pending edits are finished and the grid is made read-only before the write starts,
             // so the table cannot change while it is being sent.
-            Validate();
+            FinishEdit();
             
             SetDataGridEditMode(true);
             editToolStripMenuItem.Checked = false;
@@ -899,7 +931,7 @@ namespace Tiger
         /// </summary>
         private void selectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Validate();
+            FinishEdit();
             dgvGasTable.Suspend();
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             for (int i = 0; i < dgvGasTable.Rows.Count; ++i)
@@ -917,7 +949,7 @@ namespace Tiger
         /// </summary>
         private void unselectAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Validate();
+            FinishEdit();
             dgvGasTable.Suspend();
             dgvGasTable.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             for (int i = 0; i < dgvGasTable.Rows.Count; ++i)

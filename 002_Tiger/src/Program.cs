@@ -28,7 +28,24 @@ namespace Tiger
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += new ThreadExceptionEventHandler(ShowThreadException);
             Application.Run(new FormMain());
+        }
+
+        /// <summary>
+        /// An exception that reaches the message loop shows the error dialog, as .NET does by
+        /// itself: Continue carries on, Quit ends the program. Under Mono, with no handler,
+        /// the program would end.
+        /// </summary>
+        private static void ShowThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            using (ThreadExceptionDialog dialog = new ThreadExceptionDialog(e.Exception))
+            {
+                if (dialog.ShowDialog() == DialogResult.Abort)
+                {
+                    Application.Exit();
+                }
+            }
         }
     }
 }

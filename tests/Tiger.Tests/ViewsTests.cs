@@ -122,6 +122,131 @@ namespace Tiger.Tests
             Assert.True(pages.GetPreviewPageInfo().Length > 1);
         }
     
+        private static bool SelectedIn(string isg, string gas)
+        {
+            return new Gastable().LoadISG(isg).Rows.Cast<DataRow>().Any(r => gas.Equals(r[Language.GT_COL_Gas_name]) && (bool)r[Language.GT_COL_Select]);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
+        }
+
+        /// <summary>Answers a file dialog as the user does: the name typed into its file name box, then its OK button.</summary>
+        private static void Choose(Form dialog, string file)
+        {
+            All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            ((Button)dialog.AcceptButton).PerformClick();
+        }
+
+        [Fact]
+        public void AnUnreadableGasTableOpenedFromTheMenuShowsTheErrorAndTheWindowStays()
+        {
+            string text = Path.Combine(_dir, "notes.isg");
+            File.WriteAllText(text, "a text file, not a gas table");
+            bool shown = false, stayed = false;
+            Exception failure = null;
+            _answerWith = f =>
+            {
+                shown |= f is ThreadExceptionDialog;
+                f.DialogResult = f is ThreadExceptionDialog ? DialogResult.Ignore : _reply;
+            };
+            // The program runs from its start; once it shows, the instrument is read and the file chosen in Menu > Open
+            // is opened inside a message of the window's loop, as the user's click is; later ticks see what followed.
+            int ticks = 0;
+            System.Windows.Forms.Timer steps = new System.Windows.Forms.Timer { Interval = 100 };
+            steps.Tick += (s, e) =>
+            {
+                try
+                {
+                    if (ticks++ == 0)
+                    {
+                        steps.Stop();
+                        _form = Application.OpenForms.OfType<FormMain>().Single();
+                        Configuration.Folders.LogRoot = _exeDir;
+                        Read("Connect", "Read");
+                        Select("GasTable");
+                        CtlGasTable view = Get<CtlGasTable>(_form, "gasTableControl");
+                        PaintEventHandler open = null;
+                        open = (o, p) => { view.Paint -= open; view.LoadFromFile(text); };
+                        view.Paint += open;
+                        view.Invalidate();
+                        steps.Start();
+                    }
+                    else if (shown && Application.OpenForms.Count == 1 || ticks > 100)
+                    {
+                        stayed = _form.Visible;
+                        Application.Exit();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    Application.Exit();
+                }
+            };
+            steps.Start();
+            try
+            {
+                typeof(FormMain).Assembly.EntryPoint.Invoke(null, null);
+            }
+            finally
+            {
+                steps.Dispose();
+                var handler = typeof(FormMain).Assembly.GetType("Tiger.Program").GetMethod("ShowThreadException", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)Delegate.CreateDelegate(typeof(System.Threading.ThreadExceptionEventHandler), handler);
+            }
+            Assert.Null(failure);
+            Assert.True(shown && stayed);
+        }
+
+        [Fact]
+        public void GasTableSavesAndSendsTheUntickedSelectBoxOfTheCurrentRow()
+        {
+            StartAndRead();
+            CtlGasTable view = Get<CtlGasTable>(_form, "gasTableControl");
+            DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
+            Select("GasTable");
+            // Right after the read the current cell is the first row's Select box: a click unticks it in the grid.
+            DataGridViewCell cell = grid.CurrentCell;
+            Assert.Equal(Language.GT_COL_Select, cell.OwningColumn.Name);
+            string gas = (string)grid[Language.GT_COL_Gas_name, cell.RowIndex].Value;
+            grid.BeginEdit(false);
+            ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = false;
+            grid.NotifyCurrentCellDirty(true);
+
+            string saved = Path.Combine(_dir, "saved.isg");
+            // Mono's file dialog opens in the folder it last used, or else on the Desktop, and refuses OK while that
+            // folder is missing: the Desktop is this test's folder.
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", _dir);
+            _answerWith = f => Choose(f, saved);
+            Get<ToolStripMenuItem>(view, "saveAsStripMenuItem").PerformClick();
+            Assert.False(SelectedIn(saved, gas));
+
+            _answerWith = f => f.DialogResult = _reply;
+            Get<ToolStripMenuItem>(view, "sendStripMenuItem").PerformClick();
+            Pump(() => Tree.Enabled);
+            Assert.False(SelectedIn(Path.Combine(_device, "gastable.isg"), gas));
+        }
+
+        [Fact]
+        public void DeleteKeepsABuiltInGas()
+        {
+            StartAndRead();
+            CtlGasTable view = Get<CtlGasTable>(_form, "gasTableControl");
+            DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
+            Select("GasTable");
+            Get<ToolStripMenuItem>(view, "editToolStripMenuItem").PerformClick();
+            DataGridViewRow toluene = grid.Rows.Cast<DataGridViewRow>().First(r => "Toluene".Equals(r.Cells[Language.GT_COL_Gas_name].Value));
+            grid.CurrentCell = toluene.Cells[Language.GT_COL_Gas_name];
+            grid.ClearSelection();
+            toluene.Selected = true;
+
+            Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete));
+            Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => "Toluene".Equals(r.Cells[Language.GT_COL_Gas_name].Value));
+            Assert.Equal(3, ((DataTable)grid.DataSource).Rows.Count);
+        }
+
         [Fact]
         public void GasTableSendIsOffAfterAnOfflineRead()
         {
