@@ -477,10 +477,10 @@ namespace Tiger
 
             if (printDialog.ShowDialog(Global.Main) == DialogResult.OK)
             {
-                // Lets the pending paint messages run and repaints after the print dialog closes, so
-                // the screen capture does not include leftovers of the dialog.
-                Application.DoEvents();
+                // Repaints after the print dialog closes, and lets the paint messages of the child
+                // controls run, so the screen capture does not include leftovers of the dialog.
                 this.Refresh();
+                Application.DoEvents();
                 this.printDocument1.PrinterSettings = printDialog.PrinterSettings;
                 this.SaveAndPreview();
             }
