@@ -34,8 +34,8 @@ namespace Tiger
 
         /// <summary>
         /// An exception that reaches the message loop shows the error dialog, as .NET does by
-        /// itself: Continue carries on, Quit ends the program. Under Mono, with no handler,
-        /// the program would end.
+        /// itself: Ignore (Continue) carries on, Abort (Quit) ends the program. Under Mono, with
+        /// no handler, the program would end.
         /// </summary>
         private static void ShowThreadException(object sender, ThreadExceptionEventArgs e)
         {
