@@ -19,6 +19,7 @@ namespace Tiger
         private Button buttonRead;
         private Button buttonSkip;
         private Button buttonSnapshot;
+        private string _SerialNo;
 
         public CtlInstrument()
         {
@@ -43,8 +44,6 @@ namespace Tiger
                 SnapshotEvent(this, e);
             }
         }
-
-        private string _SerialNo;
 
         /// <summary>
         /// The instrument of the node shown.
