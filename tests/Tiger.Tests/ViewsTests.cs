@@ -221,6 +221,7 @@ namespace Tiger.Tests
             Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", _dir);
             _answerWith = f => Choose(f, saved);
             Get<ToolStripMenuItem>(view, "saveAsStripMenuItem").PerformClick();
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null);
             Assert.False(SelectedIn(saved, gas));
 
             _answerWith = f => f.DialogResult = _reply;
