@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -35,11 +34,6 @@ namespace Tiger.Tests
             Start();
             Select("Help");
             return Get<CtlHelp>(_form, "helpControl");
-        }
-
-        private static IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
         }
 
         // xdg-open hands what it opens to $BROWSER when the desktop has no program for it: a script that appends its

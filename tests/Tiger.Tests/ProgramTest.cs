@@ -81,6 +81,12 @@ namespace Tiger.Tests
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
+        /// <summary>Every control inside c, at any depth.</summary>
+        protected static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
+        }
+
         protected static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);

@@ -127,11 +127,6 @@ namespace Tiger.Tests
             return new Gastable().LoadISG(isg).Rows.Cast<DataRow>().Any(r => gas.Equals(r[Language.GT_COL_Gas_name]) && (bool)r[Language.GT_COL_Select]);
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> All(Control c)
-        {
-            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
-        }
-
         /// <summary>Answers a file dialog as the user does: the name typed into its file name box, then its OK button.</summary>
         private static void Choose(Form dialog, string file)
         {
