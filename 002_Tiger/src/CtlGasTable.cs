@@ -66,6 +66,30 @@ namespace Tiger
             dgvGasTable.CellValidated += new DataGridViewCellEventHandler(DgvGasTable_CellValidated);
             dgvGasTable.SelectionChanged += new EventHandler(DgvGasTable_SelectionChanged);
             dgvGasTable.DefaultValuesNeeded += new DataGridViewRowEventHandler(DgvGasTable_DefaultValuesNeeded);
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                dgvGasTable.CellEnter += new DataGridViewCellEventHandler(DgvGasTable_CellEnter);
+            }
+        }
+
+        /// <summary>
+        /// Mono raises no DefaultValuesNeeded and fails when its new row is left, so on entering the new row a
+        /// table row with the same defaults (selected user gas) takes its place.
+        /// </summary>
+        private void DgvGasTable_CellEnter(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex != dgvGasTable.NewRowIndex)
+            {
+                return;
+            }
+            DataTable dt = (DataTable)dgvGasTable.DataSource;
+            DataRow row = dt.NewRow();
+            row[Language.GT_COL_Select] = true;
+            row["ISL"] = 1;
+            dgvGasTable.AllowUserToAddRows = false;
+            dt.Rows.Add(row);
+            dgvGasTable.AllowUserToAddRows = true;
+            dgvGasTable.CurrentCell = dgvGasTable[e.ColumnIndex, e.RowIndex];
         }
 
         private void DgvGasTable_DefaultValuesNeeded(object sender, DataGridViewRowEventArgs e)

@@ -134,6 +134,19 @@ namespace Tiger.Tests
             ((Button)dialog.AcceptButton).PerformClick();
         }
 
+        /// <summary>The gas table's Menu > Save As, answered with saved.isg in this test's folder, whose path it returns.</summary>
+        private string SaveAs(CtlGasTable view)
+        {
+            string saved = Path.Combine(_dir, "saved.isg");
+            // Mono's file dialog opens in the folder it last used, or else on the Desktop, and refuses OK while that
+            // folder is missing: the Desktop is this test's folder.
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", _dir);
+            _answerWith = f => Choose(f, saved);
+            Get<ToolStripMenuItem>(view, "saveAsStripMenuItem").PerformClick();
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null);
+            return saved;
+        }
+
         [Fact]
         public void AnUnreadableGasTableOpenedFromTheMenuShowsTheErrorAndTheWindowStays()
         {
@@ -210,13 +223,7 @@ namespace Tiger.Tests
             ((IDataGridViewEditingCell)cell).EditingCellFormattedValue = false;
             grid.NotifyCurrentCellDirty(true);
 
-            string saved = Path.Combine(_dir, "saved.isg");
-            // Mono's file dialog opens in the folder it last used, or else on the Desktop, and refuses OK while that
-            // folder is missing: the Desktop is this test's folder.
-            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", _dir);
-            _answerWith = f => Choose(f, saved);
-            Get<ToolStripMenuItem>(view, "saveAsStripMenuItem").PerformClick();
-            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", null);
+            string saved = SaveAs(view);
             Assert.False(SelectedIn(saved, gas));
 
             _answerWith = f => f.DialogResult = _reply;
@@ -225,14 +232,21 @@ namespace Tiger.Tests
             Assert.False(SelectedIn(Path.Combine(_device, "gastable.isg"), gas));
         }
 
-        [Fact]
-        public void DeleteKeepsABuiltInGas()
+        /// <summary>Reads the instrument and shows its gas table with Menu > Allow Insert/Delete ticked.</summary>
+        private CtlGasTable GasTableWithInsertDelete()
         {
             StartAndRead();
             CtlGasTable view = Get<CtlGasTable>(_form, "gasTableControl");
-            DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
             Select("GasTable");
             Get<ToolStripMenuItem>(view, "editToolStripMenuItem").PerformClick();
+            return view;
+        }
+
+        [Fact]
+        public void DeleteKeepsABuiltInGas()
+        {
+            CtlGasTable view = GasTableWithInsertDelete();
+            DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
             DataGridViewRow toluene = grid.Rows.Cast<DataGridViewRow>().First(r => "Toluene".Equals(r.Cells[Language.GT_COL_Gas_name].Value));
             grid.CurrentCell = toluene.Cells[Language.GT_COL_Gas_name];
             grid.ClearSelection();
@@ -241,6 +255,23 @@ namespace Tiger.Tests
             Call(grid, "ProcessDataGridViewKey", new KeyEventArgs(Keys.Delete));
             Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => "Toluene".Equals(r.Cells[Language.GT_COL_Gas_name].Value));
             Assert.Equal(3, ((DataTable)grid.DataSource).Rows.Count);
+        }
+
+        [Fact]
+        public void GasesTypedIntoTheNewRowAreSavedAsSelectedUserGases()
+        {
+            CtlGasTable view = GasTableWithInsertDelete();
+            DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
+            foreach (string gas in new[] { "Mygas", "Othergas" })
+            {
+                grid.CurrentCell = grid[Language.GT_COL_Gas_name, grid.NewRowIndex];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = gas;
+                grid.EndEdit();
+            }
+
+            DataRow[] user = new Gastable().LoadISG(SaveAs(view)).Rows.Cast<DataRow>().Where(r => (int)r["ISL"] == 1 && (bool)r[Language.GT_COL_Select]).ToArray();
+            Assert.Equal(new[] { "Mygas", "Othergas" }, user.Select(r => r[Language.GT_COL_Gas_name]));
         }
 
         [Fact]
