@@ -270,7 +270,7 @@ namespace Tiger.Tests
                 grid.EndEdit();
             }
 
-            DataRow[] user = new Gastable().LoadISG(SaveAs(view)).Rows.Cast<DataRow>().Where(r => (int)r["ISL"] == 1 && (bool)r[Language.GT_COL_Select]).ToArray();
+            var user = new Gastable().LoadISG(SaveAs(view)).Rows.Cast<DataRow>().Where(r => (int)r["ISL"] == 1 && (bool)r[Language.GT_COL_Select]);
             Assert.Equal(new[] { "Mygas", "Othergas" }, user.Select(r => r[Language.GT_COL_Gas_name]));
         }
 
