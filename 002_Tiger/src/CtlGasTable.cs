@@ -74,7 +74,8 @@ namespace Tiger
 
         /// <summary>
         /// Mono raises no DefaultValuesNeeded and fails when its new row is left, so on entering the new row a
-        /// table row with the same defaults (selected user gas) takes its place.
+        /// table row with the same defaults (selected user gas) takes its place. The grid's sort is cleared first,
+        /// so the row stays where it is being typed into.
         /// </summary>
         private void DgvGasTable_CellEnter(object sender, DataGridViewCellEventArgs e)
         {
@@ -83,6 +84,7 @@ namespace Tiger
                 return;
             }
             DataTable dt = (DataTable)dgvGasTable.DataSource;
+            dt.DefaultView.Sort = string.Empty;
             DataRow row = dt.NewRow();
             row[Language.GT_COL_Select] = true;
             row["ISL"] = 1;

@@ -783,9 +783,9 @@ namespace Tiger
                     {
                         if (!string.IsNullOrEmpty(name))
                         {
-                            // The second column stores the row's index in _dt, so the sorted view
-                            // can fetch the original row later. The index counts every row,
-                            // including skipped ones, which keeps it aligned with _dt.Rows.
+                            // The second column stores the row's index in dataRows, so the sorted
+                            // view can fetch the original row later. The index counts every row,
+                            // including skipped ones, which keeps it aligned with dataRows.
                             sortedNames.Rows.Add(new GasNameSorter { Name = name }, line);
                         }
                     }
@@ -820,7 +820,7 @@ namespace Tiger
 
                         if (!string.IsNullOrEmpty(name))
                         {
-                            DataRow dataRow = _dt.Rows[row];
+                            DataRow dataRow = dataRows[row];
                             dt.ImportRow(dataRow);
                         }
                     }

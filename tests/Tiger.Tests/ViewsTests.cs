@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -258,10 +259,12 @@ namespace Tiger.Tests
         }
 
         [Fact]
-        public void GasesTypedIntoTheNewRowAreSavedAsSelectedUserGases()
+        public void GasesTypedIntoTheSortedGridAreSavedInNameOrderAsSelectedUserGases()
         {
             CtlGasTable view = GasTableWithInsertDelete();
             DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
+            DataGridViewColumn name = grid.Columns[Language.GT_COL_Gas_name];
+            grid.Sort(name, ListSortDirection.Descending);
             foreach (string gas in new[] { "Mygas", "Othergas" })
             {
                 grid.CurrentCell = grid[Language.GT_COL_Gas_name, grid.NewRowIndex];
@@ -269,8 +272,12 @@ namespace Tiger.Tests
                 grid.EditingControl.Text = gas;
                 grid.EndEdit();
             }
+            // Entering the new row drops the sort: the table is saved from a sorted grid as well.
+            grid.Sort(name, ListSortDirection.Descending);
 
-            var user = new Gastable().LoadISG(SaveAs(view)).Rows.Cast<DataRow>().Where(r => (int)r["ISL"] == 1 && (bool)r[Language.GT_COL_Select]);
+            var saved = new Gastable().LoadISG(SaveAs(view)).Rows.Cast<DataRow>();
+            Assert.Equal(new[] { "Acetaldehyde", "Isobutylene", "Mygas", "Othergas", "Toluene" }, saved.Select(r => r[Language.GT_COL_Gas_name]));
+            var user = saved.Where(r => (int)r["ISL"] == 1 && (bool)r[Language.GT_COL_Select]);
             Assert.Equal(new[] { "Mygas", "Othergas" }, user.Select(r => r[Language.GT_COL_Gas_name]));
         }
 
