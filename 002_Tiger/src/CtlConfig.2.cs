@@ -806,8 +806,10 @@ namespace Tiger
                     for (int i = 0; i < this.lvDDSource.SelectedItems.Count; i++)
                     {
                         ListViewItem item5 = (ListViewItem) this.lvDDSource.SelectedItems[i].Clone();
-                        ((ListView) sender).Items.Insert(((ListView) sender).Items.Count, item5);
+                        // The original goes before its clone comes in: under Mono the clone comes
+                        // selected and takes the selection over, so it would be the one removed.
                         this.lvDDSource.Items.Remove(this.lvDDSource.SelectedItems[i]);
+                        ((ListView) sender).Items.Insert(((ListView) sender).Items.Count, item5);
                     }
                     this.ClearLVHighlight((ListView) sender);
                 }
@@ -1095,6 +1097,7 @@ namespace Tiger
             {
                 this.LoadGastable(dialog1.FileName);
             }
+            dialog1.Dispose();
         }
     }
 }

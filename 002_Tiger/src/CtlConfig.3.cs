@@ -323,6 +323,10 @@ namespace Tiger
             {
                 lblEventLogUnits.Text = "mg/cu m";
             }
+            else if (rbUnitsUGPM3.Checked)
+            {
+                lblEventLogUnits.Text = "µg/cu m";
+            }
         }
 
         void cbClockSyncUser_CheckedChanged(object sender, EventArgs e)
@@ -386,11 +390,11 @@ namespace Tiger
                 cbTigerSelectGas.Enabled = true;
                 udTigerSelectSpan.Enabled = true;
                 cbTigerSelectSTEL.Enabled = true;
-                // Because the comparisons are strict, firmware exactly 0.8.0 neither enables these
-                // radios nor shows the items that depend on "< 0.8.0".
-                rbSelAdv.Enabled = _Instrument.Firmware > new Version(0, 8, 0);
-                rbSelAsk.Enabled = _Instrument.Firmware > new Version(0, 8, 0);
-                rbSelBasic.Enabled = _Instrument.Firmware > new Version(0, 8, 0);
+                // Firmware from 0.8.0 on enables these radios; older firmware shows the items that
+                // depend on "< 0.8.0" instead.
+                rbSelAdv.Enabled = _Instrument.Firmware >= new Version(0, 8, 0);
+                rbSelAsk.Enabled = _Instrument.Firmware >= new Version(0, 8, 0);
+                rbSelBasic.Enabled = _Instrument.Firmware >= new Version(0, 8, 0);
 
                 pictureBox42.Visible = _Instrument.Firmware < new Version(0, 8, 0);
                 cbTigerSelectSTEL.Visible = _Instrument.Firmware < new Version(0, 8, 0);

@@ -854,9 +854,8 @@ namespace Tiger
         case Config.UnitsSetting.PPM:
         case Config.UnitsSetting.MGPM3:
         case Config.UnitsSetting.UGPM3:
-          // The cast runs before the multiply, so any fraction is dropped first: 2.5 gives 2000,
-          // not 2500.
-          config.EventThreshold = (int)udEventThreshold.Value * 1000;
+          // The multiply runs before the cast, so a fraction is kept: 2.5 gives 2500.
+          config.EventThreshold = (int)(udEventThreshold.Value * 1000);
           break;
       }
 

@@ -188,6 +188,7 @@ namespace Tiger
 
     public class InstrumentDeleteButton : SourceGrid.Cells.Controllers.Button
     {
+        private static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(InstrumentDeleteButton));
         Grid _grid;
         string _instrument;
         public InstrumentDeleteButton(Grid grid, string instrument) : base()
@@ -209,9 +210,16 @@ namespace Tiger
         public override void OnClick(SourceGrid.CellContext sender, EventArgs e)
         {
             //explicitly remove
-            System.IO.Directory.Delete(Path.Combine(Folders._InstrumentsRoot, _instrument), true);
-            // Raised only after the recursive delete returns. If Delete throws, no event fires and
-            // the row stays.
+            try
+            {
+                System.IO.Directory.Delete(Path.Combine(Folders._InstrumentsRoot, _instrument), true);
+            }
+            catch (Exception ex)
+            {
+                // A folder already gone, or one holding a locked file: the event below still fires,
+                // and the list is then built again from the folders that remain.
+                log.Error("Deleting instrument " + _instrument, ex);
+            }
             OnDeleteEvent(new ConnectEventArgs (_instrument));
             base.OnClick(sender, e);
         }

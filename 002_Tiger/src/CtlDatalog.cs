@@ -408,6 +408,8 @@ namespace Tiger
 
         private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
         {
+            // Saving the JPEG, or an earlier page, leaves the stream at its end.
+            this.streamToPrint.Position = 0;
             Image img = Image.FromStream(this.streamToPrint);
 
             int X = e.MarginBounds.X;
@@ -418,15 +420,18 @@ namespace Tiger
 
             if (((double)imgWidth / e.MarginBounds.Width) > ((double)imgHeight / e.MarginBounds.Height))
             {
+                imgWidth = e.MarginBounds.Width;
                 imgHeight = img.Height * e.MarginBounds.Width / img.Width;
             }
             else
             {
+                imgWidth = img.Width * e.MarginBounds.Height / img.Height;
                 imgHeight = e.MarginBounds.Height;
             }
 
-            Rectangle rect = new Rectangle(X, Y, e.MarginBounds.Width, imgHeight);
+            Rectangle rect = new Rectangle(X, Y, imgWidth, imgHeight);
             e.Graphics.DrawImage(img, rect);
+            img.Dispose();
         }
 
         public void ShowPreview()
@@ -463,6 +468,9 @@ namespace Tiger
 
             this.ShowPreview();
             st.Close();
+            bmpGraphics.Dispose();
+            bmp.Dispose();
+            dc.Dispose();
         }
 
         private void PrintPreview()
@@ -524,7 +532,7 @@ namespace Tiger
                 sw.WriteLine(Language.CSV_Session_Number + sep + this._Session.sessionNo);
                 sw.WriteLine(Language.CSV_Zone + sep + this._Session.zoneName);
                 sw.WriteLine(Language.CSV_Upper_Alarm + sep +  this._Session.upperAlarm.ToString() + sep + this._Session.GasUOM);
-                sw.WriteLine(Language.CSV_Lower_Alarm + sep + this._Session.lowerAlarm.ToString() + " " + this._Session.GasUOM);
+                sw.WriteLine(Language.CSV_Lower_Alarm + sep + this._Session.lowerAlarm.ToString() + sep + this._Session.GasUOM);
                 sw.WriteLine(Language.CSV_Interval + sep + this._Session.interval.ToString());
 
                 DateTime nowtime = DateTime.Now;

@@ -94,6 +94,7 @@ namespace Tiger
             formUpdate.FormFeatureUpdateEvent += formUpdate_FormFeatureUpdateEvent;
             formUpdate.Init(_Instrument.SerialNo);
             formUpdate.ShowDialog(Global.Main);
+            formUpdate.Dispose();
             if (!_Instrument.online)
                 return;
 
@@ -138,6 +139,7 @@ namespace Tiger
             // Kept whatever the dialog result was.
             Global.FeatureManageLogin = formManage.Login;
             Global.FeatureManagePassword = formManage.Password;
+            formManage.Dispose();
             if (!_Instrument.online)
                 return;
 

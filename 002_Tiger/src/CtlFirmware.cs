@@ -81,11 +81,8 @@ namespace Tiger
         private void SelectFirmware(FirmwareUpgradeDetail detail)
         {
             _detail = detail;
-            if (!_Instrument.Status.InhibitSetup)
-            {
-                buttonSend.Enabled = true;
-                btnReleaseNotes.Enabled = true;
-            }
+            buttonSend.Enabled = !_Instrument.Status.InhibitSetup;
+            btnReleaseNotes.Enabled = !_Instrument.Status.InhibitSetup;
             // Pre-load in the firmware in case Gas Table download is required
             _Instrument.FirmwareLoad(_detail.FilePath);
         }
@@ -102,6 +99,7 @@ namespace Tiger
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
             CheckForNewFirmware();
         }
 
@@ -134,9 +132,11 @@ namespace Tiger
             // 0.8.0 to 0.8.2 does not. Cancelling stops before anything is written.
             if (_detail.FirmwareVersion >= new Version(0, 8, 0) && Global.MyInstrument.Firmware < new Version(0, 8, 0))
             {   // This update will require a gas table mod
-                frmFirmwareVersionWarning form = new frmFirmwareVersionWarning();
-                form.Detail = _detail;
-                if (form.ShowDialog() != DialogResult.OK) return;
+                using (frmFirmwareVersionWarning form = new frmFirmwareVersionWarning())
+                {
+                    form.Detail = _detail;
+                    if (form.ShowDialog() != DialogResult.OK) return;
+                }
             }
 
             // if this is the code version warn the users that datalogs will be lost

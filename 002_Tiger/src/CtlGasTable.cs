@@ -379,6 +379,9 @@ namespace Tiger
                 //Now write the rest
                 for (int row = 0; row < dgvGasTable.Rows.Count; row++)
                 {
+                    // The blank new row shown while insert/delete is allowed holds no gas.
+                    if (dgvGasTable.Rows[row].IsNewRow)
+                        continue;
                     values = new List<string>();
                     for (int col = 0; col < dgvGasTable.Columns.Count; col++)
                     {
@@ -837,10 +840,13 @@ namespace Tiger
                     if (IsHSColumn(col))
                     {
                         float val = EdittedReadCellValue(row, col);
-                        // Indexed by the grid's row and column index, so the reference DataTable
-                        // must match the bound table row for row and column for column. Users
-                        // reordering columns on screen does not change ColumnIndex.
-                        float refVal = (float)_RefGastable.DataTable.Rows[row][col];
+                        // Indexed by the bound table's row and the grid's column index, so the
+                        // reference DataTable must match the bound table row for row and column
+                        // for column. A sorted grid shows the rows in another order, so the grid
+                        // row is first taken back to its table row. Users reordering columns on
+                        // screen does not change ColumnIndex.
+                        DataRow bound = ((DataRowView)dgvGasTable.Rows[row].DataBoundItem).Row;
+                        float refVal = (float)_RefGastable.DataTable.Rows[bound.Table.Rows.IndexOf(bound)][col];
 
                         // Make sure the TWA and STEL do not exceed the reference values
                         if (refVal > 0 && (val > refVal || val < 0.001))

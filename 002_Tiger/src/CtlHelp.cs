@@ -189,10 +189,16 @@ namespace Tiger {
 				// would never be reset and the manual could not be reopened after being closed.
 				helpProcess.EnableRaisingEvents = true;
 
-				// Start returns false when no new process is started. The field is cleared so the
-				// next click tries again.
-				if(helpProcess.Start() == false)
+				// Start returns false when no new process is started, and throws when the viewer
+				// cannot be started. Either way the field is cleared so the next click tries again.
+				try {
+					if(helpProcess.Start() == false)
+						helpProcess = null;
+				}
+				catch {
 					helpProcess = null;
+					throw;
+				}
 			} else {
 				// MainWindowHandle throws if the process has already gone. Any failure here is
 				// ignored.
@@ -340,9 +346,10 @@ namespace Tiger {
 
 		private void btnReleaseNotes_Click(object sender, System.EventArgs e) {
 			if (UpgradeChecker.GetChecker().NewVersion != null) {
-				FormReleaseNotes f = new FormReleaseNotes();
-				f.SetText(UpgradeChecker.GetChecker().NewVersion.ReleaseNotes);
-				f.ShowDialog(this);
+				using (FormReleaseNotes f = new FormReleaseNotes()) {
+					f.SetText(UpgradeChecker.GetChecker().NewVersion.ReleaseNotes);
+					f.ShowDialog(this);
+				}
 			}
 		}
 
@@ -378,8 +385,10 @@ namespace Tiger {
 			DialogResult result = dialog.ShowDialog(Global.Main);
 			if (result == DialogResult.OK)
 			{
-				new frmCopyInstallDisk() {SelectedPath = dialog.SelectedPath}.ShowDialog(Global.Main);
+				using (frmCopyInstallDisk copy = new frmCopyInstallDisk() {SelectedPath = dialog.SelectedPath})
+					copy.ShowDialog(Global.Main);
 			}
+			dialog.Dispose();
 
 		}
 

@@ -253,9 +253,11 @@ namespace Tiger
 
             textBoxResult.Text += " OK";
             textBoxResult.Refresh();
-            // The gas table handler continues with the gas setting. Only when no gas table is sent
-            // does the chain end here.
+            // The gas table handler continues with the gas setting. With no gas table, the gas
+            // setting is sent from here, and only when neither is sent does the chain end here.
             if(SendDefaultGasTable())
+                return;
+            if(SendDefaultGas())
                 return;
             EndDefaultSend(true);
         }
@@ -338,10 +340,13 @@ namespace Tiger
             textBoxResult.Text += " OK";
             textBoxResult.Refresh();
             // Config comes next. With no config file, the chain moves straight on to the gas
-            // table, whose handler reaches the gas setting.
+            // table, whose handler reaches the gas setting, and with no gas table either, to the
+            // gas setting.
             if(SendDefaultConfig())
                 return;
             if(SendDefaultGasTable())
+                return;
+            if(SendDefaultGas())
                 return;
             EndDefaultSend(true);
         }

@@ -441,7 +441,7 @@ public partial class Config
                 // needs at least 0.8.3.
                 if ((SoftMenuA[i] == SoftMenuItemSetting.StealthMode) && FirmwareVersion < new Version(0,3,86))
                     configBlob.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
-                else if ((SoftMenuA[i] == SoftMenuItemSetting.TacMode) && FirmwareVersion < new Version(0, 3, DefaultCalibrationSPAN1))
+                else if ((SoftMenuA[i] == SoftMenuItemSetting.TacMode) && FirmwareVersion < new Version(0, 3, 95))
                     configBlob.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 else if ((SoftMenuA[i] == SoftMenuItemSetting.Cal) && FirmwareVersion < new Version(0, 8, 3))
                     configBlob.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
@@ -453,7 +453,7 @@ public partial class Config
             {
                 if ((SoftMenuB[i] == SoftMenuItemSetting.StealthMode) && FirmwareVersion < new Version(0, 3, 86))
                     configBlob.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
-                else if ((SoftMenuB[i] == SoftMenuItemSetting.TacMode) && FirmwareVersion < new Version(0, 3, DefaultCalibrationSPAN1))
+                else if ((SoftMenuB[i] == SoftMenuItemSetting.TacMode) && FirmwareVersion < new Version(0, 3, 95))
                     configBlob.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
                 else if ((SoftMenuB[i] == SoftMenuItemSetting.Cal) && FirmwareVersion < new Version(0, 8, 3))
                     configBlob.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);

@@ -146,16 +146,15 @@ namespace Tiger
             if (ClockSync == ClockSyncSetting.On)
             {
                 // The year is stored as an offset from 2000 in one byte, so 2024 is sent as 24.
-                // DateTime.Now is read separately for each field, so the fields can straddle a
-                // second or midnight rollover.
-                cb.DateYear = (byte) (DateTime.Now.Year - 2000);
-                cb.DateMonth = (byte)(DateTime.Now.Month);
-                cb.DateDay = (byte)(DateTime.Now.Day);
+                DateTime now = DateTime.Now;
+                cb.DateYear = (byte) (now.Year - 2000);
+                cb.DateMonth = (byte)(now.Month);
+                cb.DateDay = (byte)(now.Day);
                 cb.DateDOW = 0;
                 cb.DateDOY = 0;
-                cb.TimeHour = (byte) (DateTime.Now.Hour);
-                cb.TimeMinute = (byte) (DateTime.Now.Minute);
-                cb.TimeSecond = (byte) (DateTime.Now.Second);
+                cb.TimeHour = (byte) (now.Hour);
+                cb.TimeMinute = (byte) (now.Minute);
+                cb.TimeSecond = (byte) (now.Second);
             }
             else
             {
@@ -564,14 +563,15 @@ namespace Tiger
             }
             if (ClockSync == ClockSyncSetting.On)
             {
-                cb.DateYear = (byte)(DateTime.Now.Year - 2000);
-                cb.DateMonth = (byte)(DateTime.Now.Month);
-                cb.DateDay = (byte)(DateTime.Now.Day);
+                DateTime now = DateTime.Now;
+                cb.DateYear = (byte)(now.Year - 2000);
+                cb.DateMonth = (byte)(now.Month);
+                cb.DateDay = (byte)(now.Day);
                 cb.DateDOW = 0;
                 cb.DateDOY = 0;
-                cb.TimeHour = (byte)(DateTime.Now.Hour);
-                cb.TimeMinute = (byte)(DateTime.Now.Minute);
-                cb.TimeSecond = (byte)(DateTime.Now.Second);
+                cb.TimeHour = (byte)(now.Hour);
+                cb.TimeMinute = (byte)(now.Minute);
+                cb.TimeSecond = (byte)(now.Second);
             }
             else
             {

@@ -367,7 +367,7 @@ namespace Tiger
                 {
                     configstruct.SoftMenuA[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
-                else if (SoftMenuA[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, DefaultCalibrationSPAN1)))
+                else if (SoftMenuA[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, 95)))
                 {
                     configstruct.SoftMenuA[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
@@ -393,7 +393,7 @@ namespace Tiger
                 {
                     configstruct.SoftMenuB[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }
-                else if (SoftMenuB[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, DefaultCalibrationSPAN1)))
+                else if (SoftMenuB[loop1] == SoftMenuItemSetting.TacMode && FirmwareVersion < (new Version(0, 3, 95)))
                 {
                     configstruct.SoftMenuB[loop1] = (byte)SoftMenuItemSettingToFirmwareIndex(Config.SoftMenuItemSetting.None);
                 }

@@ -420,7 +420,7 @@ namespace Tiger
         {
           blob.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
         }
-        else if (SoftMenuA[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, Config.DefaultCalibrationSPAN1))
+        else if (SoftMenuA[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
         {
           blob.SoftMenuA[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
         }
@@ -446,7 +446,7 @@ namespace Tiger
         {
           blob.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
         }
-        else if (SoftMenuB[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, Config.DefaultCalibrationSPAN1))
+        else if (SoftMenuB[i] == SoftMenuItemSetting.TacMode && FirmwareVersion < new Version(0, 3, 95))
         {
           blob.SoftMenuB[i] = (byte)SoftMenuItemSettingToFirmwareIndex(SoftMenuItemSetting.None);
         }

@@ -645,9 +645,15 @@ namespace Tiger
             // obj is replaced with a new boxed structure of the same type.
             int len = Marshal.SizeOf(obj);
             IntPtr i = Marshal.AllocHGlobal(len);
-            Marshal.Copy(bytearray, 0, i, len);
-            obj = Marshal.PtrToStructure(i, obj.GetType());
-            Marshal.FreeHGlobal(i);
+            try
+            {
+                Marshal.Copy(bytearray, 0, i, len);
+                obj = Marshal.PtrToStructure(i, obj.GetType());
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(i);
+            }
         }
 
         /// <summary>

@@ -43,43 +43,47 @@ namespace Tiger
                 return;
 
             _refreshing = true;
-
-            List<USBDeviceInfo> recDevices = GetUSBDevices();
-            // check for arrivals
-            foreach( USBDeviceInfo rec in recDevices)
+            try
             {
-                // Contains uses USBDeviceInfo.Equals, so arrivals and departures depend on how
-                // that type defines equality.
-                if( !_devices.Contains( rec))
+                List<USBDeviceInfo> recDevices = GetUSBDevices();
+                // check for arrivals
+                foreach( USBDeviceInfo rec in recDevices)
                 {
-                    // arrival
-                    _devices.Add( rec);
-                    OnDockDeviceChange(new DockChangeEventArgs(rec, DockChangeEventArgs.DockChangeType.arrived));
-                }
-            }
-            // check for departures
-            bool found = true;
-            // Removing from a list while iterating it throws, so each pass removes one departed
-            // device, breaks out and rescans until a full pass finds none.
-            while (found)
-            {
-                found = false;
-                foreach (USBDeviceInfo dev in _devices)
-                {
-                    if (!recDevices.Contains(dev))
+                    // Contains uses USBDeviceInfo.Equals, so arrivals and departures depend on how
+                    // that type defines equality.
+                    if( !_devices.Contains( rec))
                     {
-                        // departure
-                        _devices.Remove(dev);
-                        OnDockDeviceChange(new DockChangeEventArgs(dev, DockChangeEventArgs.DockChangeType.departed));
-                        found = true;
-                        break;
+                        // arrival
+                        _devices.Add( rec);
+                        OnDockDeviceChange(new DockChangeEventArgs(rec, DockChangeEventArgs.DockChangeType.arrived));
+                    }
+                }
+                // check for departures
+                bool found = true;
+                // Removing from a list while iterating it throws, so each pass removes one departed
+                // device, breaks out and rescans until a full pass finds none.
+                while (found)
+                {
+                    found = false;
+                    foreach (USBDeviceInfo dev in _devices)
+                    {
+                        if (!recDevices.Contains(dev))
+                        {
+                            // departure
+                            _devices.Remove(dev);
+                            OnDockDeviceChange(new DockChangeEventArgs(dev, DockChangeEventArgs.DockChangeType.departed));
+                            found = true;
+                            break;
+                        }
                     }
                 }
             }
-
-            // Not reset if GetUSBDevices or an event handler throws, after which every later
-            // Refresh returns without doing anything.
-            _refreshing = false;
+            finally
+            {
+                // Reset even when GetUSBDevices or an event handler throws, so later Refreshes
+                // still report changes.
+                _refreshing = false;
+            }
         }
 
         /// <summary>

@@ -59,12 +59,11 @@ namespace Tiger
             try
             {
                 _excel = new ExcelPackage(newFile);
-                // Worksheet indexes below are zero-based, so the loop deleting down to index 1
-                // keeps the first sheet.
+                // Worksheet indexes below are zero-based; when replacing, every sheet is deleted.
                 _excel.Compatibility.IsWorksheets1Based = false;
                 if (!append)
                 {
-                    for (int j = _excel.Workbook.Worksheets.Count - 1; j > 0; j--)
+                    for (int j = _excel.Workbook.Worksheets.Count - 1; j >= 0; j--)
                         _excel.Workbook.Worksheets.Delete(j);
                 }
 
@@ -73,8 +72,6 @@ namespace Tiger
                 if (append || _excel.Workbook.Worksheets.Count == 0)
                     _sheet = _excel.Workbook.Worksheets.Add(sheet_name);
 
-                // When replacing, the kept first sheet is reused only if its name matches,
-                // otherwise a new sheet is added beside it.
                 _sheet = _excel.Workbook.Worksheets.SingleOrDefault(x => x.Name == sheet_name);
                 if (_sheet == null)
                     _sheet = _excel.Workbook.Worksheets.Add(sheet_name);
@@ -82,7 +79,7 @@ namespace Tiger
             catch (Exception ex)
             {
                 log.Debug("Excel open failed: " + ex.Message);
-                _excel = null;
+                Dispose();
             }
 
             // Any failure is logged at debug level and rethrown as one general exception, losing

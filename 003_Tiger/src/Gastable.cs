@@ -325,8 +325,7 @@ namespace Tiger
             try
             {
                 var info = GasTableUtils.FindLatestEnglishTable();
-                LoadISG(info.FileName);
-                return true;
+                return LoadISG(info.FileName) != null;
             }
             catch (Exception ex)
             {
@@ -376,6 +375,7 @@ namespace Tiger
             // Valid stays false.
             Clear();
             _dt = new DataTable();
+            FileStream filestream = null;
             try
             {
                 if (File.Exists(fname))
@@ -432,7 +432,7 @@ namespace Tiger
                     var frCol = _dt.Columns.Add(Language.GC_COL_FRENCH_NAME, typeof(System.String));
                     var genCol = _dt.Columns.Add(Language.GC_COL_GERMAN_NAME, typeof(System.String));
 
-                    FileStream filestream = File.OpenRead(fname);
+                    filestream = File.OpenRead(fname);
                     BinaryReader reader = new BinaryReader(filestream);
 
                     byte[] FileVersion = reader.ReadBytes(4);
@@ -609,9 +609,16 @@ namespace Tiger
                     Valid = true;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                log.Error("ISG file - unable to load " + fname, ex);
                 _dt = null;
+            }
+            finally
+            {
+                // A load that stops early leaves the file open otherwise.
+                if (filestream != null)
+                    filestream.Close();
             }
 
             return _dt;
@@ -620,11 +627,12 @@ namespace Tiger
         public void LoadAdditionalISG(string filename)
         {
             int cnt = 0;
+            FileStream fs = null;
             try
             {
                 if (File.Exists(filename))
                 {
-                    FileStream fs = File.OpenRead(filename);
+                    fs = File.OpenRead(filename);
                     BinaryReader reader = new BinaryReader(fs);
 
                     GastableRowAdditionalStruct gras = new GastableRowAdditionalStruct();
@@ -669,6 +677,11 @@ namespace Tiger
             {
                 log.Error("LoadAdditionalISG file - exception decoding", ex);
             }
+            finally
+            {
+                if (fs != null)
+                    fs.Close();
+            }
         }
 
         public void SaveISG(string fname)
@@ -703,6 +716,7 @@ namespace Tiger
             writer.Write(data);
             writer.Close();
             LoadISG(fname);
+            System.IO.File.Delete(fname);
         }
 
         public byte[] GetAsInstrumentData(bool include_all)
@@ -859,12 +873,13 @@ namespace Tiger
 
             // Version 2 and later carry a six-byte timestamp straight after the version int. The
             // year is stored as an offset from 2000 in one byte, and readers add 2000 back.
-            // Example: 2012 is stored as 12.
+            // Example: 2012 is stored as 12. A table with no timestamp is written as 2000, which
+            // still reads back as an old table.
             if (fv > 1)
             {
                 //Insert datetime byte array
                 GasTableVersionBlob gtvb = new GasTableVersionBlob();
-                gtvb.DateYear = (byte)(_tableDateTime.Year - 2000);
+                gtvb.DateYear = (byte)Math.Max(_tableDateTime.Year - 2000, 0);
                 gtvb.DateMonth = (byte)_tableDateTime.Month;
                 gtvb.DateDay = (byte)_tableDateTime.Day;
                 gtvb.TimeHour = (byte)_tableDateTime.Hour;

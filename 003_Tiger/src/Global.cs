@@ -53,26 +53,29 @@ namespace Tiger
         public static object RawDeserialize(byte[] rawData, int position, Type anyType, bool matchsize)
         {
             int rawsize = Marshal.SizeOf(anyType);
-            // Returns null instead of throwing when the buffer is shorter than the structure.
-            if (rawsize > rawData.Length)
+            // Returns null instead of throwing when the buffer from position on is shorter than the
+            // structure.
+            if (rawsize > rawData.Length - position)
                 return null;
             if (matchsize && rawsize != rawData.Length)
             {
                 return null;
             }
             IntPtr buffer = Marshal.AllocHGlobal(rawsize);
-            // The size check ignores position, so a nonzero position near the end can still read
-            // past rawData.
-            Marshal.Copy(rawData, position, buffer, rawsize);
-            object retobj = Marshal.PtrToStructure(buffer, anyType);
-            Marshal.FreeHGlobal(buffer);
-            return retobj;
+            try
+            {
+                Marshal.Copy(rawData, position, buffer, rawsize);
+                return Marshal.PtrToStructure(buffer, anyType);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
         }
 
         public static object RawDeserialize(byte[] rawData, int position, Type anyType)
         {
-            // This overload always reads from offset 0; the position argument is not passed on.
-            return RawDeserialize(rawData, 0, anyType, false);
+            return RawDeserialize(rawData, position, anyType, false);
         }
 
     }

@@ -492,14 +492,13 @@ namespace Tiger
                     }
                     sw.WriteLine(String.Join(sseperator, Keys.ToArray()));
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 log.Error("Problem exporting ", ex);
                 CubMessageBox.Show("There was a problem exporting data" + Environment.NewLine + ex.Message);
             }
-            // Returns false even when every line was written; callers cannot tell success from a
-            // logged failure.
             return false;
         }
 

@@ -234,9 +234,10 @@ namespace Tiger
         /// </summary>
         public void SaveStatus(String filename)
         {
-            BinaryWriter writer = new BinaryWriter(File.Open(filename, FileMode.Create));
-            writer.Write(StatusData);
-            writer.Close();
+            using (BinaryWriter writer = new BinaryWriter(File.Open(filename, FileMode.Create)))
+            {
+                writer.Write(StatusData);
+            }
         }
         void ReadStatusFromFile()
         {
@@ -428,8 +429,8 @@ namespace Tiger
             writer.Close();
         }
         /// <summary>
-        /// A missing file leaves ConfigData and _Config unchanged. A SetBin failure is only logged,
-        /// so ConfigData may then hold bytes that _Config did not accept.
+        /// A missing file leaves ConfigData and _Config unchanged. A SetBin failure is logged and
+        /// leaves ConfigData null, so the bytes that _Config did not accept are not used.
         /// </summary>
         public void LoadConfig(String filename)
         {
@@ -445,6 +446,7 @@ namespace Tiger
                 catch (Exception ex)
                 {
                     log.Error("LoadConfig from " + filename + " failed in SetBin ", ex);
+                    ConfigData = null;
                 }
             }
         }
@@ -533,14 +535,14 @@ namespace Tiger
             }
         }
         /// <summary>
-        /// The 3 s pause comes after _CommandThread is cleared but before GastableWriteCompleted
-        /// fires. A new command can therefore start before the handler learns the result.
+        /// The instrument stays busy through the 3 s pause, so no new command starts before
+        /// GastableWriteCompleted has told the result.
         /// </summary>
         void GastableWriteThread()
         {
             int result = GastableWrite();
-            _CommandThread = null;
             Thread.Sleep(3000);
+            _CommandThread = null;
             if (GastableWriteCompleted != null)
             {
                 GastableWriteCompleted(this, new CommandCompletedArgs(result));
@@ -1753,9 +1755,8 @@ namespace Tiger
                 String filename = Path.Combine(snapshot_diry, "firmware.isf");
                 this.SaveFirmware(filename);
             }
-            // Status is never null, so this branch always runs. SaveStatus then needs StatusData
-            // to be non-null.
-            if (this.Status != null)
+            // An offline open leaves StatusData null: the status was loaded from its file.
+            if (this.StatusData != null)
             {
                 String filename = Path.Combine(snapshot_diry, "status.txt");
                 this.SaveStatus(filename);

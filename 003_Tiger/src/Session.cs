@@ -105,7 +105,7 @@ namespace Tiger
 
 		/// <summary>
 		/// "Total" and "Final value" rows carry no timestamp in column 0, so they are skipped to
-		/// find the last timed row. If the search gets down to row 0, the start time is returned.
+		/// find the last timed row. If no timed row is left, the start time is returned.
 		/// </summary>
 		public DateTime EndTime
 		{
@@ -121,7 +121,7 @@ namespace Tiger
 				while ("Total".Equals(row[0]) || "Final value".Equals(row[0]))
 				{
 					index--;
-					if (index < 1)
+					if (index < 0)
 					{
 						return startTime;
 					}
@@ -221,13 +221,14 @@ namespace Tiger
 			                    NumberFormatInfo.InvariantInfo, out finalval))
 			{
 				valid = true;
+				bool isPeak = finalval > maxReading;
 
 				minReading = minReading < finalval ? minReading : finalval;
 				maxReading = maxReading > finalval ? maxReading : finalval;
 
-                // Once "> 200" has been recorded as the maximum it stays, and later numeric
-                // readings no longer replace it or its time.
-                if (String.IsNullOrEmpty(maxReadingAsString) ||  !maxReadingAsString.Equals("> 200") )
+                // Only a new peak sets the maximum's time. Once "> 200" has been recorded as the
+                // maximum it stays, and later numeric readings no longer replace it or its time.
+                if (isPeak && (String.IsNullOrEmpty(maxReadingAsString) ||  !maxReadingAsString.Equals("> 200")))
 				{
 				    
 					this.maxReadingAsString = maxReading.ToString();
@@ -518,11 +519,11 @@ namespace Tiger
 								currentSession.Stel = fields[1];
 							}
 						}
-						else if (fields[0] == "Calibration")
+						else if (fields[0] == "Calibration" && currentSession != null)
 						{
 							currentSession.CurrentCalibration = fields[1];
 						}
-						else if (fields[0] == "CalibrationDates")
+						else if (fields[0] == "CalibrationDates" && currentSession != null)
 						{
 							if (fields.Length > 4)
 							{
@@ -561,7 +562,7 @@ namespace Tiger
 								}
 							}
 						}
-						else if (fields[0] == "Mode")
+						else if (fields[0] == "Mode" && currentSession != null)
 						{
 							switch (fields[1].Trim())
 							{

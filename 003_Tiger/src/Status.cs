@@ -628,6 +628,9 @@ namespace Tiger
             SelectCalSpan1 = "";
             SelectCalAt0Low = "";
             SelectCalAtSpan1Low = "";
+            FactCalibDate = DateTime.MinValue;
+            UserCalibDate = DateTime.MinValue;
+            SelectCalibDate = DateTime.MinValue;
             CurrentReading = "";
             Clock = "";
         }
@@ -737,9 +740,8 @@ namespace Tiger
         public void FromInstrumentData(Byte[] statusData)
         {
             
-            // Clear resets every text field and InhibitSetup. It does not reset FactCalibDate,
-            // UserCalibDate or SelectCalibDate, so on a reused object a date row missing from this
-            // report keeps the previous value.
+            // Clear resets every field, so on a reused object a row missing from this report does
+            // not keep the previous value.
             Clear();
             string theData = "";
 

@@ -796,9 +796,8 @@ namespace Tiger
             }
 
             // The directory buffer is a fixed 4000 bytes. Unused trailing bytes decode as NUL
-            // characters, which Trim does not remove; they end up in the last line, where
-            // StartsWith ignores them unless the name is there.
-            string directory = Encoding.ASCII.GetString(DirectoryBytes);
+            // characters, which Trim does not remove, so they are cut off here.
+            string directory = Encoding.ASCII.GetString(DirectoryBytes).TrimEnd('\0');
 
             // Splitting on '\r' alone leaves any '\n' at the start of the next piece; Trim removes
             // it. For example "A\r\nHANDLOG1" gives "A" and "\nHANDLOG1", which trims to

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -167,6 +168,10 @@ namespace Tiger.Tests
             Get<TextBox>(view, "tbStartupText").Text = "GOOD DAY";
             Get<DataGridView>(view, "gvZones").Rows[1].Cells[1].Value = "DOCK 2";
             Get<RadioButton>(view, "rbBacklightOn").Checked = true;
+            Get<RadioButton>(view, "rbUnitsUGPM3").Checked = true;
+            Assert.Equal("µg/cu m", Get<Label>(view, "lblEventLogUnits").Text);
+            Get<RadioButton>(view, "rbUnitsPPM").Checked = true;
+            Get<NumericUpDown>(view, "udEventThreshold").Value = 2.5M;
 
             Get<Button>(view, "buttonSend").PerformClick();
             Pump(() => Tree.Enabled && ReadDeviceConfig().StartupText == "GOOD DAY");
@@ -174,7 +179,25 @@ namespace Tiger.Tests
             Config device = ReadDeviceConfig();
             Assert.Equal("DOCK 2", device.ZoneName[1]);
             Assert.Equal(Config.BacklightSetting.On, device.Backlight);
+            Assert.Equal(2500, device.EventThreshold);
             Assert.DoesNotContain(_shown, s => s.Contains(Language.Failed_to_send_config_to_instrument));
+        }
+
+        [Fact]
+        public void ASoftMenuItemDroppedBelowTheItemsOfItsListMovesToItsEnd()
+        {
+            ShowAdvanced = true;
+            CtlConfig view = ReadAndOpenConfig();
+            ListView menuB = Get<ListView>(view, "lvSoftMenuB");
+            object first = menuB.Items[0].Tag;
+            menuB.Items[0].Selected = true;
+            typeof(CtlConfig).GetField("lvDDSource", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(view, menuB);
+            Point foot = menuB.PointToScreen(new Point(5, menuB.ClientSize.Height - 5));
+
+            Call(view, "SoftMenu_DragDrop", menuB, new DragEventArgs(null, 0, foot.X, foot.Y, DragDropEffects.Move, DragDropEffects.Move));
+
+            Assert.Equal(first, menuB.Items[menuB.Items.Count - 1].Tag);
+            Assert.Single(menuB.Items.Cast<ListViewItem>(), i => first.Equals(i.Tag));
         }
 
         [Fact]

@@ -60,16 +60,18 @@ namespace Tiger.Tests
             var form = new ProgressForm();
             Global.FormMain = form;
             string log =
+                "Calibration,Factory\n" +                                   // before any session: ignored
                 "Session,3,1,Zone A,2024-01-15 10:30:00,60,Good,ppm,50.0,10.0\n" +
                 "Columns,Isobutylene\nUnits,ppm\n" +
                 "0,1.5\n60,2.5\n120,> 200\n" +
                 "Session,3,1,Zone A,2024-01-15 10:30:00,60,Good\n" +      // same number: same session
                 "Session,3,2,Zone B,2024-01-16 09:00:00,-1,Good,?g/m3\n" +
-                "Tiger,Select\nSingleShot,30\nColumns,Toluene\nUnits,?g/m3\n0,12\n";
+                "Tiger,Select\nSingleShot,30\nColumns,Toluene\nUnits,?g/m3\n0,12\n" +
+                "Session,3,3,Zone C,2024-01-17 08:00:00,10,Good\n0,4.0\n10,9.0\n20,3.0\n";
 
             var sessions = Session.GetSessions(log, true);
 
-            Assert.Equal(2, sessions.Count);
+            Assert.Equal(3, sessions.Count);
             Session s1 = sessions[0];
             Assert.Equal("1", s1.sessionNo);
             Assert.Equal(60, s1.interval);
@@ -82,6 +84,7 @@ namespace Tiger.Tests
             Assert.Equal(30, s2.AveragePeriod);
             Assert.Equal("µg/m3", s2.GasUOM);
             Assert.Equal(1, s2.Data.Rows.Count);
+            Assert.Equal(new DateTime(2024, 1, 17, 8, 0, 10), sessions[2].maxReadingTime);   // the peak's, not the last
             Assert.True(form.Calls > 0);
         }
 
@@ -153,6 +156,25 @@ namespace Tiger.Tests
             Assert.Equal("Toluene", dt.Rows[1][2]);
             Assert.Equal(58.08f, (float)dt.Rows[0][5], 3);
             Assert.Equal(1.1f, (float)dt.Rows[0]["F0"], 3);
+        }
+
+        [Fact]
+        public void AGasTableWithAnUnreadableDateIsSavedAsAnOldTable()
+        {
+            string src = Path.Combine(_dir, "src.isg");
+            using (var w = new BinaryWriter(File.Create(src)))
+            {
+                w.Write(2);
+                w.Write(new byte[] { 12, 0, 20, 8, 30, 0 });   // month 0
+                WriteGas(w, "Toluene", 92140, 500);
+            }
+            var table = new Gastable();
+            table.LoadISG(src);
+            Assert.True(table.is8point4Table());
+
+            string copy = Path.Combine(_dir, "copy.isg");
+            table.SaveISG(copy);
+            Assert.True(Gastable.is8point4Table(Gastable.ReadISGFileVersion(copy)));
         }
 
         [Fact]

@@ -106,7 +106,7 @@ namespace Tiger.Tests
             Point origin = view.PointToScreen(new Point(0, Get<CtlHeader>(view, "ctlHeader").Height));
             Bitmap dialog = null, printed = null;
             Bitmap page = new Bitmap(850, 1100);
-            Rectangle margins = new Rectangle(100, 100, 650, 900);
+            Rectangle margins = new Rectangle(100, 100, 650, 900), low = new Rectangle(100, 100, 650, 100);
             _answerWith = f =>
             {
                 if (f is PrintPreviewDialog)
@@ -116,6 +116,8 @@ namespace Tiger.Tests
                     {
                         g.Clear(Color.Magenta);
                         Call(view, "printDocument1_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, margins, new Rectangle(0, 0, 850, 1100), null));
+                        g.FillRectangle(Brushes.Magenta, low);
+                        Call(view, "printDocument1_PrintPage", null, new System.Drawing.Printing.PrintPageEventArgs(g, low, new Rectangle(0, 0, 850, 1100), null));
                     }
                 }
                 else
@@ -148,6 +150,10 @@ namespace Tiger.Tests
             int height = printed.Height * margins.Width / printed.Width;
             Assert.NotEqual(Color.Magenta.ToArgb(), page.GetPixel(margins.Right - 3, margins.Y + height - 3).ToArgb());
             Assert.Equal(Color.Magenta.ToArgb(), page.GetPixel(margins.X + 3, margins.Y + height + 3).ToArgb());
+            // Margins lower than the picture: drawn as high as they are and as wide as that keeps the proportions.
+            int width = printed.Width * low.Height / printed.Height;
+            Assert.NotEqual(Color.Magenta.ToArgb(), page.GetPixel(low.X + width - 3, low.Bottom - 3).ToArgb());
+            Assert.Equal(Color.Magenta.ToArgb(), page.GetPixel(low.X + width + 3, low.Bottom - 3).ToArgb());
         }
 
         [Fact]
@@ -232,9 +238,19 @@ namespace Tiger.Tests
             string csv = Path.Combine(_dir, "hands.csv");
             Call(view, "Export", csv);
             Assert.Contains(File.ReadAllLines(csv), l => l.Contains("Zone A"));
+            // Exporting over a workbook replaces all that it held.
             string xlsx = Path.Combine(_dir, "hands.xlsx");
+            using (ExcelHelper old = new ExcelHelper())
+            {
+                old.OpenExcelFile(xlsx, "Old", false);
+                old.AddRow(1, new[] { "stale" });
+                old.Close();
+            }
             Call(view, "Export", xlsx);
-            Assert.True(new FileInfo(xlsx).Length > 0);
+            using (var workbook = new OfficeOpenXml.ExcelPackage(new FileInfo(xlsx)))
+            {
+                Assert.Equal("Session 1", workbook.Workbook.Worksheets.Single().Name);
+            }
         }
 
         [Fact]
@@ -256,14 +272,25 @@ namespace Tiger.Tests
             Get<Button>(view, "buttonReadFlow").PerformClick();
             Assert.Contains("Flow=218", result.Text);
 
+            // The gas the default status names follows the logo, and the configuration when there is no logo.
             string def = Path.Combine(Configuration.Folders._InstrumentsRoot, "Default");
             Directory.CreateDirectory(def);
             File.WriteAllBytes(Path.Combine(def, "logo.bmp"), new byte[] { 66, 77, 1, 2, 3 });
+            File.Copy(Configuration.Folders.StatusFile(Serial), Path.Combine(def, "status.txt"));
             _reply = DialogResult.Yes;
             Get<Button>(view, "btnDefault").PerformClick();
             Pump(() => _shown.Any(s => s.Contains(Language.Default_sent)));
             Assert.StartsWith("Writing Logo file  OK", result.Text);
             Assert.Equal(new byte[] { 66, 77, 1, 2, 3 }, File.ReadAllBytes(Path.Combine(_device, "logo.bmp")));
+            Assert.Equal("Isobutylene", File.ReadAllText(Path.Combine(_device, "SETGAS.TXT")));
+
+            File.Delete(Path.Combine(def, "logo.bmp"));
+            File.Delete(Path.Combine(_device, "SETGAS.TXT"));
+            File.Copy(Configuration.Folders.ConfigFile(Serial), Path.Combine(def, "config.iss"));
+            _shown.Clear();
+            Get<Button>(view, "btnDefault").PerformClick();
+            Pump(() => _shown.Any(s => s.Contains(Language.Default_sent)));
+            Assert.Equal("Isobutylene", File.ReadAllText(Path.Combine(_device, "SETGAS.TXT")));
 
             Get<Button>(view, "buttonHighLevelFormat").PerformClick();
             Pump(() => result.Text.StartsWith(Language.Format_File_Store + ": "));

@@ -108,24 +108,37 @@ namespace Tiger.Tests
             Assert.False(Global.MyInstrument.online);
             Assert.Equal(before, File.ReadAllBytes(saved));
             Assert.Equal(Serial, SummaryValue("Serial number"));
+
+            // A snapshot of the offline open is written whole, without a status of its own.
+            Thread.Sleep(1100);
+            Assert.True(Global.MyInstrument.CreateSnapshot());
         }
 
         [Fact]
         public void DeleteFromTheGridRemovesFolderAndNode()
         {
-            Directory.CreateDirectory(Path.Combine("Instruments", "OLD1"));
-            File.WriteAllText(Path.Combine("Instruments", "OLD1", "status.txt"), "SerialNo=OLD1\r\n");
+            foreach (string old in new[] { "OLD1", "OLD2" })
+            {
+                Directory.CreateDirectory(Path.Combine("Instruments", old));
+                File.WriteAllText(Path.Combine("Instruments", old, "status.txt"), "SerialNo=" + old + "\r\n");
+            }
             Start();
             Select("Connect");
 
             // A click on row 0's Delete button cell, the right-hand column.
             Control grid = Get<Control>(Get<CtlConnect>(_form, "connectControl"), "grid1");
-            typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, grid.ClientSize.Width - 5, 5, 0) });
+            MethodInfo click = typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            click.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, grid.ClientSize.Width - 5, 5, 0) });
 
-            Assert.False(Directory.Exists(Path.Combine("Instruments", "OLD1")));
-            Assert.Null(Node("Instrument,OLD1"));
+            // The folders are listed in the file system's order: one of the two is gone, with its node.
+            string left = new[] { "OLD1", "OLD2" }.Single(old => Directory.Exists(Path.Combine("Instruments", old)));
+            Assert.Single(Node("Connect").Nodes.Cast<TreeNode>(), n => n.Name.StartsWith("Instrument,OLD"));
             Assert.Equal("Connect", Tree.SelectedNode.Name);
+
+            // An instrument whose folder has already gone is taken off the list as well.
+            Directory.Delete(Path.Combine("Instruments", left), true);
+            click.Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, grid.ClientSize.Width - 5, 5, 0) });
+            Assert.Null(Node("Instrument," + left));
         }
 
         [Fact]

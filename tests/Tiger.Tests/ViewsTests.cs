@@ -28,7 +28,10 @@ namespace Tiger.Tests
             WriteTable(Path.Combine(_device, "gastable.isg"), 20, "Acetaldehyde", "Isobutylene", "Toluene");
         }
 
-        /// <summary>An .isg gas table dated 1 March (2000 + year), one built-in gas per name; Toluene unselected.</summary>
+        /// <summary>
+        /// An .isg gas table dated 1 March (2000 + year), one built-in gas per name; Toluene unselected. Each gas's
+        /// STEL/TWA limits are 10 or 5 plus the length of its name.
+        /// </summary>
         private static void WriteTable(string path, int year, params string[] names)
         {
             using (BinaryWriter w = new BinaryWriter(File.Create(path)))
@@ -46,7 +49,7 @@ namespace Tiger.Tests
                     w.Write(56110);                                   // mw
                     for (int i = 0; i < 4; i++) w.Write(1000);        // lamp factors
                     w.Write(100000); w.Write(50000);                  // high, low alarm
-                    for (int i = 0; i < 12; i++) w.Write(i % 2 == 0 ? 10000 : 5000);  // STEL/TWA limits
+                    for (int i = 0; i < 12; i++) w.Write((i % 2 == 0 ? 10000 : 5000) + 1000 * name.Length);  // STEL/TWA limits
                     foreach (int v in new[] { 1, 0, 0, 0, 0, 0, 200000, 100000, name == "Toluene" ? 0 : 1 }) w.Write(v);  // Group .. SEL
                 }
             }
@@ -282,6 +285,21 @@ namespace Tiger.Tests
         }
 
         [Fact]
+        public void AnEditedLimitInTheSortedGridIsKeptWithinItsOwnGasReference()
+        {
+            CtlGasTable view = GasTableWithInsertDelete();
+            DataGridView grid = Get<DataGridView>(view, "dgvGasTable");
+            grid.Sort(grid.Columns[Language.GT_COL_Gas_name], ListSortDirection.Descending);
+            DataGridViewRow acetaldehyde = grid.Rows.Cast<DataGridViewRow>().First(r => "Acetaldehyde".Equals(r.Cells[Language.GT_COL_Gas_name].Value));
+            grid.CurrentCell = acetaldehyde.Cells[Language.GT_COL_EH40_STEL_ppm];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "999";
+            grid.EndEdit();
+
+            Assert.Equal(22f, ((DataTable)grid.DataSource).Rows[0][Language.GT_COL_EH40_STEL_ppm]);
+        }
+
+        [Fact]
         public void GasTableSendIsOffAfterAnOfflineRead()
         {
             StartAndRead();
@@ -337,8 +355,11 @@ namespace Tiger.Tests
 
             StartAndRead();
             Pump(() => File.Exists(Path.Combine(firmware, "T1_0.8.5.isf")));
-            Select("Firmware");
             CtlFirmware view = Get<CtlFirmware>(_form, "firmwareControl");
+            bool shown = false;
+            view.VisibleChanged += (s, e) => shown |= view.Visible;
+            Select("Firmware");
+            Assert.True(shown);
             Assert.Contains("0.8.5", Get<TextBox>(view, "tbNewFirmware").Text);
             Assert.Equal(new[] { "0.8.2", "0.8.5" }, Get<ToolStripMenuItem>(view, "firmwareStripMenu").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
 
