@@ -744,7 +744,7 @@ namespace Tiger
             CalibrationSPAN2 = DefaultCalibrationSPAN2;
             // This is not DefaultCalibrationRH; a new configuration starts with RH 10.
             CalibrationRH = 10;
-            CalibrationTEMP = 25;
+            CalibrationTEMP = DefaultCalibrationTEMP;
             CalibrationPRES = DefaultCalibrationPRES;
             CalibrationFLOW = DefaultCalibrationFLOW;
             TigerSelectSPAN1 = DefaultTigerSelectSPAN1;
