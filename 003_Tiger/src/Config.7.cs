@@ -372,16 +372,16 @@ namespace Tiger
 
             // Both arrays are sized from MaxItemsPerSoftMenu. The blob's soft menu arrays must
             // hold at least 12 entries, or the loops below will index past their end.
-            SoftMenuA = new Config.SoftMenuItemSetting[(int)MaxItemsPerSoftMenu];
-            SoftMenuB = new Config.SoftMenuItemSetting[(int)MaxItemsPerSoftMenu];
+            SoftMenuA = new Config.SoftMenuItemSetting[MaxItemsPerSoftMenu];
+            SoftMenuB = new Config.SoftMenuItemSetting[MaxItemsPerSoftMenu];
 
-            for (int i = 0; i < (int)MaxItemsPerSoftMenu; i++)
+            for (int i = 0; i < MaxItemsPerSoftMenu; i++)
             {
                 // Each raw byte is a firmware index. The helper turns it into a menu item setting.
                 SoftMenuA[i] = SoftMenuItemSettingFromFirmwareIndex(blob.SoftMenuA[i]);
             }
 
-            for (int i = 0; i < (int)MaxItemsPerSoftMenu; i++)
+            for (int i = 0; i < MaxItemsPerSoftMenu; i++)
             {
                 SoftMenuB[i] = SoftMenuItemSettingFromFirmwareIndex(blob.SoftMenuB[i]);
             }
@@ -758,16 +758,16 @@ namespace Tiger
             // hardcoded for v2 equivalent feature set
             MaxItemsPerSoftMenu = 12;
 
-            SoftMenuA = new Config.SoftMenuItemSetting[(int)MaxItemsPerSoftMenu];
-            SoftMenuB = new Config.SoftMenuItemSetting[(int)MaxItemsPerSoftMenu];
+            SoftMenuA = new Config.SoftMenuItemSetting[MaxItemsPerSoftMenu];
+            SoftMenuB = new Config.SoftMenuItemSetting[MaxItemsPerSoftMenu];
 
             // The blob's soft menu arrays must have at least 12 entries.
-            for (int i = 0; i < (int)MaxItemsPerSoftMenu; i++)
+            for (int i = 0; i < MaxItemsPerSoftMenu; i++)
             {
                 SoftMenuA[i] = SoftMenuItemSettingFromFirmwareIndex(blob.SoftMenuA[i]);
             }
 
-            for (int i = 0; i < (int)MaxItemsPerSoftMenu; i++)
+            for (int i = 0; i < MaxItemsPerSoftMenu; i++)
             {
                 SoftMenuB[i] = SoftMenuItemSettingFromFirmwareIndex(blob.SoftMenuB[i]);
             }
@@ -1149,16 +1149,16 @@ namespace Tiger
             // fixed at 12 for v2-equiv
             MaxItemsPerSoftMenu = 12;
 
-            SoftMenuA = new Config.SoftMenuItemSetting[(int)MaxItemsPerSoftMenu];
-            SoftMenuB = new Config.SoftMenuItemSetting[(int)MaxItemsPerSoftMenu];
+            SoftMenuA = new Config.SoftMenuItemSetting[MaxItemsPerSoftMenu];
+            SoftMenuB = new Config.SoftMenuItemSetting[MaxItemsPerSoftMenu];
 
             // The blob's soft menu arrays must have at least 12 entries.
-            for (int i = 0; i < (int)MaxItemsPerSoftMenu; i++)
+            for (int i = 0; i < MaxItemsPerSoftMenu; i++)
             {
                 SoftMenuA[i] = SoftMenuItemSettingFromFirmwareIndex(blob.SoftMenuA[i]);
             }
 
-            for (int i = 0; i < (int)MaxItemsPerSoftMenu; i++)
+            for (int i = 0; i < MaxItemsPerSoftMenu; i++)
             {
                 SoftMenuB[i] = SoftMenuItemSettingFromFirmwareIndex(blob.SoftMenuB[i]);
             }
