@@ -301,45 +301,45 @@ namespace Tiger
             switch (Lamp)
             {
                 case LampSetting.L8p4or10p0:
-                    configstruct.Lamp = (byte)0;
+                    configstruct.Lamp = 0;
                     break;
                 case LampSetting.L9p8:
-                    configstruct.Lamp = (byte)1;
+                    configstruct.Lamp = 1;
                     break;
                 case LampSetting.L10p6:
-                    configstruct.Lamp = (byte)2;
+                    configstruct.Lamp = 2;
                     break;
                 case LampSetting.L11p7:
-                    configstruct.Lamp = (byte)3;
+                    configstruct.Lamp = 3;
                     break;
                 default:
-                    configstruct.Lamp = (byte)0;
+                    configstruct.Lamp = 0;
                     break;
             }
 
             switch (Logfull)
             {
                 case LogfullSetting.Alarm:
-                    configstruct.Logfull = (byte)0;
+                    configstruct.Logfull = 0;
                     break;
                 case LogfullSetting.Overwrite:
-                    configstruct.Logfull = (byte)1;
+                    configstruct.Logfull = 1;
                     break;
                 default:
-                    configstruct.Logfull = (byte)0;
+                    configstruct.Logfull = 0;
                     break;
             }
 
             switch (Vibrate)
             {
                 case VibrateSetting.Off:
-                    configstruct.Vibrate = (byte)0;
+                    configstruct.Vibrate = 0;
                     break;
                 case VibrateSetting.On:
-                    configstruct.Vibrate = (byte)1;
+                    configstruct.Vibrate = 1;
                     break;
                 default:
-                    configstruct.Vibrate = (byte)0;
+                    configstruct.Vibrate = 0;
                     break;
             }
 
@@ -483,7 +483,7 @@ namespace Tiger
             configstruct.DLPReadings = DLPReadings;
 
             log.Debug("GetBin9: finishing");
-            return StructureToByteArray((object)configstruct);
+            return StructureToByteArray(configstruct);
 
         }
         #endregion
