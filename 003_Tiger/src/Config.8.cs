@@ -596,16 +596,16 @@ namespace Tiger
                         LowerAlarm = (double)low / 10;
                         break;
                     case UnitsSetting.PPB:
-                        UpperAlarm = (double)high;
-                        LowerAlarm = (double)low;
+                        UpperAlarm = high;
+                        LowerAlarm = low;
                         break;
                     case UnitsSetting.MGPM3:
                         UpperAlarm = (double)high / 10;
                         LowerAlarm = (double)low / 10;
                         break;
                     case UnitsSetting.UGPM3:
-                        UpperAlarm = (double)high;
-                        LowerAlarm = (double)low;
+                        UpperAlarm = high;
+                        LowerAlarm = low;
                         break;
                 }
             }
