@@ -466,7 +466,7 @@ namespace Tiger
             try
             {
                 string s = "Writing";
-                T1_Write(ref s, (Int32)s.Length);
+                T1_Write(ref s, s.Length);
             }
             catch (DllNotFoundException)
             {
@@ -504,7 +504,7 @@ namespace Tiger
             try
             {
                 string s = "Reading";
-                T1_Read(ref s, (Int32)s.Length);
+                T1_Read(ref s, s.Length);
             }
             catch (DllNotFoundException)
             {
@@ -808,10 +808,10 @@ namespace Tiger
             List<string> logs = new List<string>();
             foreach (string item in lines)
             {
-                string item2 = item.Trim();
-                if (item2.StartsWith("HANDLOG"))
+                string name = item.Trim();
+                if (name.StartsWith("HANDLOG"))
                 {
-                    logs.Add(item2); // File name
+                    logs.Add(name); // File name
                 }
             }
 
