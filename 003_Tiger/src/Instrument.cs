@@ -350,8 +350,7 @@ namespace Tiger
             {
                 T1Dll.FileWrite("alarms.ini", _Config.AlarmData, _Config.AlarmData.Length);
             }
-            int result = T1Dll.ConfigWrite(ConfigData, ConfigData.Length);
-            return result;
+            return T1Dll.ConfigWrite(ConfigData, ConfigData.Length);
         }
         #endregion
         #region Config Read
@@ -1576,7 +1575,7 @@ namespace Tiger
             if (_CommandThread == null)
             {
                 _CommandThread = new Thread(FileWrite);
-                _CommandThread.Start((object)data);
+                _CommandThread.Start(data);
                 ;
             }
         }
