@@ -577,7 +577,7 @@ namespace Tiger
             // written in one go.
             if (!CheckFreeSpace(GastableData.Length + (add_gas_data != null ? add_gas_data.Length : 0)))
             {
-                return -1000;
+                return (int)T1Lib.Constants.Result.RES_ERR_NOSPACE;
             }
 
             // WriteAdditonalGastable
@@ -854,7 +854,7 @@ namespace Tiger
         {
             if (!CheckFreeSpace(FirmwareData.Length))
             {
-                return -1000;
+                return (int)T1Lib.Constants.Result.RES_ERR_NOSPACE;
             }
             return T1Dll.FirmwareWrite(FirmwareData, FirmwareData.Length);
         }
