@@ -350,8 +350,7 @@ namespace Tiger
             {
                 T1Dll.FileWrite("alarms.ini", _Config.AlarmData, _Config.AlarmData.Length);
             }
-            int result = T1Dll.ConfigWrite(ConfigData, ConfigData.Length);
-            return result;
+            return T1Dll.ConfigWrite(ConfigData, ConfigData.Length);
         }
         #endregion
         #region Config Read
@@ -578,7 +577,7 @@ namespace Tiger
             // written in one go.
             if (!CheckFreeSpace(GastableData.Length + (add_gas_data != null ? add_gas_data.Length : 0)))
             {
-                return -1000;
+                return (int)T1Lib.Constants.Result.RES_ERR_NOSPACE;
             }
 
             // WriteAdditonalGastable
@@ -855,7 +854,7 @@ namespace Tiger
         {
             if (!CheckFreeSpace(FirmwareData.Length))
             {
-                return -1000;
+                return (int)T1Lib.Constants.Result.RES_ERR_NOSPACE;
             }
             return T1Dll.FirmwareWrite(FirmwareData, FirmwareData.Length);
         }
@@ -1576,7 +1575,7 @@ namespace Tiger
             if (_CommandThread == null)
             {
                 _CommandThread = new Thread(FileWrite);
-                _CommandThread.Start((object)data);
+                _CommandThread.Start(data);
                 ;
             }
         }
