@@ -209,9 +209,9 @@ namespace Tiger
             using (FileStream stream = File.OpenRead(fname))
             {
                 BinaryReader reader = new BinaryReader(stream);
-                byte[] FileVersion = reader.ReadBytes(4);
+                byte[] versionBytes = reader.ReadBytes(4);
 
-                if (FileVersion.Length != 4)
+                if (versionBytes.Length != 4)
                 {
                     log.Error("ISG file - unable to read filem version");
                     throw new Exception();
@@ -219,7 +219,7 @@ namespace Tiger
 
                 // Versions 1 and below have no timestamp. They return MinValue, which
                 // is_8point4Table treats as an old table.
-                if ((int)Global.RawDeserialize(FileVersion, 0, typeof(Int32)) > 1)
+                if ((int)Global.RawDeserialize(versionBytes, 0, typeof(Int32)) > 1)
                 {
                     //Handle datetime byte array
                     GasTableVersionBlob gtvb = new GasTableVersionBlob();
@@ -435,9 +435,9 @@ namespace Tiger
                     filestream = File.OpenRead(fname);
                     BinaryReader reader = new BinaryReader(filestream);
 
-                    byte[] FileVersion = reader.ReadBytes(4);
+                    byte[] versionBytes = reader.ReadBytes(4);
 
-                    if (FileVersion.Length != 4)
+                    if (versionBytes.Length != 4)
                     {
                         log.Error("ISG file - unable to read filem version");
                         throw new Exception();
@@ -446,7 +446,7 @@ namespace Tiger
                     // The version is a four-byte int at the start of the file. Version 1 has no
                     // timestamp, version 2 adds the timestamp, and version 3 adds per-row
                     // additional data.
-                    int fv = (int)Global.RawDeserialize(FileVersion, 0, typeof(Int32));
+                    int fv = (int)Global.RawDeserialize(versionBytes, 0, typeof(Int32));
                     this.FileVersion = fv;
 
                     //Version introduced
@@ -825,12 +825,12 @@ namespace Tiger
 
             if (sortedDataRows != null)
             {
-                foreach (DataRowView dataRows2 in sortedDataRows)
+                foreach (DataRowView sortedRow in sortedDataRows)
                 {
-                    if (dataRows2["NameSorter"] is GasNameSorter gasNameSorter)
+                    if (sortedRow["NameSorter"] is GasNameSorter gasNameSorter)
                     {
                         string name = gasNameSorter.Name;
-                        int row = (int)dataRows2["Row"];
+                        int row = (int)sortedRow["Row"];
 
                         if (!string.IsNullOrEmpty(name))
                         {
