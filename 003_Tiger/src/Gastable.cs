@@ -815,7 +815,7 @@ namespace Tiger
                     {
                         if (r2 != null && r2["NameSorter"] != null && r2["NameSorter"] is GasNameSorter)
                         {
-                            return ((GasNameSorter)(r["NameSorter"])).CompareTo((GasNameSorter)(r2["NameSorter"]));
+                            return ((GasNameSorter)(r["NameSorter"])).CompareTo(r2["NameSorter"]);
                         }
                     }
                     // If either side is not a GasNameSorter, the rows compare as equal and their
