@@ -902,7 +902,7 @@ namespace Tiger
             // Array fields must be allocated at the marshalled SizeConst lengths, or RawSerialize
             // will not produce a full record. One grs and one gras are reused for every row, so
             // each field is assigned on every pass.
-            grs.factor = new int[4];
+            grs.factor = new int[MaxFactors];
             grs.EH_PPM = new int[2];
             grs.EH_MG = new int[2];
             grs.OS_PPM = new int[2];
