@@ -527,34 +527,34 @@ namespace Tiger
 						{
 							if (fields.Length > 4)
 							{
-								DateTime date1;
-								if (DateTime.TryParseExact(fields[1].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date1))
+								DateTime date;
+								if (DateTime.TryParseExact(fields[1].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
 								{
-									currentSession.FactoryDate = date1;
+									currentSession.FactoryDate = date;
 								}
 								else
 								{
 									currentSession.FactoryDate = DateTime.MinValue;
 								}
-								if (DateTime.TryParseExact(fields[2].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date1))
+								if (DateTime.TryParseExact(fields[2].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
 								{
-									currentSession.UserDate = date1;
+									currentSession.UserDate = date;
 								}
 								else
 								{
 									currentSession.UserDate = DateTime.MinValue;
 								}
-								if (DateTime.TryParseExact(fields[3].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date1))
+								if (DateTime.TryParseExact(fields[3].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
 								{
-									currentSession.SelectDate = date1;
+									currentSession.SelectDate = date;
 								}
 								else
 								{
 									currentSession.SelectDate = DateTime.MinValue;
 								}
-								if (DateTime.TryParseExact(fields[4].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date1))
+								if (DateTime.TryParseExact(fields[4].Trim(), @"yyyy/MM/dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
 								{
-									currentSession.CalDueDate = date1;
+									currentSession.CalDueDate = date;
 								}
 								else
 								{
