@@ -579,17 +579,17 @@ namespace Tiger
             }
             // Fall back to "TAC" when the configured gas is not in the new table. If neither is
             // present, nothing is selected.
-            int num2 = this.cbTigerSelectGas.Items.IndexOf(this._TigerSelectGas);
-            if (num2 >= 0)
+            int selectGasIndex = this.cbTigerSelectGas.Items.IndexOf(this._TigerSelectGas);
+            if (selectGasIndex >= 0)
             {
-                this.cbTigerSelectGas.SelectedIndex = num2;
+                this.cbTigerSelectGas.SelectedIndex = selectGasIndex;
             }
             else
             {
-                num2 = this.cbTigerSelectGas.Items.IndexOf("TAC");
-                if (num2 >= 0)
+                selectGasIndex = this.cbTigerSelectGas.Items.IndexOf("TAC");
+                if (selectGasIndex >= 0)
                 {
-                    this.cbTigerSelectGas.SelectedIndex = num2;
+                    this.cbTigerSelectGas.SelectedIndex = selectGasIndex;
                 }
             }
             if (this._Gastable.is8point4Table())
@@ -752,7 +752,7 @@ namespace Tiger
             {
                 if (((ListView) sender).Items.Count < this.config.MaxItemsPerSoftMenu || (sender == this.lvSoftMenyPark))
                 {
-                    ListViewItem[] itemArray;
+                    ListViewItem[] draggedItems;
                     int index;
                     Point point = ((ListView) sender).PointToClient(new Point(e.X, e.Y));
                     ListViewItem itemAt = ((ListView) sender).GetItemAt(point.X, point.Y);
@@ -768,30 +768,30 @@ namespace Tiger
                     }
                     else
                     {
-                        int num3 = itemAt.Index;
+                        int targetIndex = itemAt.Index;
                         // The selection is copied first because removing an item from a ListView
                         // also drops it from SelectedItems, which changes the collection while the
                         // loop runs.
-                        itemArray = new ListViewItem[this.lvDDSource.SelectedItems.Count];
+                        draggedItems = new ListViewItem[this.lvDDSource.SelectedItems.Count];
                         for (index = 0; index < this.lvDDSource.SelectedItems.Count; index++)
                         {
-                            itemArray[index] = this.lvDDSource.SelectedItems[index];
+                            draggedItems[index] = this.lvDDSource.SelectedItems[index];
                         }
                         for (index = 0; index < this.lvDDSource.SelectedItems.Count; index++)
                         {
-                            int num2;
-                            ListViewItem item2 = itemArray[index];
-                            if (item2.Index < num3)
+                            int insertIndex;
+                            ListViewItem draggedItem = draggedItems[index];
+                            if (draggedItem.Index < targetIndex)
                             {
-                                num2 = num3 + 1;
+                                insertIndex = targetIndex + 1;
                             }
                             else
                             {
-                                num2 = num3;
+                                insertIndex = targetIndex;
                             }
-                            ListViewItem item3 = (ListViewItem) item2.Clone();
-                            ((ListView) sender).Items.Insert(num2, item3);
-                            this.lvDDSource.Items.Remove(item2);
+                            ListViewItem clone = (ListViewItem) draggedItem.Clone();
+                            ((ListView) sender).Items.Insert(insertIndex, clone);
+                            this.lvDDSource.Items.Remove(draggedItem);
                         }
                         this.ClearLVHighlight((ListView) sender);
                     }
@@ -799,35 +799,35 @@ namespace Tiger
             }
             else if (((ListView) sender).SelectedItems.Count != 0)
             {
-                Point point2 = ((ListView) sender).PointToClient(new Point(e.X, e.Y));
-                ListViewItem item4 = ((ListView) sender).GetItemAt(point2.X, point2.Y);
-                if (item4 == null)
+                Point point = ((ListView) sender).PointToClient(new Point(e.X, e.Y));
+                ListViewItem itemAt = ((ListView) sender).GetItemAt(point.X, point.Y);
+                if (itemAt == null)
                 {
                     for (int i = 0; i < this.lvDDSource.SelectedItems.Count; i++)
                     {
-                        ListViewItem item5 = (ListViewItem) this.lvDDSource.SelectedItems[i].Clone();
+                        ListViewItem item = (ListViewItem) this.lvDDSource.SelectedItems[i].Clone();
                         // The original goes before its clone comes in: under Mono the clone comes
                         // selected and takes the selection over, so it would be the one removed.
                         this.lvDDSource.Items.Remove(this.lvDDSource.SelectedItems[i]);
-                        ((ListView) sender).Items.Insert(((ListView) sender).Items.Count, item5);
+                        ((ListView) sender).Items.Insert(((ListView) sender).Items.Count, item);
                     }
                     this.ClearLVHighlight((ListView) sender);
                 }
                 else
                 {
-                    int num5 = item4.Index;
-                    ListViewItem[] itemArray2 = new ListViewItem[((ListView) sender).SelectedItems.Count];
+                    int targetIndex = itemAt.Index;
+                    ListViewItem[] draggedItems = new ListViewItem[((ListView) sender).SelectedItems.Count];
                     for (int j = 0; j < ((ListView) sender).SelectedItems.Count; j++)
                     {
-                        itemArray2[j] = ((ListView) sender).SelectedItems[j];
+                        draggedItems[j] = ((ListView) sender).SelectedItems[j];
                     }
                     for (int k = 0; k < ((ListView) sender).SelectedItems.Count; k++)
                     {
-                        int num7;
-                        ListViewItem item6 = itemArray2[k];
+                        int insertIndex;
+                        ListViewItem draggedItem = draggedItems[k];
                         // Dropping an item onto itself leaves the list as it is and returns before
                         // the highlight is cleared.
-                        if (num5 == item6.Index)
+                        if (targetIndex == draggedItem.Index)
                         {
                             return;
                         }
@@ -835,17 +835,17 @@ namespace Tiger
                         // removing the original then shifts the later items up. With items 0..3,
                         // dragging 1 onto 3 inserts at 4, removes 1, and the clone lands at 3.
                         // Dragging 3 onto 1 inserts at 1 and the clone stays at 1.
-                        if (item6.Index < num5)
+                        if (draggedItem.Index < targetIndex)
                         {
-                            num7 = num5 + 1;
+                            insertIndex = targetIndex + 1;
                         }
                         else
                         {
-                            num7 = num5;
+                            insertIndex = targetIndex;
                         }
-                        ListViewItem item7 = (ListViewItem) item6.Clone();
-                        ((ListView) sender).Items.Insert(num7, item7);
-                        ((ListView) sender).Items.Remove(item6);
+                        ListViewItem clone = (ListViewItem) draggedItem.Clone();
+                        ((ListView) sender).Items.Insert(insertIndex, clone);
+                        ((ListView) sender).Items.Remove(draggedItem);
                     }
                     this.ClearLVHighlight((ListView) sender);
                 }
@@ -1065,14 +1065,14 @@ namespace Tiger
             // Total interval in seconds, e.g. 1 min 59 s = 119. Zero is not allowed and is raised
             // to one second. Setting Value raises ValueChanged, so this method runs once more with
             // the corrected total.
-            int num2 = ((int) (this.udReadingIntervalMinutes.Value * 60M)) + ((int) this.udReadingIntervalSeconds.Value);
-            if (num2 == 0)
+            int totalSeconds = ((int) (this.udReadingIntervalMinutes.Value * 60M)) + ((int) this.udReadingIntervalSeconds.Value);
+            if (totalSeconds == 0)
             {
                 this.udReadingIntervalSeconds.Value = 1M;
             }
             // Sleep between readings is only offered for intervals of at least 120 seconds. Below
             // that it is also unchecked, so a short interval is never paired with sleep.
-            if (num2 < 120)
+            if (totalSeconds < 120)
             {
                 this.cbSleepBetweenReadings.Checked = false;
                 this.cbSleepBetweenReadings.Enabled = false;
@@ -1085,19 +1085,19 @@ namespace Tiger
 
         private void SpecifyAndLoadGastable()
         {
-            OpenFileDialog dialog1 = new OpenFileDialog();
+            OpenFileDialog dialog = new OpenFileDialog();
             // The dialog starts in the instrument's own folder. Cancelling keeps the current
             // table.
-            dialog1.InitialDirectory = Path.Combine(Configuration.Folders._InstrumentsRoot, this._Instrument.SerialNo);
-            dialog1.Filter = Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.All_Files + " (*.*)|*.*";
-            dialog1.Title = Language.Open_File;
-            dialog1.CheckFileExists = true;
-            dialog1.Multiselect = false;
-            if (dialog1.ShowDialog(Global.Main) == DialogResult.OK)
+            dialog.InitialDirectory = Path.Combine(Configuration.Folders._InstrumentsRoot, this._Instrument.SerialNo);
+            dialog.Filter = Language.Gas_Table_Files + " (*.isg)|*.isg| " + Language.All_Files + " (*.*)|*.*";
+            dialog.Title = Language.Open_File;
+            dialog.CheckFileExists = true;
+            dialog.Multiselect = false;
+            if (dialog.ShowDialog(Global.Main) == DialogResult.OK)
             {
-                this.LoadGastable(dialog1.FileName);
+                this.LoadGastable(dialog.FileName);
             }
-            dialog1.Dispose();
+            dialog.Dispose();
         }
     }
 }
