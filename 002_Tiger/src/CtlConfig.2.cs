@@ -360,7 +360,7 @@ namespace Tiger
                         break;
 
                     case Config.UnitsSetting.PPB:
-                        this.udEventThreshold.Value = (decimal) this.config.EventThreshold;
+                        this.udEventThreshold.Value = this.config.EventThreshold;
                         break;
                 }
             }
