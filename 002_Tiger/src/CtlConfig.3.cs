@@ -49,8 +49,8 @@ namespace Tiger
             {
                 // Single quotes are doubled so a gas name containing an apostrophe still forms a
                 // valid DataTable.Select filter. The brackets let the column name contain spaces.
-                string gasname2 = gasname.Replace("'", "''");
-                DataRow[] rows = _Gastable.DataTable.Select("[" + Language.GT_COL_Gas_name + "] = '" + gasname2 + "'");
+                string quotedGasname = gasname.Replace("'", "''");
+                DataRow[] rows = _Gastable.DataTable.Select("[" + Language.GT_COL_Gas_name + "] = '" + quotedGasname + "'");
                 if (rows.Length > 0)
                 {
                     try
@@ -231,7 +231,7 @@ namespace Tiger
             UpdateCalibrationDetails();
         }
 
-        private void rbLamp10p2_CheckedChanged(object sender, EventArgs e)
+        private void rbLamp9p8_CheckedChanged(object sender, EventArgs e)
         {
             UpdateCalibrationDetails();
         }

@@ -1792,7 +1792,7 @@ namespace Tiger
             this.rbLamp9p8.TabIndex = 21;
             this.rbLamp9p8.TabStop = true;
             this.rbLamp9p8.UseVisualStyleBackColor = true;
-            this.rbLamp9p8.CheckedChanged += new System.EventHandler(this.rbLamp10p2_CheckedChanged);
+            this.rbLamp9p8.CheckedChanged += new System.EventHandler(this.rbLamp9p8_CheckedChanged);
             // 
             // rbLamp8p4
             // 
