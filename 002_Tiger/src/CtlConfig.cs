@@ -282,7 +282,7 @@ namespace Tiger
       udZeroTrackingValue.Visible = false;
       label12.Visible = false;
       //initialize the gridview with the zones 
-      for (int i = 0; i < 128; i++)
+      for (int i = 0; i < Config.MaxZones; i++)
       {
         string[] row = new string[] { (i + 1).ToString("000"), "ROOM " + (i + 1).ToString() };
         gvZones.Rows.Add(row);
