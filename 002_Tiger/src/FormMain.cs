@@ -962,7 +962,7 @@ namespace Tiger
             treeViewNavigator.Nodes.Clear();
             treeViewNavigator.Nodes.Add("Home", Language.Home);
             treeViewNavigator.Nodes.Add("Help", Language.Help);
-            TreeNode gasTablesNode = treeViewNavigator.Nodes.Add("Connect", Language.Instrument_s);
+            TreeNode topInstrumentNode = treeViewNavigator.Nodes.Add("Connect", Language.Instrument_s);
 
 
             DirectoryInfo di = new DirectoryInfo(Folders._InstrumentsRoot);
@@ -975,12 +975,12 @@ namespace Tiger
                 {
                     if (!dir.Name.Equals("Firmware", StringComparison.CurrentCultureIgnoreCase))
                     {
-                        gasTablesNode.Nodes.Add("Instrument," + dir.Name, dir.Name);
+                        topInstrumentNode.Nodes.Add("Instrument," + dir.Name, dir.Name);
                         connectControl.AddInstrument(dir.Name);
                     }
                 }
             }
-            gasTablesNode.Expand();
+            topInstrumentNode.Expand();
         }
 
         /// <summary>
@@ -1141,14 +1141,14 @@ namespace Tiger
                         ChangeView("Snapshots", parts[1]);
                         break;
                     case "SnapshotDatalog":
-                        int id2 = 0;
+                        int snapshotSessionId = 0;
                         // The session id is the fourth part, so a name ending in ",2" loads
                         // session 2. Without that part, session 0 is loaded.
                         if (parts.Length >= 4)
                         {
-                            id2 = int.Parse(parts[3]);
+                            snapshotSessionId = int.Parse(parts[3]);
                         }
-                        GetSnapshot(parts[1]).LoadSession( id2 );
+                        GetSnapshot(parts[1]).LoadSession( snapshotSessionId );
                         GetSnapshot(parts[1]).ShowDatalog();
                         ChangeView("Snapshots", parts[1]);
                         break;
@@ -2475,9 +2475,9 @@ namespace Tiger
                     // snapshots folder does not exist yet, is taken without asking.
                     if (Global.MyInstrument.IsBusy == false)
                     {
-                        string ssn = Global.MyInstrument.SerialNo;
-                        TreeNode instrumentNode = FindInstrumentNode(ssn);
-                        snapshotsRoot = Folders.SnapshotsRoot(ssn);
+                        string serialNo = Global.MyInstrument.SerialNo;
+                        TreeNode instrumentNode = FindInstrumentNode(serialNo);
+                        snapshotsRoot = Folders.SnapshotsRoot(serialNo);
                         bool isNew = false;
                         if (!Directory.Exists(snapshotsRoot))
                         {
