@@ -104,7 +104,7 @@ namespace Tiger
             _instrument_count = 0;
         
         }
-        public void AddInstrument(string p)
+        public void AddInstrument(string instrument)
         {
             //is there space in this grid?
             if (_instrument_count + 1 > grid1.RowsCount)
@@ -113,11 +113,11 @@ namespace Tiger
                 grid1.Redim(_instrument_count + 1, 2);
             }
 
-            grid1[_instrument_count, 0] = new Cell(p);
+            grid1[_instrument_count, 0] = new Cell(instrument);
             SourceGrid.Cells.Button b = new SourceGrid.Cells.Button(Language.Delete);
-            // The controller keeps p, which names both the folder to delete and the row to remove
+            // The controller keeps instrument, which names both the folder to delete and the row to remove
             // later.
-            InstrumentDeleteButton ctrller = new InstrumentDeleteButton(this.grid1, p);
+            InstrumentDeleteButton ctrller = new InstrumentDeleteButton(this.grid1, instrument);
             ctrller.deleteEvent += new DeleteEventHandler(ctrller_deleteEvent);
             b.AddController(ctrller);
             grid1[_instrument_count, 1] = b;
