@@ -167,9 +167,9 @@ namespace Tiger
         /// Builds one submenu item per session currently loaded, so call this after Init. The items
         /// are cleared first so that repeated calls do not duplicate entries.
         /// </summary>
-        internal void SetSnapshot(bool p, string id)
+        internal void SetSnapshot(bool snapshot, string id)
         {
-            _snapshot = p;
+            _snapshot = snapshot;
             if (_snapshot)
             {
                 deleteSessionToolStripMenuItem.DropDownItems.Clear();
@@ -180,12 +180,12 @@ namespace Tiger
                 _snapshot_id = id;
                 foreach(Session s in _sessions)
                 {
-                    ToolStripMenuItem menuRecentsItem = new ToolStripMenuItem();
-                    menuRecentsItem.Name = Language.Session + s.sessionNo;
-                    menuRecentsItem.Size = new System.Drawing.Size(152, 22);
-                    menuRecentsItem.Text = Language.Session + " " + s.sessionNo;
-                    menuRecentsItem.Click += new EventHandler(this.menuItem_Click);
-                    deleteSessionToolStripMenuItem.DropDownItems.Add(menuRecentsItem);
+                    ToolStripMenuItem sessionItem = new ToolStripMenuItem();
+                    sessionItem.Name = Language.Session + s.sessionNo;
+                    sessionItem.Size = new System.Drawing.Size(152, 22);
+                    sessionItem.Text = Language.Session + " " + s.sessionNo;
+                    sessionItem.Click += new EventHandler(this.menuItem_Click);
+                    deleteSessionToolStripMenuItem.DropDownItems.Add(sessionItem);
                 }
             }
          }
@@ -229,10 +229,10 @@ namespace Tiger
                     // skip state.
                     if (s.StartsWith("Session,"))
                     {
-                        string[] arr = s.Split(',');
-                        if (arr.Length > 2)
+                        string[] fields = s.Split(',');
+                        if (fields.Length > 2)
                         {
-                            if (session.sessionNo.Equals(arr[2]))
+                            if (session.sessionNo.Equals(fields[2]))
                                 skip = true;
                             else
                                 skip = false;
