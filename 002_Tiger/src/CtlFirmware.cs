@@ -201,7 +201,7 @@ namespace Tiger
 
             if (args.ResultCode < 0)
             {
-                if (args.ResultCode == -1000)
+                if (args.ResultCode == (int)T1Lib.Constants.Result.RES_ERR_NOSPACE)
                     CubMessageBox.Show(Language.No_Space_delete_logs, Application.ProductName);
                 else
                     CubMessageBox.Show(Language.Failed_to_send_firmware_to_instrument, Application.ProductName);
@@ -226,7 +226,7 @@ namespace Tiger
             {
                 tbWarning.Visible = false;
                 Global.FormMain.UnlockGUI();
-                if (args.ResultCode == -1000)
+                if (args.ResultCode == (int)T1Lib.Constants.Result.RES_ERR_NOSPACE)
                     CubMessageBox.Show(Language.No_Space_delete_logs, Application.ProductName);
                 else
                     CubMessageBox.Show(Language.Failed_to_send_gas_table_to_instrument, Application.ProductName);
