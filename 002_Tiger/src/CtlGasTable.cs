@@ -732,8 +732,8 @@ namespace Tiger
         /// </summary>
         private void dgvGasTable_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            int row = (int)e.RowIndex;
-            int col = (int)e.ColumnIndex;
+            int row = e.RowIndex;
+            int col = e.ColumnIndex;
             _previousvalue = dgvGasTable.Rows[row].Cells[col].Value;
             Type dtype = dgvGasTable.Rows[row].Cells["ISL"].ValueType;
             int isl = 0;
@@ -820,8 +820,8 @@ namespace Tiger
         /// </summary>
         private void dgvGasTable_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            int row = (int)e.RowIndex;
-            int col = (int)e.ColumnIndex;
+            int row = e.RowIndex;
+            int col = e.ColumnIndex;
             Type dtype = dgvGasTable.Rows[row].Cells["ISL"].ValueType;
             int isl = 0;
             try
