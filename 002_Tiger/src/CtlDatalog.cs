@@ -453,7 +453,7 @@ namespace Tiger
             // 48-pixel header gives a 537x302 image. This copies screen pixels, so whatever covers
             // the control ends up in the picture.
             BitBlt(bmpGraphicsHDC, 0, 0, this.ClientRectangle.Width, this.ClientRectangle.Height - this.ctlHeader.Height,
-                hdc, 0, this.ctlHeader.Height, (int)0xCC0020);
+                hdc, 0, this.ctlHeader.Height, 0xCC0020);
 
             // Both device contexts must be released before either Graphics is used again. While an
             // HDC is held, GDI+ calls on that Graphics fail.
