@@ -218,7 +218,7 @@ namespace Tiger
                 }
 
                 // Versions 1 and below have no timestamp. They return MinValue, which
-                // is_8point4Table treats as an old table.
+                // is8point4Table treats as an old table.
                 if ((int)Global.RawDeserialize(versionBytes, 0, typeof(Int32)) > 1)
                 {
                     //Handle datetime byte array
