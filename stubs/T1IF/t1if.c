@@ -1,7 +1,7 @@
 /*
  * Stand-in for the instrument and its USB driver (T1IF.dll), which are not available here.
  *
- * It exports every entry point that 003_Tiger/src/T1Dll.cs imports, with the same signatures
+ * It exports every entry point that Tiger/T1Dll.cs imports, with the same signatures
  * and return conventions (reads: bytes placed, negative on failure; writes and commands: >= 0 on
  * success, negative on failure), and simulates ONE instrument whose file store is the folder
  * named by the environment variable T1IF_DEVICE. The instrument is attached while that folder
