@@ -887,10 +887,10 @@ namespace Tiger
                 gtvb.TimeSecond = (byte)_tableDateTime.Second;
 
                 byte[] gtvbb = Global.RawSerialize(gtvb);
-                byte[] b3 = new byte[rv.Length + Marshal.SizeOf(gtvb)];
-                Array.Copy(rv, b3, rv.Length);
-                Array.Copy(gtvbb, 0, b3, offset, gtvbb.Length);
-                rv = b3;
+                byte[] grown = new byte[rv.Length + Marshal.SizeOf(gtvb)];
+                Array.Copy(rv, grown, rv.Length);
+                Array.Copy(gtvbb, 0, grown, offset, gtvbb.Length);
+                rv = grown;
                 // The offset advances by 6 because GasTableVersionBlob is six bytes with Pack = 1.
                 // It must stay equal to Marshal.SizeOf(gtvb).
                 offset += 6;
@@ -1310,18 +1310,18 @@ namespace Tiger
                     // rows copies about n squared over two records. The offset must advance by
                     // exactly the marshalled struct size, or the next record will overwrite this
                     // one.
-                    byte[] b3 = new byte[rv.Length + Marshal.SizeOf(grs)];
-                    Array.Copy(rv, b3, rv.Length);
-                    Array.Copy(tbb, 0, b3, offset, tbb.Length);
-                    rv = b3;
+                    byte[] grown = new byte[rv.Length + Marshal.SizeOf(grs)];
+                    Array.Copy(rv, grown, rv.Length);
+                    Array.Copy(tbb, 0, grown, offset, tbb.Length);
+                    rv = grown;
                     offset += Marshal.SizeOf(grs);
 
                     tbb = Global.RawSerialize(gras);
-                    b3 = new byte[this.AdditionalGasData.Length + Marshal.SizeOf(gras)];
+                    grown = new byte[this.AdditionalGasData.Length + Marshal.SizeOf(gras)];
                     int n = this.AdditionalGasData.Length;
-                    Array.Copy(this.AdditionalGasData, b3, this.AdditionalGasData.Length);
-                    Array.Copy(tbb, 0, b3, n, tbb.Length);
-                    this.AdditionalGasData = b3;
+                    Array.Copy(this.AdditionalGasData, grown, this.AdditionalGasData.Length);
+                    Array.Copy(tbb, 0, grown, n, tbb.Length);
+                    this.AdditionalGasData = grown;
                 }
             }
 
