@@ -468,7 +468,7 @@ namespace Tiger
       ASCIIEncoding Encoder = new ASCIIEncoding();
       for (i = 0; i < MaxZones; i++)
       {
-        Buffer.BlockCopy(Encoder.GetBytes(ZoneName[i]), 0, blob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, 8));
+        Buffer.BlockCopy(Encoder.GetBytes(ZoneName[i]), 0, blob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, MaxZoneNameLength));
       }
       log.Debug("GetBin10: Zones copied");
 
@@ -909,7 +909,7 @@ namespace Tiger
       {
         // Each name is read from the first 8 bytes of its 9-byte slot. Trailing and leading NULs
         // are removed, so a short name comes back without padding.
-        ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, 8).Trim('\0');
+        ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, MaxZoneNameLength).Trim('\0');
       }
 
       switch (blob.TWASTEL)

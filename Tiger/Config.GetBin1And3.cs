@@ -219,7 +219,7 @@ namespace Tiger {
             ASCIIEncoding ascii = new ASCIIEncoding();
             configBlob.ZoneNames = new byte[MaxZones * 9];
             for (int i = 0; i < MaxZones; i++) {
-                Buffer.BlockCopy(ascii.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, 8));
+                Buffer.BlockCopy(ascii.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, MaxZoneNameLength));
             }
 
             // The exposure-limit standard codes start at 1; 0 is used for any value not listed
@@ -436,7 +436,7 @@ namespace Tiger {
             ASCIIEncoding ascii = new ASCIIEncoding();
             configBlob.ZoneNames = new byte[MaxZones * 9];
             for (int i = 0; i < MaxZones; i++) {
-                Buffer.BlockCopy(ascii.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, 8));
+                Buffer.BlockCopy(ascii.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, MaxZoneNameLength));
             }
 
             switch (TwaStel) {

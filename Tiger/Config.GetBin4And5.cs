@@ -233,7 +233,7 @@ public partial class Config
                 // The copy length is based on the character count, not the byte count. This only
                 // works because ASCII encodes one byte per character, with non-ASCII characters
                 // becoming '?'. A null ZoneName entry throws here.
-                Buffer.BlockCopy(ASCII.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, 8));
+                Buffer.BlockCopy(ASCII.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, MaxZoneNameLength));
             }
             // 0 means none of the listed exposure standards. In version 5, bit 4 of this same byte
             // is also used for the short-term exposure option.
@@ -465,7 +465,7 @@ public partial class Config
             ASCIIEncoding ASCII = new ASCIIEncoding();
             for (i = 0; i < MaxZones; i++)
             {
-                Buffer.BlockCopy(ASCII.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, 8));
+                Buffer.BlockCopy(ASCII.GetBytes(ZoneName[i]), 0, configBlob.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, MaxZoneNameLength));
             }
             switch (TwaStel)
             {

@@ -379,7 +379,7 @@ namespace Tiger
             {
                 // The copy length comes from the string's character count capped at 8. A name of
                 // "Tank3" fills bytes i*9 to i*9+4, and the rest of the slot stays zero.
-                System.Buffer.BlockCopy(ae.GetBytes(ZoneName[i]), 0, cb.ZoneNames, i*9, Math.Min(ZoneName[i].Length, 8));
+                System.Buffer.BlockCopy(ae.GetBytes(ZoneName[i]), 0, cb.ZoneNames, i*9, Math.Min(ZoneName[i].Length, MaxZoneNameLength));
             }
             // The low nibble holds the exposure-limit standard, with 0 for any value not listed.
             switch (TwaStel)
@@ -830,7 +830,7 @@ namespace Tiger
             var ae = new System.Text.ASCIIEncoding();
             for (var i = 0; i < MaxZones; i++)
             {
-                System.Buffer.BlockCopy(ae.GetBytes(ZoneName[i]), 0, cb.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, 8));
+                System.Buffer.BlockCopy(ae.GetBytes(ZoneName[i]), 0, cb.ZoneNames, i * 9, Math.Min(ZoneName[i].Length, MaxZoneNameLength));
             }
             log.Debug("GetBin8: Zones copied");
             switch (TwaStel)

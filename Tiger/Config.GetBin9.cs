@@ -414,7 +414,7 @@ namespace Tiger
             ASCIIEncoding ascii = new ASCIIEncoding();
             for (int loop1 = 0; loop1 < Tiger.Config.MaxZones; loop1++)
             {
-                Buffer.BlockCopy(ascii.GetBytes(ZoneName[loop1]), 0, configstruct.ZoneNames, loop1 * 9, Math.Min(ZoneName[loop1].Length, 8));
+                Buffer.BlockCopy(ascii.GetBytes(ZoneName[loop1]), 0, configstruct.ZoneNames, loop1 * 9, Math.Min(ZoneName[loop1].Length, MaxZoneNameLength));
             }
             log.Debug("GetBin9: Zones copied");
 

@@ -900,7 +900,7 @@ namespace Tiger
             {
                 ZoneName[i] = Encoding.ASCII.GetString(readConfig.ZoneNames,
                                                        i * 9,
-                                                       8).Trim('\0');
+                                                       MaxZoneNameLength).Trim('\0');
             }
 
             switch (readConfig.TWASTEL & 0x0F)

@@ -396,7 +396,7 @@ namespace Tiger
             {
                 // ASCII decoding is used, and the trailing NUL padding is trimmed off. A slot that
                 // is all zeros gives an empty name.
-                ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, 8).Trim('\0');
+                ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, MaxZoneNameLength).Trim('\0');
             }
 
             // Standards are numbered from 1. A value of 0 or anything above 5 falls to Unknown.
@@ -779,7 +779,7 @@ namespace Tiger
             // NULs trimmed.
             for (int i = 0; i < Config.MaxZones; i++)
             {
-                ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, 8).Trim('\0');
+                ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, MaxZoneNameLength).Trim('\0');
             }
 
             switch (blob.TWASTEL)
@@ -1170,7 +1170,7 @@ namespace Tiger
             // NULs trimmed.
             for (int i = 0; i < Config.MaxZones; i++)
             {
-                ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, 8).Trim('\0');
+                ZoneName[i] = System.Text.Encoding.ASCII.GetString(blob.ZoneNames, i * 9, MaxZoneNameLength).Trim('\0');
             }
 
             // In v5 only the low four bits select the standard, because the upper bits carry other

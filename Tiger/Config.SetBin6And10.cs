@@ -360,7 +360,7 @@ namespace Tiger
             {
                 ZoneName[i] = Encoding.ASCII.GetString(readConfig.ZoneNames,
                                                        i * 9,
-                                                       8).Trim('\0');
+                                                       MaxZoneNameLength).Trim('\0');
             }
 
             // The low nibble selects the exposure limit standard. Zero and any value above 5 map
@@ -857,7 +857,7 @@ namespace Tiger
             {
                 ZoneName[i] = Encoding.ASCII.GetString(readConfig.ZoneNames,
                                                        i * 9,
-                                                       8).Trim('\0');
+                                                       MaxZoneNameLength).Trim('\0');
             }
 
             switch (readConfig.TWASTEL & 0x0F)
